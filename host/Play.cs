@@ -1,0 +1,138 @@
+// The player's input and the screen, as the host's commands and the tests use them.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Play
+{
+    // Starts the game afresh at a scene (none: an empty world), every builder registered.
+    public static void Start(string scene)
+    {
+        Engine.Reset();
+        Scenes.Register();
+        if (scene == null) return;
+        Engine.LoadScene(scene);
+        Engine.Frame();
+    }
+
+    // Runs one command line; false when the game ends.
+    public static bool Command(string line)
+    {
+        string[] words = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+        string rest = words.Length > 1 ? words[1].Trim() : "";
+        switch (words[0])
+        {
+            case "show": Console.Write(Show()); break;
+            case "click": Click(rest); break;
+            case "tap": Tap(rest.Length == 0 ? null : rest); break;
+            case "drag": { string[] p = rest.Split(' '); Drag(p[0], p[1]); break; }
+            case "type": { string[] p = rest.Split(new[] { ' ' }, 2); Type(p[0], p.Length > 1 ? p[1] : ""); break; }
+            case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
+            case "quit": PlayerPrefs.Save(); return false;
+            default: throw new ArgumentException("unknown command '" + words[0] + "'");
+        }
+        return true;
+    }
+
+    public static void Wait(float seconds) { Engine.Run(seconds); }
+
+    // The active object with that name, or that parent/child path's end.
+    public static GameObject Find(string name)
+    {
+        string[] path = name.Split('/');
+        var found = Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject)
+            .Where(o => Matches(o.transform, path)).ToList();
+        if (found.Count == 0) throw new ArgumentException("no active object '" + name + "'");
+        return found.FirstOrDefault(o => o.GetComponent<Button>() != null) ?? found[0];
+    }
+
+    static bool Matches(Transform t, string[] path)
+    {
+        for (int i = path.Length - 1; i >= 0; i--, t = t.parent)
+            if (t == null || t.name != path[i]) return false;
+        return true;
+    }
+
+    public static void Click(string name)
+    {
+        var button = Find(name).GetComponent<Button>();
+        if (button == null) throw new ArgumentException("'" + name + "' has no button");
+        if (button.interactable && button.enabled) button.onClick.Invoke();
+        Engine.Frame();
+    }
+
+    // A touch: pressed for one frame over the world object named (a sphere) or over nothing.
+    public static void Tap(string name)
+    {
+        Engine.Hovered = name == null ? null : Find(name);
+        Input.Press();
+        Engine.Frame();
+        Input.Release();
+        Engine.Frame();
+        Engine.Hovered = null;
+    }
+
+    public static void Drag(string name, string target)
+    {
+        GameObject from = Find(name), to = Find(target);
+        Input.mousePosition = from.transform.position;
+        Input.Press();
+        from.GetComponent<EventTrigger>()?.pointerDown.Invoke();
+        Engine.Frame();
+        Input.mousePosition = to.transform.position;
+        if (to) to.GetComponent<EventTrigger>()?.pointerEnter.Invoke();
+        Engine.Frame();
+        Input.Release();
+        if (from) from.GetComponent<EventTrigger>()?.pointerUp.Invoke();
+        if (to) to.GetComponent<EventTrigger>()?.drop.Invoke();
+        Engine.Frame();
+    }
+
+    public static void Type(string name, string text)
+    {
+        var field = Find(name).GetComponent<InputField>();
+        if (field == null) throw new ArgumentException("'" + name + "' has no input field");
+        field.text = text;
+        Engine.Frame();
+    }
+
+    // The screen: the scene's name, then each active object with a text, a sprite or a button,
+    // indented by its depth.
+    public static string Show()
+    {
+        var sb = new StringBuilder("== " + Engine.SceneName + " ==\n");
+        foreach (var root in Engine.Roots().Where(r => r.activeInHierarchy)) Show(root.transform, 0, sb);
+        return sb.ToString();
+    }
+
+    static void Show(Transform t, int depth, StringBuilder sb)
+    {
+        var go = t.gameObject;
+        var parts = new List<string>();
+        var text = go.GetComponent<Text>();
+        if (text != null && text.enabled) parts.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
+        var field = go.GetComponent<InputField>();
+        if (field != null) parts.Add("[input \"" + field.text + "\"]");
+        var image = go.GetComponent<Image>();
+        if (image != null && image.enabled && image.sprite != null)
+            parts.Add("[" + image.sprite.name + (image.fillAmount < 1 ? " " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "") + Tint(image.color) + "]");
+        var sprite = go.GetComponent<SpriteRenderer>();
+        if (sprite != null && sprite.enabled && sprite.sprite != null) parts.Add("[" + sprite.sprite.name + Tint(sprite.color) + "]");
+        var button = go.GetComponent<Button>();
+        if (button != null) parts.Add(button.interactable ? "(button)" : "(button, off)");
+        if (parts.Count > 0) sb.Append(new string(' ', depth * 2)).Append(go.name).Append(' ').Append(string.Join(" ", parts)).Append('\n');
+        foreach (Transform child in t)
+            if (child.gameObject.activeSelf) Show(child, depth + 1, sb);
+    }
+
+    static string Tint(Color c)
+    {
+        if (c.r >= 1 && c.g >= 1 && c.b >= 1 && c.a >= 1) return "";
+        return c.a <= 0 ? " hidden" : string.Format(CultureInfo.InvariantCulture, " tint {0:0.##},{1:0.##},{2:0.##},{3:0.##}", c.r, c.g, c.b, c.a);
+    }
+}

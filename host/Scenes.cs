@@ -1,0 +1,10 @@
+// The scenes the host builds, by the names the game's loaders use.
+using UnityEngine;
+
+public static class Scenes
+{
+    public static void Register()
+    {
+        Engine.RegisterScene("Title", TitleScene.Build);
+    }
+}
