@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class BranchAnswerControl : MonoBehaviour
 {
     public Text optionTxt;
-    public BranchAnswersContainer answerContainer;
+    public OptionAnswersHouseControl answerContainer;
     public int optionNumber;
 
     // Start is called before the first frame update
