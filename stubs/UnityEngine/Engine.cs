@@ -62,10 +62,10 @@ namespace UnityEngine
             Build(builder);
         }
 
-        // Clears the whole world, the clock, the input and the saved values: a fresh start for a test.
+        // Clears the whole world (no callbacks), the clock, the input and the saved values: a fresh start.
         public static void Reset()
         {
-            foreach (var go in objects.ToList()) DestroyNow(go);
+            foreach (var o in objects.Cast<Object>().Concat(components)) o.destroyed = true;
             objects.Clear(); components.Clear(); timers.Clear(); coroutines.Clear(); toDestroy.Clear();
             Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Hovered = null; FrameCount = 0; SceneName = null; pendingScene = null;
         }
