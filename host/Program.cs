@@ -8,9 +8,12 @@ public static class Program
 {
     public static void Main()
     {
-        PlayerPrefs.File = Environment.GetEnvironmentVariable("GAME_SAVE");
         UnityWebRequest.ServerAddress = Environment.GetEnvironmentVariable("GAME_SERVER");
-        Play.Start("Title");
+        // The save is loaded after the start's reset, which clears the saved values.
+        Play.Start(null);
+        PlayerPrefs.File = Environment.GetEnvironmentVariable("GAME_SAVE");
+        Engine.LoadScene("Title");
+        Engine.Frame();
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -22,8 +22,8 @@ public class TitleTests : GameTest
     {
         StartAt("Title", ("TutorialPassed", 1));
         Play.Wait(1.5f);
-        var e = Assert.Throws<System.InvalidOperationException>(() => Play.Click("StartButton"));
-        Assert.Contains("Map", e.Message);
+        Play.Click("StartButton");
+        Assert.Equal("Map", Engine.SceneName);
     }
 
     [Fact]

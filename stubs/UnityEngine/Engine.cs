@@ -55,8 +55,8 @@ namespace UnityEngine
             pendingScene = null;
             if (!scenes.TryGetValue(name, out Action builder))
                 throw new InvalidOperationException("Scene '" + name + "' is not built by this host");
+            // Assets (prefabs) stay, as Unity's do: a kept object may hold them.
             foreach (var go in Roots().Where(o => !o.keepOnLoad).ToList()) DestroyNow(go);
-            foreach (var go in objects.Where(o => o.isAsset && o.transform.parent == null).ToList()) DestroyNow(go);
             SceneName = name;
             Log("[scene] " + name);
             Build(builder);

@@ -1,0 +1,282 @@
+// The map: the HUD (coins, spins, stars), the level buttons with their levels' settings and the
+// marker, the level info and play, the special levels' requirements pop-up, the options, the
+// character selector, the house and library buttons with their closed messages, the ranking and
+// the day's notifications. The roulette and the item buy panel are here in their plainest form,
+// as the map manager reads them.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class MapScene
+{
+    static readonly string[] Elements = { "Fire", "Water", "Plant", "Light", "Darkness" };
+
+    public static void Build()
+    {
+        var localized = new List<ApplicateChangeLanguage>();
+        var camera = Make.Add<CameraDragControl>("Main Camera");
+
+        var music = Make.Sound("BGMusic", null);
+        music.loop = true;
+        music.playOnAwake = true;
+        music.gameObject.AddComponent<ConstantMusicControl>();
+        var musicVolume = music.gameObject.AddComponent<ApplicateMusicValue>();
+        musicVolume.sourceMusic = music;
+        musicVolume.valueWithMusic = 0.5f;
+        var sounds = Make.Sound("Sounds", null);
+        var soundVolume = sounds.gameObject.AddComponent<ApplicateSoundValue>();
+        soundVolume.sourceSounds = sounds;
+        soundVolume.valueWithSound = 1f;
+        PlaySound available = Clip(sounds, "LevelAvailable"), unavailable = Clip(sounds, "LevelUnavailable");
+
+        // The day's notification count comes before the roulette container, which reads it.
+        var notifications = Make.Add<NotificationTest>("Notifications");
+        var gallery = Make.Add<GalleryNotificationsControl>("NotificationManager");
+        gallery.notificationSender = notifications;
+        gallery.titleNotification = new[] { "Gallery", "Galería", "ギャラリー", "Galeria" };
+        gallery.messageNotification = new[] { "Your photos wait in the gallery.", "Tus fotos te esperan en la galería.", "ギャラリーで写真が待っています。", "Suas fotos esperam na galeria." };
+        var notificationManager = gallery.gameObject.AddComponent<NotificationManagerControl>();
+        notificationManager.galleryNotification = gallery;
+        var roulette = Make.Add<RouletteContainerControl>("RouletteContainer");
+        roulette.notificationManager = notificationManager;
+        roulette.freeIntentNotification = notifications;
+
+        var hud = Make.Obj("HUD");
+        var coins = Make.Text("CoinsText", hud);
+        var spins = Make.Text("SpinsText", hud);
+        var stars = Make.Text("StarsText", hud);
+        var buy = Make.Add<BuyContainerMapControl>("BuyItemContainer", hud);
+        buy.currentCoinsTxt = Make.Text("BuyCoinsText", buy.gameObject);
+
+        var manager = Make.Obj("GameManagerMap", null, true, "GameManagerMapScene").AddComponent<GameManagerMapControl>();
+        manager.coinsTxt = coins;
+        manager.rouletteIntentsTxt = spins;
+        manager.allStarsTxt = stars;
+        manager.rouletteContainer = roulette;
+        manager.coinsForBuy = buy;
+        manager.blockButtons = Make.Obj("BlockMapButtons", hud);
+        manager.miniGameSymbolList = new List<GameObject>();
+        buy.gmMap = manager;
+
+        // The level info, shown over the items canvas when a level is picked.
+        var items = Make.Add<ItemsCanvasControl>("ItemsCanvas");
+        items.cameraTmp = camera;
+        items.canSendMoveCamera = true;
+        items.isItemCanvas = true;
+        items.blockLevel1Buttons = new GameObject[0];
+        var info = Make.Add<LevelInfoContainerControl>("LevelInfo", items.gameObject);
+        info.allLevelNames = new[] { "_en", "_es", "_ja", "_pt" }.Select(l => Make.TextFile("LevelNames" + l)).ToArray();
+        info.enemyNamesTxtArchive = Make.TextFile("EnemyNames");
+        info.currentEnemySprite = Make.Image("EnemyImage", info.gameObject);
+        info.allEnemySprites = Elements.Select(e => Make.Sprite(e + "Enemy1")).Concat(Elements.Select(e => Make.Sprite(e + "Enemy2"))).ToArray();
+        info.allBossSprites = Make.Sprites("RouletteBoss", "SecondArcBoss");
+        info.currentEnemyNameTxt = Make.Text("EnemyName", info.gameObject);
+        info.currentElementEnemySprite = Make.Image("EnemyElement", info.gameObject);
+        info.allEnemyElementSprites = Elements.Select(e => Make.Sprite(e + "Element")).ToArray();
+        info.turnsToEnemyAttackTxt = Make.Text("EnemyTurns", info.gameObject);
+        info.currentLevelNameTxt = Make.Text("LevelName", info.gameObject);
+        info.numbOfLevelTxt = Make.Text("LevelNumber", info.gameObject);
+        info.timeTxt = Make.Text("Time", info.gameObject);
+        info.scoreTxt = Make.Text("Energy", info.gameObject);
+        info.spheresToDestroyToHabilityTxt = Make.Text("Orbs", info.gameObject);
+        var effectivity = Make.Add<SphereEffectivityContainer>("Effectivity", info.gameObject);
+        effectivity.levelInfo = info;
+        effectivity.allEffectivities = Elements.Select((e, i) =>
+        {
+            var sphere = Make.Image(e + "Sphere", effectivity.gameObject, e + "Sphere").gameObject.AddComponent<SphereEffectivityControl>();
+            sphere.typeSphere = i;
+            sphere.arrowImage = Make.Image("Arrow", sphere.gameObject, "Arrow", false);
+            return sphere;
+        }).ToArray();
+        info.effectivityContainer = effectivity;
+        info.blockButtons = Make.Obj("BlockInfoButtons", items.gameObject);
+        info.blockButtons2 = Make.Obj("BlockInfoButtons2", items.gameObject);
+        var playButton = Make.Button("PlayButton", items.gameObject, null, "PlayButton");
+        var play = playButton.gameObject.AddComponent<PlayButtonMainMapControl>();
+        playButton.onClick.AddListener(play.SelectSceneToLoad);
+        play.loadingLevel = Make.Loader("LoadLevel", items.gameObject, "Level");
+        play.loadingConversation = Make.Loader("LoadConversation", items.gameObject, "Conversation");
+        play.constantMusic = music.gameObject;
+        localized.Add(Localized(playButton.gameObject, "PlayText", "PLAY", "JUGAR", "プレイ", "JOGAR"));
+        Make.Button("CloseInfoButton", items.gameObject, items.Disappear, "CloseButton");
+
+        var popUp = Make.Add<RequirementsSpecialLevelPopUp>("RequirementsPopUp");
+        popUp.cameraTmp = camera;
+        popUp.blackImage = Make.Image("BlackImage", popUp.gameObject, "Black").gameObject;
+        popUp.starsContainer = Make.Obj("StarsRequired", popUp.gameObject);
+        Make.Image("StarIcon", popUp.starsContainer, "Star");
+        popUp.starsRequiredText = Make.Text("StarsRequiredText", popUp.starsContainer);
+        popUp.clothesContainer = Make.Obj("ClothRequired", popUp.gameObject);
+        popUp.currentClothImage = Make.Image("ClothImage", popUp.clothesContainer);
+        popUp.allLilithClothesSprites = Make.Sprites("LilithCloth0", "LilithCloth1", "LilithCloth2");
+        popUp.allRouletteClothesSprites = Make.Sprites("RouletteCloth0", "RouletteCloth1", "RouletteCloth2");
+        popUp.positionsPosibilities = new[] { new Vector3(0, 0, 0), new Vector3(-1, 0, 0), new Vector3(1, 0, 0) };
+        popUp.othersContainer = Make.Obj("Others", popUp.gameObject);
+        localized.Add(Localized(popUp.othersContainer, "RequirementsText", "YOU NEED", "NECESITAS", "必要なもの", "VOCÊ PRECISA"));
+        popUp.yesButton = Make.Button("YesButton", popUp.gameObject, popUp.Disappear, "YesButton").gameObject;
+
+        // The level buttons as the inspector sets them, and the marker at the highest open level.
+        var symbols = Elements.Select(e =>
+        {
+            var symbol = Engine.Prefab(e + "Symbol");
+            symbol.AddComponent<Image>().sprite = Make.Sprite(e + "Symbol");
+            return symbol;
+        }).ToArray();
+        var levels = Make.Obj("Levels");
+        LevelButtonControl Level(string name, int level, float y)
+        {
+            var button = Make.Button(name, levels, null, "LevelLocked");
+            button.transform.localPosition = new Vector3(0, y, 0);
+            button.gameObject.AddComponent<Animator>().AddSprite("isActive", Make.Sprite("LevelOpen"));
+            var control = button.gameObject.AddComponent<LevelButtonControl>();
+            button.onClick.AddListener(control.CheckForAvailable);
+            control.levelToLoad = level;
+            control.levelIndicator = Make.Text("Number", button.gameObject);
+            control.availableSound = available;
+            control.unavailableSound = unavailable;
+            control.gmMap = manager;
+            control.levelInfo = info;
+            control.itemCanvas = items;
+            control.popUpRequierements = popUp;
+            control.starsContainer = Make.Add<StarsContainerControl>("Stars", button.gameObject);
+            control.starsContainer.thisIsMap = true;
+            control.starsContainer.allStars = new[] { 1, 2, 3 }.Select(s => Make.Image("Star" + s, control.starsContainer.gameObject, "Star").gameObject.AddComponent<StarControl>()).ToArray();
+            control.objectsOfLevel2ToAppear = new GameObject[0];
+            control.prefsToUnlock = new List<string>();
+            return control;
+        }
+        var level1 = Level("Level1", 1, 0);
+        level1.typeOfEnemy = 1; level1.enemyMovementsForPower = 5; level1.enemyCanAttack = 0;
+        level1.scoreToWin = 1000; level1.timeForReachLevel = 90; level1.coinsLevel = 10; level1.numbOfSpheresToPower = 8;
+        level1.haveInitialConversation = 1; level1.timeForMinigame = 30; level1.miniGameSymbolList = new List<GameObject> { symbols[0], symbols[1], symbols[2] };
+        var level2 = Level("Level2", 2, 4);
+        level2.typeOfEnemy = 2; level2.enemyMovementsForPower = 4; level2.enemyCanAttack = 1; level2.useEffectivityStats = 1;
+        level2.scoreToWin = 1500; level2.timeForReachLevel = 120; level2.coinsLevel = 15; level2.numbOfSpheresToPower = 8;
+        level2.timeForMinigame = 25; level2.miniGameSymbolList = new List<GameObject> { symbols[1], symbols[2], symbols[3] };
+        var level3 = Level("Level3", 3, 8);
+        level3.typeOfEnemy = 3; level3.enemyMovementsForPower = 4; level3.enemyCanAttack = 1; level3.useEffectivityStats = 1;
+        level3.scoreToWin = 2000; level3.timeForReachLevel = 125; level3.coinsLevel = 20; level3.numbOfSpheresToPower = 7;
+        level3.haveInitialConversation = 1; level3.spriteOfConversation = 1; level3.haveFinalConversation = 1; level3.spriteOfConversationAfterGameplay = 1;
+        level3.timeForMinigame = 25; level3.miniGameSymbolList = new List<GameObject> { symbols[2], symbols[3], symbols[4], symbols[0] };
+        var level4 = Level("Level4", 4, 12);
+        level4.typeOfEnemy = 4; level4.rankOfEnemy = 1; level4.phaseOfEnemy = 1; level4.difficultyOfEnemy = 1;
+        level4.enemyMovementsForPower = 3; level4.enemyCanAttack = 1; level4.useEffectivityStats = 1;
+        level4.scoreToWin = 2500; level4.timeForReachLevel = 150; level4.coinsLevel = 25; level4.numbOfSpheresToPower = 6;
+        level4.numSpheresToAdd = 3; level4.timeForMinigame = 20; level4.miniGameSymbolList = new List<GameObject>(symbols);
+        var special1 = Level("SpecialLevel1", 1, 6);
+        special1.typeOfLevel = 1; special1.numbOfNecesaryStars = 6;
+        special1.typeOfEnemy = 5; special1.enemyMovementsForPower = 4; special1.enemyCanAttack = 1; special1.useEffectivityStats = 1;
+        special1.scoreToWin = 2000; special1.timeForReachLevel = 100; special1.coinsLevel = 30; special1.numbOfSpheresToPower = 7;
+        special1.timeForMinigame = 25; special1.miniGameSymbolList = new List<GameObject> { symbols[4], symbols[3], symbols[0] };
+        var special2 = Level("SpecialLevel2", 2, 10);
+        special2.typeOfLevel = 1; special2.numbOfNecesaryStars = 9;
+        special2.requiredCloth = true; special2.characterRequiredCloth = "Lilith"; special2.characterRequiredClothIndex = 1; special2.whichClothRequired = 1;
+        special2.typeOfEnemy = 2; special2.rankOfEnemy = 1; special2.enemyMovementsForPower = 3; special2.enemyCanAttack = 1; special2.useEffectivityStats = 1;
+        special2.scoreToWin = 3000; special2.timeForReachLevel = 140; special2.coinsLevel = 40; special2.numbOfSpheresToPower = 6;
+        special2.timeForMinigame = 20; special2.miniGameSymbolList = new List<GameObject> { symbols[1], symbols[4], symbols[2] };
+        var endless = Make.Button("EndlessButton", levels, null, "EndlessButton").gameObject.AddComponent<LevelButtonControl>();
+        endless.levelToLoad = 777;
+        var marker = Make.Image("MaxLevelMarker", levels).gameObject.AddComponent<MaxLevReacherIndControl>();
+        marker.allLevelButtons = new List<LevelButtonControl> { level1, level2, level3, level4 };
+        marker.offSetPosition = new Vector3(1.5f, 0, 0);
+        marker.allChibiSprites = new List<Sprite>(Make.Sprites("LilithChibi", "RouletteChibi"));
+        marker.chibiImage = marker.GetComponent<Image>();
+
+        // Options: music and sounds, and the language.
+        var optionsButton = Make.Button("OptionsButton", hud, null, "OptionsButton");
+        var options = optionsButton.gameObject.AddComponent<OptionsButtonControl>();
+        optionsButton.onClick.AddListener(options.AppearGameObject);
+        options.optionsContainer = Make.Obj("OptionsPanel");
+        localized.Add(Localized(options.optionsContainer, "OptionsTitle", "OPTIONS", "OPCIONES", "オプション", "OPÇÕES"));
+        var musicButton = Make.Button("MusicButton", options.optionsContainer);
+        var musicToggle = musicButton.gameObject.AddComponent<ChangeMusicValue>();
+        musicToggle.spriteButtons = Make.Sprites("MusicOn", "MusicOff");
+        musicButton.onClick.AddListener(musicToggle.ChangeMusicsValue);
+        var soundButton = Make.Button("SoundButton", options.optionsContainer);
+        var soundToggle = soundButton.gameObject.AddComponent<ChangeSoundValue>();
+        soundToggle.spriteButtons = Make.Sprites("SoundOn", "SoundOff");
+        soundButton.onClick.AddListener(soundToggle.ChangeSoundsValue);
+        var languages = new[] { "English", "Spanish", "Japanese", "Portuguese" }.Select((name, i) =>
+        {
+            var button = Make.Button(name, options.optionsContainer, null, name + "Flag");
+            var language = button.gameObject.AddComponent<ChangeLanguageControl>();
+            language.languageValue = i;
+            button.onClick.AddListener(language.SaveLanguageValue);
+            return language;
+        }).ToList();
+        Make.Button("CloseOptionsButton", options.optionsContainer, options.DisappearGameObject, "CloseButton");
+
+        // The character selector, opened and closed as the options are.
+        var characterButton = Make.Button("CharacterButton", hud, null, "CharacterButton");
+        var characters = characterButton.gameObject.AddComponent<OptionsButtonControl>();
+        characterButton.onClick.AddListener(characters.AppearGameObject);
+        var selector = Make.Add<CharacterSelectorMapControl>("CharacterSelector");
+        characters.optionsContainer = selector.gameObject;
+        selector.brightImage = Make.Image("Bright", selector.gameObject, "Bright").gameObject;
+        selector.speedRotation = 2;
+        selector.characterImage = Make.Image("CharacterImage", selector.gameObject);
+        selector.characterNameText = Make.Text("CharacterName", selector.gameObject);
+        selector.characterTypeImage = Make.Image("CharacterType", selector.gameObject);
+        selector.allCharacterSprites = new List<Sprite>(Make.Sprites("Lilith", "Roulette"));
+        selector.allCharacterNames = new List<string> { "Lilith", "Roulette" };
+        selector.allCharacterTypeSprites = new List<Sprite>(Make.Sprites("DarknessType", "LightType"));
+        Make.Button("LeftArrow", selector.gameObject, null, "LeftArrow").onClick.AddCall(selector, "ChangeCharacterSprite", -1);
+        Make.Button("RightArrow", selector.gameObject, null, "RightArrow").onClick.AddCall(selector, "ChangeCharacterSprite", 1);
+        Make.Button("CloseCharactersButton", selector.gameObject, characters.DisappearGameObject, "CloseButton");
+
+        // The house and the library, open by the hour, else their closed message.
+        var houseButton = Make.Button("HouseButton", hud, null, "HouseButton");
+        var house = houseButton.gameObject.AddComponent<GirlHouseButtonControl>();
+        houseButton.onClick.AddListener(house.ButtonPressed);
+        house.sceneToLoad = Make.Loader("LoadHouse", hud, "House");
+        house.messageCanvas = Message("HouseMessage", "HouseClosed", "HouseHours", camera);
+        var libraryButton = Make.Button("LibraryButton", hud, null, "LibraryButton");
+        var library = libraryButton.gameObject.AddComponent<LibraryButtonControl>();
+        libraryButton.onClick.AddListener(library.ButtonPressed);
+        library.sceneToLoad = Make.Loader("LoadLibrary", hud, "Library");
+        library.messageCanvas = Message("LibraryMessage", "LibraryClosed", "LibraryHours", camera);
+
+        Make.Obj("RankingManager", null, true, "RankingManager").AddComponent<RankingManager>();
+        var rankingButton = Make.Button("RankingButton", hud, null, "RankingButton");
+        rankingButton.onClick.AddListener(rankingButton.gameObject.AddComponent<RankingButton>().ClickRanking);
+
+        foreach (var language in languages) language.changeLanguages = localized.ToArray();
+    }
+
+    static PlaySound Clip(AudioSource source, string clip)
+    {
+        var sound = source.gameObject.AddComponent<PlaySound>();
+        sound.clipToPlay = Make.Clip(clip);
+        return sound;
+    }
+
+    // A text in the four languages, shown in the saved one.
+    static ApplicateChangeLanguage Localized(GameObject parent, string name, params string[] texts)
+    {
+        var text = Make.Text(name, parent, texts[0]);
+        var localized = text.gameObject.AddComponent<ApplicateChangeLanguage>();
+        localized.textToChange = text;
+        localized.allTexts = texts;
+        return localized;
+    }
+
+    // A closed message over the map: its text per language (English, Spanish, Japanese) and hours.
+    static MessageCanvasControl Message(string name, string text, string hours, CameraDragControl camera)
+    {
+        var canvas = Make.Add<MessageCanvasControl>(name);
+        canvas.cameraTmp = camera;
+        canvas.blackImage = Make.Image("BlackImage", canvas.gameObject, "Black").gameObject;
+        var box = Make.Add<MessageContainerControl>("MessageContainer", canvas.gameObject);
+        canvas.messageContainer = box.gameObject;
+        box.arrayTxtArchive = new[] { "_en", "_es", "_ja" }.Select(l => Make.TextFile(text + l)).ToArray();
+        var hoursFile = Make.TextFile(hours);
+        box.arrayTxtDisponibilityArchive = new[] { hoursFile, hoursFile, hoursFile };
+        box.txtArchive = box.arrayTxtArchive[0];
+        box.txtDisponibilityArchive = hoursFile;
+        box.messageText = Make.Text("MessageText", box.gameObject);
+        box.disponibilityText = Make.Text("HoursText", box.gameObject);
+        Make.Button("CloseMessageButton", box.gameObject, canvas.Disapper, "CloseButton");
+        return canvas;
+    }
+}
