@@ -1,8 +1,7 @@
 // The map: the HUD (coins, spins, stars), the level buttons with their levels' settings and the
 // marker, the level info and play, the special levels' requirements pop-up, the options, the
 // character selector, the house and library buttons with their closed messages, the ranking and
-// the day's notifications. The roulette and the item buy panel are here in their plainest form,
-// as the map manager reads them.
+// the day's notifications; the items, the roulette and the daily rewards come from MapItems.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -241,10 +240,11 @@ public static class MapScene
         var rankingButton = Make.Button("RankingButton", hud, null, "RankingButton");
         rankingButton.onClick.AddListener(rankingButton.gameObject.AddComponent<RankingButton>().ClickRanking);
 
+        MapItems.Build(manager, roulette, buy, hud, items, camera, sounds);
         foreach (var language in languages) language.changeLanguages = localized.ToArray();
     }
 
-    static PlaySound Clip(AudioSource source, string clip)
+    public static PlaySound Clip(AudioSource source, string clip)
     {
         var sound = source.gameObject.AddComponent<PlaySound>();
         sound.clipToPlay = Make.Clip(clip);
