@@ -162,4 +162,35 @@ public class MapItemsTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("Item2Quantity"));
         Assert.Contains("[sound] BuyUnavailable", log);
     }
+
+    [Fact]
+    public void NoDragWithoutStockASwapReturnsTheStackAndClosingReturnsAll()
+    {
+        StartMap(("Item1Quantity", 3), ("Item2Quantity", 1));
+        Play.Click("Level2");
+        Play.Drag("Hamburger", "Slot1");
+        Assert.Contains("Slot1 [NoItem hidden]\n    SlotCount \"x0\"", Screen());
+        Play.Drag("Cookie", "Slot1");
+        Play.Drag("Cookie", "Slot1");
+        Assert.Contains("Cookie [Cookie]\n      Count \"0\"", Screen());
+        Assert.Contains("Slot1 [Cookie]\n    SlotCount \"x1\"", Screen());
+        Assert.True(Find<DragItemsContainerControl>().currentDragItem == null);
+
+        Play.Drag("Candy", "Slot2");
+        Play.Drag("Candy", "Slot2");
+        Play.Drag("Cookie", "Slot2");
+        Assert.Contains("Slot2 [Candy]\n    SlotCount \"x2\"", Screen());
+        Play.Drag("Candy", "Slot1");
+        Assert.Contains("Cookie [Cookie]\n      Count \"1\"", Screen());
+        Assert.Contains("Slot1 [Candy]\n    SlotCount \"x1\"", Screen());
+        Assert.Contains("Candy [Candy]\n      Count \"0\"", Screen());
+
+        Play.Click("CloseInfoButton");
+        Play.Click("Level2");
+        Assert.Contains("Candy [Candy]\n      Count \"3\"", Screen());
+        Assert.Contains("Slot1 [NoItem hidden]", Screen());
+        Assert.Contains("Slot2 [NoItem hidden]", Screen());
+        Assert.Contains("Selected2 [Candy hidden]\n    SelectedCount \"x0\"", Screen());
+        Assert.Equal(3, PlayerPrefs.GetInt("Item1Quantity"));
+    }
 }

@@ -1,9 +1,10 @@
 // The Map scene's items and what brings them: the eight items' counts on the items canvas with
-// their buy panel, the roulette with its win pop-up, and the week's daily rewards. MapScene.Build
+// their buy panel and the level's equip slots, the roulette with its win pop-up, and the week's daily rewards. MapScene.Build
 // calls it with the objects these read. The roulette's animations play nothing here, so its wheel
 // and buttons sit on its black backdrop, which is up exactly while the roulette is open.
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class MapItems
@@ -27,6 +28,46 @@ public static class MapItems
             Make.Button("BuyButton", item.gameObject, item.SendBuyParameters, "BuyButton");
             return item;
         }).ToArray();
+
+        // Equipping: an item's image, pressed, makes a drag icon; dropped on one of the level's
+        // three slots, it stacks there and its mirror beside the play button follows. Closing the
+        // level info gives everything back; play charges the stock.
+        var drags = Make.Add<DragItemsContainerControl>("DragItems", canvas.gameObject);
+        var dragIcon = Engine.Prefab("DragItem");
+        dragIcon.AddComponent<Image>();
+        dragIcon.AddComponent<DragItemControl>();
+        foreach (var item in items)
+        {
+            var image = item.itemImage.gameObject.AddComponent<ItemImageToEquipControl>();
+            image.objectToInstantiate = dragIcon;
+            image.dragItemContainer = drags.gameObject;
+            image.numbOfItem = item.numbOfItem;
+            image.itemContainer = item;
+            image.gameObject.AddComponent<EventTrigger>().pointerDown.AddListener(image.InstantiateDragObject);
+        }
+        Sprite[] slotSprites = Make.Sprites(new[] { "NoItem" }.Concat(Items).ToArray());
+        var slots = new ItemEquipedControl[3];
+        var mirrors = new ItemSelectedControl[3];
+        for (int i = 0; i < 3; i++)
+        {
+            slots[i] = Make.Image("Slot" + (i + 1), canvas.gameObject).gameObject.AddComponent<ItemEquipedControl>();
+            slots[i].arrayOfSprites = slotSprites;
+            slots[i].dragContainer = drags;
+            slots[i].allItems = items;
+            slots[i].quantityItemTxt = Make.Text("SlotCount", slots[i].gameObject);
+            mirrors[i] = Make.Image("Selected" + (i + 1), canvas.gameObject).gameObject.AddComponent<ItemSelectedControl>();
+            mirrors[i].itemContainer = slots[i];
+            mirrors[i].quantityItemTxt = Make.Text("SelectedCount", mirrors[i].gameObject);
+            var trigger = slots[i].gameObject.AddComponent<EventTrigger>();
+            trigger.pointerEnter.AddListener(slots[i].SetItem);
+            trigger.drop.AddListener(slots[i].SetParameters);
+            trigger.drop.AddListener(mirrors[i].SetValues);
+            canvas.transform.Find("PlayButton").GetComponent<Button>().onClick.AddListener(mirrors[i].RestNumbOfItems);
+        }
+        var cancel = canvas.transform.Find("CloseInfoButton").gameObject.AddComponent<CloseLevelInfoButtonControl>();
+        cancel.allItemsEquiped = slots;
+        cancel.allItemsSelected = mirrors;
+        cancel.GetComponent<Button>().onClick.AddListener(cancel.CancelAllEquips);
 
         buy.quantityToBuyTxt = Make.Text("BuyQuantity", buy.gameObject);
         buy.totalPriceTxt = Make.Text("BuyPrice", buy.gameObject);
