@@ -62,12 +62,13 @@ namespace UnityEngine
             Build(builder);
         }
 
-        // Clears the whole world, the clock, the input and the saved values: a fresh start for a test.
+        // Clears the whole world, the clock and the input, and reloads the saved values from their file
+        // (none in a test: cleared): a fresh start.
         public static void Reset()
         {
             foreach (var go in objects.ToList()) DestroyNow(go);
             objects.Clear(); components.Clear(); timers.Clear(); coroutines.Clear(); toDestroy.Clear();
-            Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Hovered = null; FrameCount = 0; SceneName = null; pendingScene = null;
+            Time.Reset(); Input.Reset(); PlayerPrefs.File = PlayerPrefs.File; Hovered = null; FrameCount = 0; SceneName = null; pendingScene = null;
         }
 
         internal static void ComponentAdded(Component c)
