@@ -6,5 +6,9 @@ public static class Scenes
     public static void Register()
     {
         Engine.RegisterScene("Title", TitleScene.Build);
+        Engine.RegisterScene("Conversation", ConversationScene.Build);
+        Engine.RegisterScene("House", HouseScene.Build);
+        Engine.RegisterScene("Room", RoomScene.Build);
+        Engine.RegisterScene("Gallery", GalleryScene.Build);
     }
 }
