@@ -7,5 +7,9 @@ public static class Scenes
     {
         Engine.RegisterScene("Title", TitleScene.Build);
         Engine.RegisterScene("Map", MapScene.Build);
+        Engine.RegisterScene("Conversation", ConversationScene.Build);
+        Engine.RegisterScene("House", HouseScene.Build);
+        Engine.RegisterScene("Room", RoomScene.Build);
+        Engine.RegisterScene("Gallery", GalleryScene.Build);
     }
 }

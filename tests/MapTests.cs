@@ -99,12 +99,12 @@ public class MapTests : GameTest
     {
         StartMap(("MaxLevelAvailable", 1));
         Play.Click("Level1");
-        var e = Assert.Throws<InvalidOperationException>(() => Play.Click("PlayButton"));
-        Assert.Contains("'Conversation'", e.Message);
+        Play.Click("PlayButton");
+        Assert.Equal("Conversation", Engine.SceneName);
         Assert.NotNull(GameObject.Find("BGMusic"));
-        Play.Click("CloseInfoButton");
+        StartMap(("MaxLevelAvailable", 1));
         Play.Click("Level2");
-        e = Assert.Throws<InvalidOperationException>(() => Play.Click("PlayButton"));
+        var e = Assert.Throws<InvalidOperationException>(() => Play.Click("PlayButton"));
         Assert.Contains("'Level'", e.Message);
         Assert.Null(GameObject.Find("BGMusic"));
         Engine.LoadScene("Title");
@@ -164,8 +164,10 @@ public class MapTests : GameTest
         Assert.DoesNotContain("MessageText", Screen());
         Assert.True(Find<CameraDragControl>().canMoveCamera);
         Find<GirlHouseButtonControl>().momentOfDay = 3;
-        Assert.Contains("'House'", Assert.Throws<InvalidOperationException>(() => Play.Click("HouseButton")).Message);
+        Play.Click("HouseButton");
+        Assert.Equal("House", Engine.SceneName);
 
+        StartMap();
         int hour = DateTime.Now.Hour;
         if (hour >= 8 && hour < 16)
             Assert.Contains("'Library'", Assert.Throws<InvalidOperationException>(() => Play.Click("LibraryButton")).Message);
