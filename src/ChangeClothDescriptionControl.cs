@@ -21,7 +21,7 @@ public class ChangeClothDescriptionControl : MonoBehaviour
 
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         ChangeLanguaje();
 

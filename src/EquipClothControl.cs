@@ -37,13 +37,9 @@ public class EquipClothControl : MonoBehaviour {
 
     }
 
-    /// <summary>
-    /// Reads a single global "ClothEquipped" key, spelled differently from the per-character key
-    /// used below.
-    /// </summary>
     public void CheckEquip()
     {
-        clothEquipped = PlayerPrefs.GetInt("ClothEquipped");
+        clothEquipped = PlayerPrefs.GetInt(clothContainer.currentGirlContainer.trueCharacterName + "ClothEquiped");
 
         if (buyCloth.currentCloth == clothEquipped)
         {

@@ -8,8 +8,8 @@ namespace CompleteProject
     // Deriving the Purchaser class from IStoreListener enables it to receive messages from Unity Purchasing.
     public class Purchaser : MonoBehaviour, IStoreListener
     {
-        private static IStoreController m_StoreController;          // The Unity Purchasing system.
-        private static IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.
+        private IStoreController m_StoreController;          // The Unity Purchasing system.
+        private IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.
 
         // Product identifiers for all products capable of being purchased: 
         // "convenience" general identifiers for use with Purchasing, and their store-specific identifier 
