@@ -63,7 +63,7 @@ public static class Play
         var button = Find(name).GetComponent<Button>();
         if (button == null) throw new ArgumentException("'" + name + "' has no button");
         if (button.interactable && button.enabled) button.onClick.Invoke();
-        Engine.Frame();
+        Step();
     }
 
     // A touch: pressed for one frame over the world object named (a sphere) or over nothing.
@@ -73,7 +73,7 @@ public static class Play
         Input.Press();
         Engine.Frame();
         Input.Release();
-        Engine.Frame();
+        Step();
         Engine.Hovered = null;
     }
 
@@ -90,7 +90,7 @@ public static class Play
         Input.Release();
         if (from) from.GetComponent<EventTrigger>()?.pointerUp.Invoke();
         if (to) to.GetComponent<EventTrigger>()?.drop.Invoke();
-        Engine.Frame();
+        Step();
     }
 
     public static void Type(string name, string text)
@@ -99,6 +99,14 @@ public static class Play
         if (field == null) throw new ArgumentException("'" + name + "' has no input field");
         field.text = text;
         Engine.Frame();
+    }
+
+    // One frame, and one more when it loaded a scene, so that the new scene has started.
+    static void Step()
+    {
+        int loads = Engine.Loads;
+        Engine.Frame();
+        if (Engine.Loads != loads) Engine.Frame();
     }
 
     // The screen: the scene's name, then each active object with a text, a sprite or a button,

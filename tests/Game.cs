@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     protected GameTest()
     {
@@ -24,4 +24,7 @@ public abstract class GameTest
     }
 
     protected static string Screen() { return Play.Show(); }
+
+    // No test passes while the game's code threw (the engine logs and passes over it, as Unity does).
+    public virtual void Dispose() { Assert.Empty(Engine.Errors); }
 }

@@ -51,8 +51,8 @@ public class ShopTests : GameTest, IDisposable
         Assert.Contains("ClothesTab [ClothesTabOff]", Screen());
         Assert.Contains("Coins1000", Screen());
         Assert.DoesNotContain("NextCloth", Screen());
-        var e = Assert.Throws<InvalidOperationException>(() => Play.Click("MapButton"));
-        Assert.Contains("Map", e.Message);
+        Play.Click("MapButton");
+        Assert.Equal("Map", Engine.SceneName);
     }
 
     [Fact]

@@ -237,6 +237,8 @@ public static class MapScene
         library.sceneToLoad = Make.Loader("LoadLibrary", hud, "Library");
         library.messageCanvas = Message("LibraryMessage", "LibraryClosed", "LibraryHours", camera);
 
+        Make.Button("ShopButton", hud, Make.Loader("LoadShop", hud, "Shop").ActivateLoadingCanvas, "ShopButton");
+
         Make.Obj("RankingManager", null, true, "RankingManager").AddComponent<RankingManager>();
         var rankingButton = Make.Button("RankingButton", hud, null, "RankingButton");
         rankingButton.onClick.AddListener(rankingButton.gameObject.AddComponent<RankingButton>().ClickRanking);

@@ -82,6 +82,12 @@ namespace UnityEngine
             if (next != null) Enter(next);
         }
 
+        static void Guard(Action callback)
+        {
+            try { callback(); }
+            catch (Exception e) { Engine.Report(e); }
+        }
+
         AnimatorStateInfo Info()
         {
             return new AnimatorStateInfo { length = current.length, normalizedTime = current.length > 0 ? stateTime / current.length : 1f };
@@ -89,10 +95,10 @@ namespace UnityEngine
 
         void Enter(State next)
         {
-            if (current != null) foreach (var b in current.behaviours) b.OnStateExit(this, Info(), 0);
+            if (current != null) foreach (var b in current.behaviours) Guard(() => b.OnStateExit(this, Info(), 0));
             current = next;
             stateTime = 0;
-            foreach (var b in current.behaviours) b.OnStateEnter(this, Info(), 0);
+            foreach (var b in current.behaviours) Guard(() => b.OnStateEnter(this, Info(), 0));
         }
 
         internal override void EngineUpdate()
@@ -106,7 +112,7 @@ namespace UnityEngine
             }
             if (current == null) return;
             stateTime += Time.deltaTime;
-            foreach (var b in current.behaviours) b.OnStateUpdate(this, Info(), 0);
+            foreach (var b in current.behaviours) Guard(() => b.OnStateUpdate(this, Info(), 0));
         }
     }
 }

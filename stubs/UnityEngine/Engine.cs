@@ -24,9 +24,20 @@ namespace UnityEngine
         public const float FrameStep = 0.02f;
         public static int FrameCount { get; private set; }
         public static string SceneName { get; private set; }
+        public static int Loads { get; private set; }
         // The world object under the pointer (a sphere), set by the host's input.
         public static GameObject Hovered;
         public static Action<string> Log = Console.WriteLine;
+        // The exceptions the game's callbacks threw, logged and passed over as Unity does.
+        public static readonly List<string> Errors = new List<string>();
+
+        internal static void Report(Exception e)
+        {
+            var frame = new System.Diagnostics.StackTrace(e, true).GetFrames().FirstOrDefault(f => f.GetMethod()?.DeclaringType?.Assembly.GetName().Name == "Game");
+            string where = frame == null ? "" : " at " + frame.GetMethod().DeclaringType.Name + "." + frame.GetMethod().Name + (frame.GetFileLineNumber() > 0 ? ":" + frame.GetFileLineNumber() : "");
+            Errors.Add(e.GetType().Name + ": " + e.Message + where);
+            Log("[error] " + Errors[Errors.Count - 1]);
+        }
 
         public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
 
@@ -58,6 +69,7 @@ namespace UnityEngine
             // Assets (prefabs) stay, as Unity's do: a kept object may hold them.
             foreach (var go in Roots().Where(o => !o.keepOnLoad).ToList()) DestroyNow(go);
             SceneName = name;
+            Loads++;
             Log("[scene] " + name);
             Build(builder);
         }
@@ -67,7 +79,7 @@ namespace UnityEngine
         {
             foreach (var o in objects.Cast<Object>().Concat(components)) o.destroyed = true;
             objects.Clear(); components.Clear(); timers.Clear(); coroutines.Clear(); toDestroy.Clear();
-            Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Hovered = null; FrameCount = 0; SceneName = null; pendingScene = null;
+            Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Hovered = null; FrameCount = 0; SceneName = null; pendingScene = null; Errors.Clear();
         }
 
         internal static void ComponentAdded(Component c)
@@ -82,7 +94,7 @@ namespace UnityEngine
             {
                 mb.awoken = true;
                 mb.CallByName("Awake", null);
-                if (mb.enabled && mb.gameObject.activeInHierarchy) mb.CallByName("OnEnable", null);
+                if (mb.enabled && mb.gameObject.activeInHierarchy) mb.SetLive(true);
             }
         }
 
@@ -99,10 +111,10 @@ namespace UnityEngine
                 foreach (var c in o.components.ToList())
                 {
                     if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
-                    if (now) { if (!mb.awoken) Wake(mb); else if (mb.enabled) mb.CallByName("OnEnable", null); }
+                    if (now) { if (!mb.awoken) Wake(mb); else if (mb.enabled) mb.SetLive(true); }
                     else
                     {
-                        if (mb.awoken && mb.enabled) mb.CallByName("OnDisable", null);
+                        mb.SetLive(false);
                         mb.StopAllCoroutines();
                     }
                 }
@@ -131,7 +143,10 @@ namespace UnityEngine
             {
                 if (co.owner == null) { co.done = true; break; }
                 IEnumerator top = co.stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Report(e); co.done = true; co.owner.coroutines.Remove(co); break; }
+                if (!more)
                 {
                     co.stack.Pop();
                     if (co.stack.Count == 0) { co.done = true; co.owner.coroutines.Remove(co); }
@@ -176,7 +191,7 @@ namespace UnityEngine
             if (c.destroyed) return;
             if (c is MonoBehaviour mb)
             {
-                if (wasActive && mb.awoken && mb.enabled) mb.CallByName("OnDisable", null);
+                mb.SetLive(false);
                 if (mb.awoken) mb.CallByName("OnDestroy", null);
                 mb.StopAllCoroutines();
             }
