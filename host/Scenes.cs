@@ -7,6 +7,7 @@ public static class Scenes
     {
         Engine.RegisterScene("Title", TitleScene.Build);
         Engine.RegisterScene("Map", MapScene.Build);
+        Engine.RegisterScene("SpecialMap", MapScene.BuildSpecial);
         Engine.RegisterScene("Conversation", ConversationScene.Build);
         Engine.RegisterScene("House", HouseScene.Build);
         Engine.RegisterScene("Room", RoomScene.Build);

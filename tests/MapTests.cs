@@ -11,9 +11,11 @@ public class MapTests : GameTest
     public MapTests() { Engine.Log = log.Add; }
 
     // The map on a save that has passed the tutorials, with these values besides.
-    static void StartMap(params (string, int)[] save)
+    static void StartMap(params (string, int)[] save) { StartMap("Map", save); }
+
+    static void StartMap(string map, params (string, int)[] save)
     {
-        StartAt("Map", new[] { ("TutorialPassed", 1), ("TutorialMap1Passed", 1), ("TutorialMap2Passed", 1), ("TutorialMap3Passed", 1) }.Concat(save).ToArray());
+        StartAt(map, new[] { ("TutorialPassed", 1), ("TutorialMap1Passed", 1), ("TutorialMap2Passed", 1), ("TutorialMap3Passed", 1) }.Concat(save).ToArray());
     }
 
     static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
@@ -70,6 +72,7 @@ public class MapTests : GameTest
     public void SpecialLevelsShowTheirRequirementsUntilStarsAndOutfitAreThere()
     {
         StartMap(("Level1Stars", 3), ("Level2Stars", 2));
+        Play.Click("SpecialWorldButton");
         Play.Click("SpecialLevel1");
         Assert.Contains("StarsRequiredText \"X6\"", Screen());
         Assert.DoesNotContain("ClothImage", Screen());
@@ -79,7 +82,7 @@ public class MapTests : GameTest
         Assert.DoesNotContain("StarsRequiredText", Screen());
         Assert.True(Find<CameraDragControl>().canMoveCamera);
 
-        StartMap(("MaxLevelAvailable", 2), ("Level1Stars", 3), ("Level2Stars", 3), ("Level3Stars", 3));
+        StartMap("SpecialMap", ("MaxLevelAvailable", 2), ("Level1Stars", 3), ("Level2Stars", 3), ("Level3Stars", 3));
         Play.Click("SpecialLevel1");
         Assert.Contains("LevelNumber", Screen());
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentSpecialLevel"));
@@ -87,10 +90,11 @@ public class MapTests : GameTest
         Assert.Contains("ClothImage [LilithCloth1]", Screen());
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentSpecialLevel"));
 
-        StartMap(("MaxLevelAvailable", 2), ("Level1Stars", 3), ("Level2Stars", 3), ("Level3Stars", 3), ("LilithCloth1", 1));
+        StartMap("SpecialMap", ("MaxLevelAvailable", 2), ("Level1Stars", 3), ("Level2Stars", 3), ("Level3Stars", 3), ("LilithCloth1", 1));
         Assert.Contains("SpecialLevel2 [LevelOpen]", Screen());
         Play.Click("SpecialLevel2");
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentSpecialLevel"));
+        Assert.Equal(1, PlayerPrefs.GetInt("TypeOfMap"));
         Assert.Equal(1, PlayerPrefs.GetInt("LilithClothEquiped"));
     }
 

@@ -12,7 +12,13 @@ public static class MapScene
 {
     static readonly string[] Elements = { "Fire", "Water", "Plant", "Light", "Darkness" };
 
-    public static void Build()
+    public static void Build() { Build(false); }
+
+    // The special world: the same map holding the special levels (its manager saves TypeOfMap 1),
+    // reached from the map's special world button.
+    public static void BuildSpecial() { Build(true); }
+
+    static void Build(bool special)
     {
         var localized = new List<ApplicateChangeLanguage>();
         var camera = Make.Add<CameraDragControl>("Main Camera");
@@ -57,6 +63,8 @@ public static class MapScene
         manager.coinsForBuy = buy;
         manager.blockButtons = Make.Obj("BlockMapButtons", hud);
         manager.miniGameSymbolList = new List<GameObject>();
+        manager.thisIsSpecialMapManager = special;
+        manager.typeOfMap = special ? 1 : 0;
         buy.gmMap = manager;
 
         // The level info, shown over the items canvas when a level is picked.
@@ -90,6 +98,7 @@ public static class MapScene
             return sphere;
         }).ToArray();
         info.effectivityContainer = effectivity;
+        info.thisIsSpecialMapLevelInfo = special;
         info.blockButtons = Make.Obj("BlockInfoButtons", items.gameObject);
         info.blockButtons2 = Make.Obj("BlockInfoButtons2", items.gameObject);
         var playButton = Make.Button("PlayButton", items.gameObject, null, "PlayButton");
@@ -146,39 +155,51 @@ public static class MapScene
             control.prefsToUnlock = new List<string>();
             return control;
         }
-        var level1 = Level("Level1", 1, 0);
-        level1.typeOfEnemy = 1; level1.enemyMovementsForPower = 5; level1.enemyCanAttack = 0;
-        level1.scoreToWin = 1000; level1.timeForReachLevel = 90; level1.coinsLevel = 10; level1.numbOfSpheresToPower = 8;
-        level1.haveInitialConversation = 1; level1.timeForMinigame = 30; level1.miniGameSymbolList = new List<GameObject> { symbols[0], symbols[1], symbols[2] };
-        var level2 = Level("Level2", 2, 4);
-        level2.typeOfEnemy = 2; level2.enemyMovementsForPower = 4; level2.enemyCanAttack = 1; level2.useEffectivityStats = 1;
-        level2.scoreToWin = 1500; level2.timeForReachLevel = 120; level2.coinsLevel = 15; level2.numbOfSpheresToPower = 8;
-        level2.timeForMinigame = 25; level2.miniGameSymbolList = new List<GameObject> { symbols[1], symbols[2], symbols[3] };
-        var level3 = Level("Level3", 3, 8);
-        level3.typeOfEnemy = 3; level3.enemyMovementsForPower = 4; level3.enemyCanAttack = 1; level3.useEffectivityStats = 1;
-        level3.scoreToWin = 2000; level3.timeForReachLevel = 125; level3.coinsLevel = 20; level3.numbOfSpheresToPower = 7;
-        level3.haveInitialConversation = 1; level3.spriteOfConversation = 1; level3.haveFinalConversation = 1; level3.spriteOfConversationAfterGameplay = 1;
-        level3.timeForMinigame = 25; level3.miniGameSymbolList = new List<GameObject> { symbols[2], symbols[3], symbols[4], symbols[0] };
-        var level4 = Level("Level4", 4, 12);
-        level4.typeOfEnemy = 4; level4.rankOfEnemy = 1; level4.phaseOfEnemy = 1; level4.difficultyOfEnemy = 1;
-        level4.enemyMovementsForPower = 3; level4.enemyCanAttack = 1; level4.useEffectivityStats = 1;
-        level4.scoreToWin = 2500; level4.timeForReachLevel = 150; level4.coinsLevel = 25; level4.numbOfSpheresToPower = 6;
-        level4.numSpheresToAdd = 3; level4.timeForMinigame = 20; level4.miniGameSymbolList = new List<GameObject>(symbols);
-        var special1 = Level("SpecialLevel1", 1, 6);
-        special1.typeOfLevel = 1; special1.numbOfNecesaryStars = 6;
-        special1.typeOfEnemy = 5; special1.enemyMovementsForPower = 4; special1.enemyCanAttack = 1; special1.useEffectivityStats = 1;
-        special1.scoreToWin = 2000; special1.timeForReachLevel = 100; special1.coinsLevel = 30; special1.numbOfSpheresToPower = 7;
-        special1.timeForMinigame = 25; special1.miniGameSymbolList = new List<GameObject> { symbols[4], symbols[3], symbols[0] };
-        var special2 = Level("SpecialLevel2", 2, 10);
-        special2.typeOfLevel = 1; special2.numbOfNecesaryStars = 9;
-        special2.requiredCloth = true; special2.characterRequiredCloth = "Lilith"; special2.characterRequiredClothIndex = 1; special2.whichClothRequired = 1;
-        special2.typeOfEnemy = 2; special2.rankOfEnemy = 1; special2.enemyMovementsForPower = 3; special2.enemyCanAttack = 1; special2.useEffectivityStats = 1;
-        special2.scoreToWin = 3000; special2.timeForReachLevel = 140; special2.coinsLevel = 40; special2.numbOfSpheresToPower = 6;
-        special2.timeForMinigame = 20; special2.miniGameSymbolList = new List<GameObject> { symbols[1], symbols[4], symbols[2] };
+        var buttons = new List<LevelButtonControl>();
+        if (!special)
+        {
+            var level1 = Level("Level1", 1, 0);
+            level1.typeOfEnemy = 1; level1.enemyMovementsForPower = 5; level1.enemyCanAttack = 0;
+            level1.scoreToWin = 1000; level1.timeForReachLevel = 90; level1.coinsLevel = 10; level1.numbOfSpheresToPower = 8;
+            level1.haveInitialConversation = 1; level1.timeForMinigame = 30; level1.miniGameSymbolList = new List<GameObject> { symbols[0], symbols[1], symbols[2] };
+            var level2 = Level("Level2", 2, 4);
+            level2.typeOfEnemy = 2; level2.enemyMovementsForPower = 4; level2.enemyCanAttack = 1; level2.useEffectivityStats = 1;
+            level2.scoreToWin = 1500; level2.timeForReachLevel = 120; level2.coinsLevel = 15; level2.numbOfSpheresToPower = 8;
+            level2.timeForMinigame = 25; level2.miniGameSymbolList = new List<GameObject> { symbols[1], symbols[2], symbols[3] };
+            var level3 = Level("Level3", 3, 8);
+            level3.typeOfEnemy = 3; level3.enemyMovementsForPower = 4; level3.enemyCanAttack = 1; level3.useEffectivityStats = 1;
+            level3.scoreToWin = 2000; level3.timeForReachLevel = 125; level3.coinsLevel = 20; level3.numbOfSpheresToPower = 7;
+            level3.haveInitialConversation = 1; level3.spriteOfConversation = 1; level3.haveFinalConversation = 1; level3.spriteOfConversationAfterGameplay = 1;
+            level3.timeForMinigame = 25; level3.miniGameSymbolList = new List<GameObject> { symbols[2], symbols[3], symbols[4], symbols[0] };
+            var level4 = Level("Level4", 4, 12);
+            level4.typeOfEnemy = 4; level4.rankOfEnemy = 1; level4.phaseOfEnemy = 1; level4.difficultyOfEnemy = 1;
+            level4.enemyMovementsForPower = 3; level4.enemyCanAttack = 1; level4.useEffectivityStats = 1;
+            level4.scoreToWin = 2500; level4.timeForReachLevel = 150; level4.coinsLevel = 25; level4.numbOfSpheresToPower = 6;
+            level4.numSpheresToAdd = 3; level4.timeForMinigame = 20; level4.miniGameSymbolList = new List<GameObject>(symbols);
+            buttons.AddRange(new[] { level1, level2, level3, level4 });
+        }
+        else
+        {
+            var special1 = Level("SpecialLevel1", 1, 6);
+            special1.typeOfLevel = 1; special1.numbOfNecesaryStars = 6;
+            special1.typeOfEnemy = 5; special1.enemyMovementsForPower = 4; special1.enemyCanAttack = 1; special1.useEffectivityStats = 1;
+            special1.scoreToWin = 2000; special1.timeForReachLevel = 100; special1.coinsLevel = 30; special1.numbOfSpheresToPower = 7;
+            special1.timeForMinigame = 25; special1.miniGameSymbolList = new List<GameObject> { symbols[4], symbols[3], symbols[0] };
+            var special2 = Level("SpecialLevel2", 2, 10);
+            special2.typeOfLevel = 1; special2.numbOfNecesaryStars = 9;
+            special2.requiredCloth = true; special2.characterRequiredCloth = "Lilith"; special2.characterRequiredClothIndex = 1; special2.whichClothRequired = 1;
+            special2.typeOfEnemy = 2; special2.rankOfEnemy = 1; special2.enemyMovementsForPower = 3; special2.enemyCanAttack = 1; special2.useEffectivityStats = 1;
+            special2.scoreToWin = 3000; special2.timeForReachLevel = 140; special2.coinsLevel = 40; special2.numbOfSpheresToPower = 6;
+            special2.timeForMinigame = 20; special2.miniGameSymbolList = new List<GameObject> { symbols[1], symbols[4], symbols[2] };
+            buttons.AddRange(new[] { special1, special2 });
+        }
+        var world = special ? "Map" : "SpecialMap";
+        Make.Button(special ? "MapButton" : "SpecialWorldButton", hud, Make.Loader("Load" + world, hud, world).ActivateLoadingCanvas, "WorldButton");
         var endless = Make.Button("EndlessButton", levels, null, "EndlessButton").gameObject.AddComponent<LevelButtonControl>();
         endless.levelToLoad = 777;
         var marker = Make.Image("MaxLevelMarker", levels).gameObject.AddComponent<MaxLevReacherIndControl>();
-        marker.allLevelButtons = new List<LevelButtonControl> { level1, level2, level3, level4 };
+        marker.allLevelButtons = buttons;
+        marker.isSpecialMap = special;
         marker.offSetPosition = new Vector3(1.5f, 0, 0);
         marker.allChibiSprites = new List<Sprite>(Make.Sprites("LilithChibi", "RouletteChibi"));
         marker.chibiImage = marker.GetComponent<Image>();
