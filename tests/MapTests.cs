@@ -11,7 +11,7 @@ public class MapTests : GameTest
     public MapTests() { Engine.Log = log.Add; }
 
     // The map on a save that has passed the tutorials, with these values besides.
-    static void StartMap(params (string, int)[] save)
+    internal static void StartMap(params (string, int)[] save)
     {
         StartAt("Map", new[] { ("TutorialPassed", 1), ("TutorialMap1Passed", 1), ("TutorialMap2Passed", 1), ("TutorialMap3Passed", 1) }.Concat(save).ToArray());
     }

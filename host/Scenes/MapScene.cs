@@ -241,7 +241,116 @@ public static class MapScene
         var rankingButton = Make.Button("RankingButton", hud, null, "RankingButton");
         rankingButton.onClick.AddListener(rankingButton.gameObject.AddComponent<RankingButton>().ClickRanking);
 
+        Grimoire(hud, new[] { level1, level2, level3, level4 }, available, unavailable);
+
         foreach (var language in languages) language.changeLanguages = localized.ToArray();
+    }
+
+    // The grimoire (its button shows from level 3): page 0 the index, 1 the arcs, 2 an arc's
+    // stories, 3..6 the bestiary (a level's enemy a page), 7 an enemy, 8 a story read page by page.
+    // Picking a level unlocks its enemy (GrimoireEnemy<n>); levels 1 and 3 unlock the stories.
+    static void Grimoire(GameObject hud, LevelButtonControl[] levels, PlaySound available, PlaySound unavailable)
+    {
+        var grimoire = Make.Add<GrimoireCanvasControl>("Grimoire");
+        Make.Button("GrimoireButton", hud, grimoire.Appear, "GrimoireButton").gameObject.AddComponent<GrimoireButtonControl>();
+        grimoire.blackBGAnimator = Make.Image("GrimoireBlackBG", grimoire.gameObject, null, false).gameObject.AddComponent<Animator>();
+        grimoire.grimoirePageImage = Make.Image("GrimoireBook", grimoire.gameObject, "GrimoireBook", false).gameObject;
+        grimoire.closeButton = Make.Button("CloseGrimoireButton", grimoire.gameObject, grimoire.Disappear, "CloseButton", false).gameObject;
+        grimoire.allGrimoirePages = new List<GameObject>();
+        GameObject Page(string name)
+        {
+            var page = Make.Obj(name, grimoire.gameObject, false);
+            grimoire.allGrimoirePages.Add(page);
+            return page;
+        }
+        void Turn(string name, GameObject page, int to, string sprite = "BackButton")
+        {
+            Make.Button(name, page, null, sprite).onClick.AddCall(grimoire, "ChangePage", to);
+        }
+
+        var index = Page("IndexPage");
+        Turn("StoriesButton", index, 1, "StoriesButton");
+        Turn("BestiaryButton", index, 3, "BestiaryButton");
+
+        var arcs = Page("ArcsPage");
+        var arcButton = Make.Button("Arc1Button", arcs, null, "Arc1Button");
+        var arc = arcButton.gameObject.AddComponent<GrimoireArcButtonControl>();
+        arc.currentArc = 1;
+        arc.allStoriesTitles = new[] { "_en", "_es", "_ja", "_pt" }.Select(l => Make.TextFile("Arc1Titles" + l)).ToList();
+        Turn("BackButton", arcs, 0);
+
+        var stories = Page("StoriesPage");
+        var titles = stories.AddComponent<GrimoireStoryPageControl>();
+        arc.storyTitlesPage = titles;
+        arcButton.onClick.AddListener(arc.SendStoryTitles);
+        arcButton.onClick.AddCall(grimoire, "ChangePage", 2);
+        titles.allStoryTitlesTexts = new List<Text>();
+        for (int n = 1; n <= 2; n++)
+        {
+            var button = Make.Button("Story" + n, stories, null, "StoryButton");
+            var story = button.gameObject.AddComponent<GrimoireStoryButtonControl>();
+            button.onClick.AddListener(story.AppearStory);
+            story.storyPartValue = n;
+            story.grimoireCanvas = grimoire;
+            story.grimoireStoryPage = titles;
+            story.availableButtonSound = available;
+            story.unavailableButtonSound = unavailable;
+            story.storyPartText = Make.Text("Title", button.gameObject);
+            titles.allStoryTitlesTexts.Add(story.storyPartText);
+        }
+        Turn("BackButton", stories, 1);
+
+        var enemy = Make.Add<GrimoireEnemyPageControl>("EnemyPage", grimoire.gameObject, false);
+        for (int n = 1; n <= levels.Length; n++)
+        {
+            var page = Page("BestiaryPage" + n);
+            var button = Make.Button("Enemy" + n, page, null, Elements[n - 1] + "Enemy1");
+            button.gameObject.AddComponent<GrimoireEnemyButtonControl>().enemyPrefText = "GrimoireEnemy" + n;
+            button.onClick.AddCall(enemy, "ShowEnemyDescription", n - 1);
+            button.onClick.AddCall(enemy, "SetArrowEffectivies", levels[n - 1].typeOfEnemy - 1);
+            button.onClick.AddCall(grimoire, "ChangePage", 7);
+            levels[n - 1].prefsToUnlock.Add("GrimoireEnemy" + n);
+            if (n > 1) Turn("PreviousPage", page, 2 + n - 1, "LeftArrow");
+            if (n < levels.Length) Turn("NextPage", page, 2 + n + 1, "RightArrow");
+            Turn("BackButton", page, 0);
+        }
+        levels[0].prefsToUnlock.Add("Arc1StoryButton1");
+        levels[2].prefsToUnlock.Add("Arc1StoryButton2");
+
+        grimoire.allGrimoirePages.Add(enemy.gameObject);
+        enemy.currentEnemyImage = Make.Image("EnemyImage", enemy.gameObject);
+        enemy.currentEnemyName = Make.Text("EnemyName", enemy.gameObject);
+        enemy.currentEnemyDescription = Make.Text("EnemyDescription", enemy.gameObject);
+        enemy.allEnemySprites = Elements.Take(levels.Length).Select(e => Make.Sprite(e + "Enemy1")).ToArray();
+        enemy.allEnemyNamesTextAsset = Make.TextFile("EnemyNames");
+        enemy.allEnemyDescriptions = levels.Select((l, i) => Make.TextFile("EnemyDescription" + (i + 1))).ToArray();
+        enemy.arrowsContainer = Make.Add<EffectivityArrowContainerControl>("Effectivity", enemy.gameObject);
+        enemy.arrowsContainer.allArrows = Elements.Select(e =>
+        {
+            var arrow = Make.Image("Arrow", Make.Image(e + "Sphere", enemy.arrowsContainer.gameObject, e + "Sphere").gameObject, "Arrow", false);
+            var control = arrow.gameObject.AddComponent<EffectivityArrowControl>();
+            control.scaleValue = 1;
+            return control;
+        }).ToArray();
+        Turn("BackButton", enemy.gameObject, 3);
+
+        // A story's pages in one language: the code reads the story's file at (story - 1) *
+        // numbOfLanguages + 1, so with one language story n's file is at n.
+        var part = Page("StoryPage").AddComponent<GrimoireStoryPartControl>();
+        titles.currentStoryPage = part;
+        part.numbOfLanguages = 1;
+        part.arc1Stories = new List<TextAsset> { null, Make.TextFile("Arc1Story1"), Make.TextFile("Arc1Story2") };
+        part.arc1StoryImages = new List<Sprite>(Make.Sprites("Arc1Story1Page1", "Arc1Story1Page2", "Arc1Story2Page1", "Arc1Story2Page2"));
+        part.arc1StoryImagesStartPositions = new List<int> { 0, 2 };
+        part.currentArcStorySprites = new List<Sprite>();
+        part.storyImage = Make.Image("StoryImage", part.gameObject);
+        part.storyText = Make.Text("StoryText", part.gameObject);
+        part.leftArrow = Make.Button("PreviousPage", part.gameObject, null, "LeftArrow").gameObject;
+        part.leftArrow.GetComponent<Button>().onClick.AddCall(part, "ChangePage", -1);
+        part.rightArrow = Make.Button("NextPage", part.gameObject, null, "RightArrow").gameObject;
+        part.rightArrow.GetComponent<Button>().onClick.AddCall(part, "ChangePage", 1);
+        part.leftArrowChangePageContainer = Make.Obj("BackContainer", part.gameObject);
+        Turn("BackButton", part.leftArrowChangePageContainer, 2);
     }
 
     static PlaySound Clip(AudioSource source, string clip)
