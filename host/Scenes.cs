@@ -11,5 +11,6 @@ public static class Scenes
         Engine.RegisterScene("House", HouseScene.Build);
         Engine.RegisterScene("Room", RoomScene.Build);
         Engine.RegisterScene("Gallery", GalleryScene.Build);
+        Engine.RegisterScene("Library", LibraryScene.Build);
     }
 }

@@ -169,13 +169,11 @@ public class MapTests : GameTest
 
         StartMap();
         int hour = DateTime.Now.Hour;
+        Play.Click("LibraryButton");
         if (hour >= 8 && hour < 16)
-            Assert.Contains("'Library'", Assert.Throws<InvalidOperationException>(() => Play.Click("LibraryButton")).Message);
+            Assert.Equal("Library", Engine.SceneName);
         else
-        {
-            Play.Click("LibraryButton");
             Assert.Contains("HoursText \"\\n08:00 - 15:59\"", Screen());
-        }
     }
 
     [Fact]

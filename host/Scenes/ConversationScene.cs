@@ -30,9 +30,7 @@ public static class ConversationScene
         var portraits = Make.Add<SelectGirlConversationControl>("Portraits", canvas);
         portraits.allPosiblePortraits = new[] { Portrait("LilithPortrait", portraits.gameObject), Portrait("RoulettePortrait", portraits.gameObject) };
 
-        var box = Make.Add<DialogueBoxContainerControl>("TextBox", canvas);
-        box.allEmisors = new[] { Make.Text("LilithName", box.gameObject, "Lilith").gameObject, Make.Text("RouletteName", box.gameObject, "Roulette").gameObject };
-        var dialogueText = Make.Text("DialogueText", box.gameObject);
+        var dialogueText = TextBox(canvas, out GameObject box);
 
         var answers = Make.Add<OptionAnswersControl>("Answers", canvas, false);
         answers.allAnswers = new AnswerControl[3];
@@ -61,7 +59,7 @@ public static class ConversationScene
             var manager = Make.Add<TextBoxManagerControl>("BeforeLevel", moments.gameObject, false);
             moments.allConversations = new[] { manager.gameObject };
             manager.txtArchive = texts[0];
-            manager.textBox = box.gameObject;
+            manager.textBox = box;
             manager.dialogueText = dialogueText;
             manager.typeSpeed = 0.02f;
             manager.selectorGirl = portraits;
@@ -98,6 +96,15 @@ public static class ConversationScene
         var image = Make.Image(name, parent, name);
         image.gameObject.AddComponent<Animator>();
         return image.gameObject.AddComponent<PortraitAnimationControl>();
+    }
+
+    // The text box: the speaker's name plate (0 Lilith, 1 Roulette) and the line typed.
+    internal static Text TextBox(GameObject canvas, out GameObject box)
+    {
+        var names = Make.Add<DialogueBoxContainerControl>("TextBox", canvas);
+        names.allEmisors = new[] { Make.Text("LilithName", names.gameObject, "Lilith").gameObject, Make.Text("RouletteName", names.gameObject, "Roulette").gameObject };
+        box = names.gameObject;
+        return Make.Text("DialogueText", box);
     }
 
     // The recap: a button, shown with the answers, that opens the box repeating the block's last line.

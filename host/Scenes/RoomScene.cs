@@ -17,11 +17,8 @@ public static class RoomScene
         bg.conversationHour = selector;
         var canvas = Make.Obj("Canvas");
 
-        var portraits = Make.Add<ConversationPortraitContainer>("Portraits", canvas);
-        portraits.allPosiblePortraits = new[] { Portrait("LilithPortrait", portraits.gameObject), Portrait("RoulettePortrait", portraits.gameObject) };
-        var box = Make.Add<DialogueBoxContainerControl>("TextBox", canvas);
-        box.allEmisors = new[] { Make.Text("LilithName", box.gameObject, "Lilith").gameObject, Make.Text("RouletteName", box.gameObject, "Roulette").gameObject };
-        var dialogueText = Make.Text("DialogueText", box.gameObject);
+        var portraits = Portraits(canvas);
+        var dialogueText = ConversationScene.TextBox(canvas, out GameObject box);
 
         var answers = Make.Add<OptionAnswersHouseControl>("Answers", canvas, false);
         answers.allAnswers = new AnswerHouseControl[3];
@@ -80,7 +77,7 @@ public static class RoomScene
                 {
                     var manager = conversation.GetComponent<TextBoxManagerHouseControl>();
                     manager.txtArchive = texts[0];
-                    manager.textBox = box.gameObject;
+                    manager.textBox = box;
                     manager.dialogueText = dialogueText;
                     manager.typeSpeed = 0.02f;
                     manager.allGirlsPortraits = portraits;
@@ -128,6 +125,14 @@ public static class RoomScene
             manager.arrayOfActivateTexts[b] = block;
         }
         return manager.gameObject;
+    }
+
+    // The girls' portraits (0 Lilith, 1 Roulette), each hidden until she speaks.
+    internal static ConversationPortraitContainer Portraits(GameObject canvas)
+    {
+        var portraits = Make.Add<ConversationPortraitContainer>("Portraits", canvas);
+        portraits.allPosiblePortraits = new[] { Portrait("LilithPortrait", portraits.gameObject), Portrait("RoulettePortrait", portraits.gameObject) };
+        return portraits;
     }
 
     static ConversationPortraitControl Portrait(string name, GameObject parent)
