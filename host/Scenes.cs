@@ -11,6 +11,7 @@ public static class Scenes
         Engine.RegisterScene("House", HouseScene.Build);
         Engine.RegisterScene("Room", RoomScene.Build);
         Engine.RegisterScene("Gallery", GalleryScene.Build);
+        Engine.RegisterScene("Shop", ShopScene.Build);
         Engine.RegisterScene("Library", LibraryScene.Build);
     }
 }
