@@ -13,5 +13,6 @@ public static class Scenes
         Engine.RegisterScene("Room", RoomScene.Build);
         Engine.RegisterScene("Gallery", GalleryScene.Build);
         Engine.RegisterScene("Shop", ShopScene.Build);
+        Engine.RegisterScene("Library", LibraryScene.Build);
     }
 }

@@ -11,7 +11,7 @@ public class MapTests : GameTest
     public MapTests() { Engine.Log = log.Add; }
 
     // The map on a save that has passed the tutorials, with these values besides.
-    static void StartMap(params (string, int)[] save) { StartMap("Map", save); }
+    internal static void StartMap(params (string, int)[] save) { StartMap("Map", save); }
 
     static void StartMap(string map, params (string, int)[] save)
     {
@@ -173,13 +173,11 @@ public class MapTests : GameTest
 
         StartMap();
         int hour = DateTime.Now.Hour;
+        Play.Click("LibraryButton");
         if (hour >= 8 && hour < 16)
-            Assert.Contains("'Library'", Assert.Throws<InvalidOperationException>(() => Play.Click("LibraryButton")).Message);
+            Assert.Equal("Library", Engine.SceneName);
         else
-        {
-            Play.Click("LibraryButton");
             Assert.Contains("HoursText \"\\n08:00 - 15:59\"", Screen());
-        }
     }
 
     [Fact]
