@@ -41,12 +41,20 @@ public static class Play
 
     public static void Wait(float seconds) { Engine.Run(seconds); }
 
-    // The active object with that name, or that parent/child path's end.
+    // The active object with that name, or that parent/child path's end; NAME#n is the n-th
+    // child of that name under the first one's parent, as the screen numbers them.
     public static GameObject Find(string name)
     {
-        string[] path = name.Split('/');
+        int hash = name.LastIndexOf('#'), nth;
+        if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out nth)) { hash = name.Length; nth = 1; }
+        string[] path = name.Substring(0, hash).Split('/');
         var found = Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject)
             .Where(o => Matches(o.transform, path)).ToList();
+        if (nth > 1 && found.Count > 0)
+        {
+            Transform parent = found[0].transform.parent;
+            found = found.Where(o => o.transform.parent == parent).Skip(nth - 1).Take(1).ToList();
+        }
         if (found.Count == 0) throw new ArgumentException("no active object '" + name + "'");
         return found.FirstOrDefault(o => o.GetComponent<Button>() != null) ?? found[0];
     }
@@ -102,15 +110,22 @@ public static class Play
     }
 
     // The screen: the scene's name, then each active object with a text, a sprite or a button,
-    // indented by its depth.
+    // indented by its depth; a world sprite with its position; a name its siblings repeat with
+    // its number among them (NAME#2 ...).
     public static string Show()
     {
         var sb = new StringBuilder("== " + Engine.SceneName + " ==\n");
-        foreach (var root in Engine.Roots().Where(r => r.activeInHierarchy)) Show(root.transform, 0, sb);
+        Show(Engine.Roots().Where(r => r.activeInHierarchy).Select(r => r.transform), 0, sb);
         return sb.ToString();
     }
 
-    static void Show(Transform t, int depth, StringBuilder sb)
+    static void Show(IEnumerable<Transform> siblings, int depth, StringBuilder sb)
+    {
+        var seen = new Dictionary<string, int>();
+        foreach (Transform t in siblings) Show(t, seen[t.name] = seen.TryGetValue(t.name, out int n) ? n + 1 : 1, depth, sb);
+    }
+
+    static void Show(Transform t, int nth, int depth, StringBuilder sb)
     {
         var go = t.gameObject;
         var parts = new List<string>();
@@ -122,12 +137,12 @@ public static class Play
         if (image != null && image.enabled && image.sprite != null)
             parts.Add("[" + image.sprite.name + (image.fillAmount < 1 ? " " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "") + Tint(image.color) + "]");
         var sprite = go.GetComponent<SpriteRenderer>();
-        if (sprite != null && sprite.enabled && sprite.sprite != null) parts.Add("[" + sprite.sprite.name + Tint(sprite.color) + "]");
+        if (sprite != null && sprite.enabled && sprite.sprite != null)
+            parts.Add(string.Format(CultureInfo.InvariantCulture, "[{0}{1}] at {2:0.0;-0.0;0.0},{3:0.0;-0.0;0.0}", sprite.sprite.name, Tint(sprite.color), t.position.x, t.position.y));
         var button = go.GetComponent<Button>();
         if (button != null) parts.Add(button.interactable ? "(button)" : "(button, off)");
-        if (parts.Count > 0) sb.Append(new string(' ', depth * 2)).Append(go.name).Append(' ').Append(string.Join(" ", parts)).Append('\n');
-        foreach (Transform child in t)
-            if (child.gameObject.activeSelf) Show(child, depth + 1, sb);
+        if (parts.Count > 0) sb.Append(new string(' ', depth * 2)).Append(go.name).Append(nth > 1 ? "#" + nth : "").Append(' ').Append(string.Join(" ", parts)).Append('\n');
+        Show(t.Cast<Transform>().Where(child => child.gameObject.activeSelf), depth + 1, sb);
     }
 
     static string Tint(Color c)

@@ -6,5 +6,6 @@ public static class Scenes
     public static void Register()
     {
         Engine.RegisterScene("Title", TitleScene.Build);
+        Engine.RegisterScene("Level", LevelScene.Build);
     }
 }

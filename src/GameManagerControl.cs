@@ -529,6 +529,10 @@ public class GameManagerControl : MonoBehaviour
         {
             PlayerPrefs.SetInt(currentLevelStars, numbOfStarts);
         }
+        // A win opens the next level of its kind: the saved max is the highest level won.
+        string maxLevelPref = typeOfMap == 0 ? "MaxLevelAvailable" : "MaxSpecialLevelAvailable";
+        int levelWon = PlayerPrefs.GetInt(typeOfMap == 0 ? "CurrentLevel" : "CurrentSpecialLevel");
+        if (levelWon > PlayerPrefs.GetInt(maxLevelPref)) PlayerPrefs.SetInt(maxLevelPref, levelWon);
 
         float minutes, seconds;        
         minutes = (int)(initialTimeForLevel - timeForLevel) / 60;

@@ -34,7 +34,8 @@ namespace UnityEngine
         float stateTime;
         bool entered;
 
-        // Calls method on this object delay seconds after parameter is set (to value, when given).
+        // Calls method on this object delay seconds after parameter is set (to value, when given;
+        // parameter null: after the entry state begins).
         public void AddEvent(string parameter, float delay, string method, object value = null)
         {
             events.Add(new AnimationEvent { parameter = parameter, delay = delay, method = method, value = value });
@@ -89,8 +90,7 @@ namespace UnityEngine
             if (!entered)
             {
                 entered = true;
-                var entry = states.FirstOrDefault(s => s.parameter == null);
-                if (entry != null) Enter(entry);
+                Fire(null, true);
                 return;
             }
             if (current == null) return;

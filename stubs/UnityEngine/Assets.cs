@@ -1,5 +1,6 @@
 // Stand-ins for Unity's assets and renderers: Sprite, AudioClip, TextAsset, AudioSource (keeps
-// its state and plays nothing), ParticleSystem, Renderer, SpriteRenderer, RuntimeAnimatorController.
+// its state and plays nothing), ParticleSystem (plays nothing; its object goes after the time a
+// builder gives, as an asset's stop action would), Renderer, SpriteRenderer, RuntimeAnimatorController.
 namespace UnityEngine
 {
     public class Sprite : Object { public Sprite(string name) { this.name = name; } }
@@ -56,6 +57,9 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         Color start = Color.white;
+        float played;
+        // Set by a builder where the asset's stop action destroys the object: it goes after this long.
+        public float destroyAfter;
         public MainModule main { get { return new MainModule(this); } }
 
         public struct MainModule
@@ -63,6 +67,11 @@ namespace UnityEngine
             readonly ParticleSystem system;
             internal MainModule(ParticleSystem system) { this.system = system; }
             public Color startColor { get { return system.start; } set { system.start = value; } }
+        }
+
+        internal override void EngineUpdate()
+        {
+            if (destroyAfter > 0 && (played += Time.deltaTime) >= destroyAfter) Destroy(gameObject);
         }
     }
 }

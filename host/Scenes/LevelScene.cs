@@ -1,0 +1,298 @@
+// A level (normal or special), as the map's level button configures it through PlayerPrefs: the
+// ring of spheres from the level's pattern files, the HUD (clock, score and its bar, the enemy
+// and its turns, the power bars), the enemy's marks, the powers and their effects, the equipped
+// items shown at the start, the pause pop-up, the mini-game, and the win and defeat canvases
+// with the item reminder. The tutorials' objects, the boss attack canvases and the endless mode
+// come with their issues: their fields stay empty here.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class LevelScene
+{
+    static readonly string[] Elements = { "Fire", "Water", "Plant", "Light", "Darkness" };
+    static readonly string[] Languages = { "_en", "_es", "_ja", "_pt" };
+
+    public static void Build()
+    {
+        // The enemy first, then the level settings, then the match: each Start reads the one before.
+        var enemyContainer = Make.Obj("EnemyContainer");
+        enemyContainer.transform.position = new Vector3(0, 3, 0);
+        enemyContainer.AddComponent<SpriteRenderer>();
+        var enemies = enemyContainer.AddComponent<EnemyContainerControl>();
+        enemies.allEnemySprites = Elements.Select(e => Make.Sprite(e + "Enemy1")).Concat(Elements.Select(e => Make.Sprite(e + "Enemy2"))).ToArray();
+        enemies.allBossSprites = Make.Sprites("RouletteBoss", "SecondArcBoss");
+        var canvas = Make.Obj("Canvas");
+        var enemy = Make.Image("Enemy", canvas).gameObject.AddComponent<EnemyControl>();
+        enemy.allEnemySprites = enemies.allEnemySprites.Take(5).ToArray();
+
+        var manager = Make.Obj("GameManager", null, true, "GameManager");
+        var level = manager.AddComponent<GameManagerLevelControl>();
+        var gm = manager.AddComponent<GameManagerControl>();
+        var powers = manager.AddComponent<PowerManager>();
+        var scores = manager.AddComponent<ScoreManager>();
+        level.gmTmp = gm;
+        enemy.gmLevel = level;
+        gm.enemyTmp = enemy;
+        gm.enemyContainer = enemies;
+        gm.speedForDecreaseTime = 1;
+        gm.multiplyItemScore = 1;
+        gm.timesToSeeRemember = 3;
+
+        // The pause pop-up reads the level's number, so it starts after the level settings.
+        var pauseCanvas = Make.Obj("PauseCanvas");
+        var pause = pauseCanvas.AddComponent<PauseContainerControl>();
+        var popUp = Make.Add<PausePopUpControl>("PausePopUp", pauseCanvas, false);
+        pause.gmLevel = level;
+        pause.allLevelNames = Languages.Select(l => Make.TextFile("LevelNames" + l)).ToArray();
+        pause.levelNameTxt = Make.Text("LevelName", popUp.gameObject);
+        pause.levelTxt = Make.Text("LevelNumber", popUp.gameObject);
+        Make.Button("ResumeButton", popUp.gameObject, popUp.Disappear, "ResumeButton");
+        var loadMap = Make.Loader("LoadMap", pauseCanvas, "Map");
+        Make.Button("QuitButton", popUp.gameObject, pause.CleanLevelConfigurationReference, "QuitButton").onClick.AddListener(loadMap.ActivateLoadingCanvas);
+        Make.Button("PauseButton", canvas, popUp.Appear, "PauseButton");
+
+        // The HUD.
+        gm.timeTxt = Make.Text("Time", canvas);
+        gm.currentScoreTxt = Make.Text("Score", canvas);
+        gm.barToFill = Make.Image("ScoreBar", canvas, "ScoreBar").gameObject.AddComponent<FillBarControl>();
+        gm.enemyMovementsInfoContainer = Make.Obj("EnemyTurns", canvas);
+        gm.enemyMovementsToAttackTxt = Make.Text("EnemyTurnsText", gm.enemyMovementsInfoContainer);
+        var bars = Make.Add<BarFillPowersControl>("PowerBars", canvas);
+        level.barFillPowerContainer = bars;
+        bars.barFills = new[] { "FireBarFill", "WaterBarFill", "LeafBarFill", "LightBarFill", "DarkBarFill" }.Select((name, i) =>
+        {
+            var image = Make.Button(name, bars.gameObject, null, Elements[i] + "Bar").GetComponent<Image>();
+            image.fillAmount = 0;
+            image.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+            var bar = image.gameObject.AddComponent<BarFillHabilityControl>();
+            image.GetComponent<Button>().onClick.AddCall(bar, "CheckFilledPower", false);
+            bar.barPowers = bars;
+            bar.FX = Make.Image(name + "FX", image.gameObject, "BarFull").gameObject;
+            bar.FX.AddComponent<Animator>();
+            bar.FX.AddComponent<LightFXs>().color = (MyType.Sphere)i;
+            return bar;
+        }).ToArray();
+
+        // The powers: the effect plays its animation, whose events apply the power.
+        var powerFX = Make.Image("PowerFX", canvas).gameObject.AddComponent<PowerFXManager>();
+        powers.powerFXManager = powerFX;
+        powerFX.powerManager = powers;
+        string[] fxOrder = { "Fire", "Light", "Water", "Plant", "Darkness" };
+        powerFX.spritePowers = fxOrder.Select(e => Make.Sprite(e + "Power")).ToArray();
+        powerFX.audioclips = fxOrder.Select(e => Make.Clip(e + "Power")).ToArray();
+        var effects = Make.Obj("PowerEffects", canvas);
+        powerFX.FirePower = Make.Image("FirePowerEffect", effects, "FirePowerEffect", false).gameObject;
+        powerFX.LightPower = Make.Image("LightPowerEffect", effects, "LightPowerEffect", false).gameObject;
+        powerFX.WaterPower = Make.Image("WaterPowerEffect", effects, "WaterPowerEffect", false).gameObject;
+        powerFX.PlantPower = Make.Image("PlantPowerEffect", effects, "PlantPowerEffect", false).gameObject;
+        powerFX.DarknessPower = Make.Image("DarknessPowerEffect", effects, "DarknessPowerEffect", false).gameObject;
+        var powerClip = powerFX.gameObject.AddComponent<Animator>();
+        powerClip.AddState(null, 0, new Shows { show = false });
+        powerClip.AddState("Start", 0.5f, new Shows());
+        powerClip.AddState("Finish", 0, new Shows { show = false });
+        powerClip.AddEvent("Start", 0.5f, "InitPowerEffect");
+        foreach (var trigger in new[] { "FirePower", "LightPower", "WaterPower", "PlantPower", "DarkPower" })
+            powerClip.AddEvent(trigger, 0.5f, "StartPowerEffect");
+
+        // The enemy's light attack flashes over the screen.
+        gm.lightEffect = Make.Obj("LightFlash", canvas).AddComponent<Animator>();
+        Make.Image("Flash", gm.lightEffect.gameObject, "LightFlash");
+        gm.lightEffect.AddState(null, 0, new Shows { show = false });
+        gm.lightEffect.AddState("isAppear", 0, new Shows());
+        gm.lightEffect.AddState("isDisappear", 0, new Shows { show = false });
+
+        // The score pop-ups rise and go.
+        scores.scoreCanvas = Make.Obj("Scores", canvas).transform;
+        var popUpScore = Engine.Prefab("ScorePopUp");
+        var scoreFX = popUpScore.AddComponent<ScoreFXs>();
+        scoreFX.textScore = popUpScore.AddComponent<Text>();
+        popUpScore.AddComponent<AudioSource>().playOnAwake = false;
+        scoreFX.soundPlayer = popUpScore.AddComponent<PlaySound>();
+        scoreFX.allClips = new[] { Make.Clip("NotEffective"), Make.Clip("Neutral"), Make.Clip("Effective") };
+        popUpScore.AddComponent<Animator>().AddState(null, 1f, new Rises());
+        scores.scorePrefab = popUpScore;
+
+        var touch = Make.Add<TouchEffectCanvasControl>("TouchEffects", canvas);
+        touch.allInstantiatedObject = new List<GameObject>();
+        touch.maxInstantiatedObject = 5;
+        touch.objectToCreate = Engine.Prefab("TouchEffect");
+        touch.objectToCreate.AddComponent<Image>();
+        touch.objectToCreate.AddComponent<TouchEffectPrefabControl>();
+        touch.objectToCreate.AddComponent<Animator>().AddEvent(null, 0.3f, "DestroyGameObject");
+
+        var chibi = Make.Add<GameChibiControl>("Chibi");
+        chibi.gameObject.AddComponent<Animator>();
+        chibi.smoothTime = 0.3f;
+        chibi.allPosibleChibis = new[] { "LilithChibi", "RouletteChibi" }.Select(c =>
+        {
+            var animator = Engine.Prefab(c).AddComponent<Animator>();
+            animator.runtimeAnimatorController = new RuntimeAnimatorController(c);
+            return animator;
+        }).ToList();
+        gm.chibiCharacter = chibi;
+
+        // The ring: its spheres, the prefab of new ones, the enemy's marks and the effects.
+        var ring = Make.Obj("Spheres");
+        var spheres = ring.AddComponent<SphereContainerControl>();
+        spheres.gmTmp = gm;
+        gm.sphereContainer = spheres;
+        enemy.spheresContainerTmp = spheres;
+        spheres.minSpheresToDelete = 4;
+        spheres.barPowers = bars;
+        spheres.arrayOfPrefs = new[] { Make.TextFile("SpherePattern1"), Make.TextFile("SpherePattern2") };
+        spheres.numbOfPrefs = 2;
+        ring.AddComponent<AudioSource>().playOnAwake = false;
+        spheres.playMoveSphere = ring.AddComponent<PlaySound>();
+        spheres.playMoveSphere.clipToPlay = Make.Clip("MoveSphere");
+        spheres.trailPref = Engine.Prefab("Trail");
+        spheres.trailPref.AddComponent<ParticleSystem>().destroyAfter = 0.5f;
+        spheres.trailPref.AddComponent<ParticleSystemTrail>();
+        var marks = Elements.Select(e => Mark(e + "Mark")).ToArray();
+        var bossMarks = new[] { Mark("RouletteMark"), Mark("SecondArcMark") };
+        var death = Engine.Prefab("SphereDeath");
+        Make.Obj("Particles", death).AddComponent<ParticleSystem>();
+        var deathBurst = Engine.Prefab("DeathBurst");
+        deathBurst.AddComponent<ParticleSystemSphereDeath>().sphereDeathPref = death;
+        Make.Obj("Burst", deathBurst).AddComponent<ParticleSystem>().gameObject.AddComponent<ParticleSystemRenderer>();
+        SphereControl Sphere(GameObject go)
+        {
+            go.AddComponent<SpriteRenderer>();
+            go.AddComponent<Animator>().AddState(null, 0, new SphereBehaviour());
+            var sphere = go.AddComponent<SphereControl>();
+            sphere.allSprites = Elements.Select(e => Make.Sprite(e + "Sphere")).ToArray();
+            sphere.sphereTypeOptions = new List<int>();
+            sphere.smoothTime = 0.1f;
+            sphere.effectsSprites = marks;
+            sphere.effectsBossSprites = bossMarks;
+            sphere.deathBurstFX = deathBurst;
+            return sphere;
+        }
+        for (int i = 1; i <= 8; i++) Sphere(Make.Obj("Sphere" + i, ring));
+        spheres.objectToCreate = Sphere(Engine.Prefab("Sphere"));
+
+        // The equipped items, shown one by one at the start.
+        var equip = Make.Obj("EquipItemsCanvas");
+        var equipClip = equip.AddComponent<Animator>();
+        equipClip.AddState(null, 0, new Shows { show = false });
+        equipClip.AddState("isAppear", 0, new Shows());
+        equipClip.AddState("isDisappear", 0, new Shows { show = false });
+        var equipShow = equip.AddComponent<ShowEquipItemCanvasControl>();
+        equipShow.gmTmp = gm;
+        equipShow.itemsEquiped = new List<int>();
+        equipShow.itemImage = Make.Image("ItemImage", equip).gameObject.AddComponent<SetEquipItemControl>();
+        equipShow.itemImage.allSprites = ItemSprites();
+        equipShow.itemDescription = Make.Text("ItemDescription", equip).gameObject.AddComponent<SetDescriptionEquipItemControl>();
+        equipShow.itemDescription.descriptionText = equipShow.itemDescription.GetComponent<Text>();
+        equipShow.itemDescription.allArchives = Languages.Select(l => Make.TextFile("ItemDescriptions" + l)).ToArray();
+
+        // The mini-game: the scroll shows the symbols to press on the circle, in order.
+        var miniGame = Make.Add<CircleManager>("MiniGame", null, false);
+        gm.miniGameCanvas = miniGame.gameObject;
+        level.miniGame = miniGame;
+        miniGame.timeTxt = Make.Text("MiniGameTime", miniGame.gameObject);
+        var scroll = Make.Obj("ScrollLayer", miniGame.gameObject, true, "ScrollLayer");
+        scroll.AddComponent<AudioSource>().playOnAwake = false;
+        miniGame.scrollLayerManager = scroll.AddComponent<ScrollLayerManager>();
+        miniGame.scrollLayerManager.symbol = Make.Image("Symbol", scroll).gameObject;
+        miniGame.scrollLayerManager.symbol.AddComponent<Animator>().AddState("Appear", 1f, new SymbolBehaviour());
+        var circle = Make.Obj("Circle", miniGame.gameObject);
+        foreach (var e in Elements)
+        {
+            var button = Make.Button(e + "Symbol", circle, null, e + "Symbol");
+            button.onClick.AddCall(miniGame, "SelectSymbol", button.gameObject);
+        }
+        miniGame.scrollLayerManager.symbolKeyList = new[] { "Fire", "Water", "Plant" }.Select(e =>
+        {
+            var key = Engine.Prefab(e + "Symbol");
+            key.AddComponent<Image>().sprite = Make.Sprite(e + "Symbol");
+            return key;
+        }).ToList();
+
+        // The win canvas: coins, time, score and the stars by the time left.
+        var win = Make.Add<WinCanvasControl>("WinCanvas");
+        gm.winCanvas = win.gameObject;
+        gm.winCanvasCode = win;
+        win.coinsEarnedText = Make.Text("CoinsEarned", win.gameObject);
+        win.timeSpentText = Make.Text("TimeSpent", win.gameObject);
+        win.scoreText = Make.Text("FinalScore", win.gameObject);
+        var stars = Make.Add<StarsContainerControl>("Stars", win.gameObject);
+        stars.allStars = new[] { 1, 2, 3 }.Select(s => Make.Image("Star" + s, stars.gameObject, "Star").gameObject.AddComponent<StarControl>()).ToArray();
+        stars.victoryText = Localized(stars.gameObject, "VictoryText", "VICTORY!", "¡VICTORIA!", "勝利！", "VITÓRIA!");
+        stars.victoryTextEffect = Make.Image("VictoryEffect", stars.gameObject, "VictoryEffect").gameObject;
+        gm.starsContainer = stars;
+        BackToMap(win.gameObject, "ContinueButton", pause, loadMap);
+
+        // The defeat canvas, and the item reminder after the set number of losses.
+        var defeat = Make.Add<DefeatCanvasControl>("DefeatCanvas");
+        gm.defeatCanvas = defeat;
+        defeat.coinsEarnedText = Make.Text("CoinsEarned", defeat.gameObject);
+        defeat.timeSpentText = Make.Text("TimeSpent", defeat.gameObject);
+        defeat.scoreText = Make.Text("FinalScore", defeat.gameObject);
+        defeat.defeatTxt = Localized(defeat.gameObject, "DefeatText", "DEFEAT", "DERROTA", "敗北", "DERROTA");
+        defeat.defeatTxt.SetActive(false);
+        BackToMap(defeat.gameObject, "BackToMapButton", pause, loadMap);
+        var remember = Make.Add<NewRememberItemsContainer>("RememberItems", defeat.gameObject, false);
+        gm.rememberItems = remember.gameObject;
+        var rememberClip = remember.gameObject.AddComponent<Animator>();
+        rememberClip.AddState("isDisappear", 0, new Shows { show = false });
+        remember.arrayOfArchives = equipShow.itemDescription.allArchives;
+        remember.arrayOfObjectsNames = Languages.Select(l => Make.TextFile("ItemNames" + l)).ToArray();
+        remember.blackImage = Make.Image("BlackImage", remember.gameObject, "Black", false).gameObject;
+        remember.girlImage = Make.Image("Girl", remember.gameObject);
+        remember.allGirlSprites = Make.Sprites("LilithRemember", "RouletteRemember");
+        remember.itemImage = Make.Image("ItemImage", remember.gameObject);
+        remember.itemsSprites = ItemSprites();
+        remember.itemNameText = Make.Text("ItemName", remember.gameObject);
+        remember.messageText = Make.Text("Message", remember.gameObject);
+        Make.Button("CloseButton", remember.gameObject, remember.Disappear, "CloseButton");
+    }
+
+    static SphereEffectControl Mark(string name)
+    {
+        var mark = Engine.Prefab(name);
+        mark.AddComponent<SpriteRenderer>().sprite = Make.Sprite(name);
+        return mark.AddComponent<SphereEffectControl>();
+    }
+
+    static Sprite[] ItemSprites() { return Enumerable.Range(1, 8).Select(i => Make.Sprite("Item" + i)).ToArray(); }
+
+    static GameObject Localized(GameObject parent, string name, params string[] texts)
+    {
+        var text = Make.Text(name, parent, texts[0]);
+        var localized = text.gameObject.AddComponent<ApplicateChangeLanguage>();
+        localized.textToChange = text;
+        localized.allTexts = texts;
+        return text.gameObject;
+    }
+
+    // The end of a level: the kept map manager goes and the map loads.
+    static void BackToMap(GameObject canvas, string name, PauseContainerControl pause, LoadingControl loadMap)
+    {
+        Make.Button(name, canvas, pause.CleanLevelConfigurationReference, name).onClick.AddListener(loadMap.ActivateLoadingCanvas);
+    }
+
+    // What a clip does to what is seen: on entering its state it shows (or hides) the animator's
+    // own graphic and its children.
+    class Shows : StateMachineBehaviour
+    {
+        public bool show = true;
+
+        public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+            var graphic = animator.GetComponent<Graphic>();
+            if (graphic != null) graphic.enabled = show;
+            foreach (Transform child in animator.transform) child.gameObject.SetActive(show);
+        }
+    }
+
+    // A score pop-up's clip: it rises 100 units over its length, where ScoreFXs removes it.
+    class Rises : StateMachineBehaviour
+    {
+        public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+            animator.transform.localPosition = new Vector3(0, 100 * stateInfo.normalizedTime, 0);
+        }
+    }
+}
