@@ -78,6 +78,23 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void AWrongSymbolIsNoStepAndTheMiniGameClockAtZeroLoses()
+    {
+        StartLevel(90, ("Item8Equiped", 1));
+        Play.Wait(3);
+        PlayARun();
+        Play.Wait(4);
+        Assert.Equal("23", TextOf("MiniGameTime"));
+        Play.Wait(1);
+        Play.Click("WaterSymbol");
+        Assert.Contains("Symbol [FireSymbol]", Screen());
+        Play.Wait(23);
+        Assert.DoesNotContain("MiniGameTime", Screen());
+        Assert.Contains("DefeatText \"DEFEAT\"", Screen());
+        Assert.Equal(0, PlayerPrefs.GetInt("Level1Stars"));
+    }
+
+    [Fact]
     public void TheClockAtZeroLosesTheLevel()
     {
         StartLevel(3);
