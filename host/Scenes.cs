@@ -14,5 +14,6 @@ public static class Scenes
         Engine.RegisterScene("Gallery", GalleryScene.Build);
         Engine.RegisterScene("Shop", ShopScene.Build);
         Engine.RegisterScene("Library", LibraryScene.Build);
+        Engine.RegisterScene("Level", LevelScene.Build);
     }
 }

@@ -7,7 +7,9 @@ public class ConversationTests : GameTest
     [Fact]
     public void LinesAreTypedAnsweredAndTheLastBlockLoadsTheLevel()
     {
-        StartAt("Conversation", ("CurrentLevel", 1), ("ConversationMoment", 0));
+        MapTests.StartMap(("MaxLevelAvailable", 1));
+        Play.Click("Level1");
+        Play.Click("PlayButton");
         Play.Wait(1f);
         Assert.Contains("LilithName \"Lilith\"\n    DialogueText \"T\"", Screen());
         Play.Tap(null);
@@ -31,8 +33,8 @@ public class ConversationTests : GameTest
         Play.Tap(null);
         Assert.Contains("DialogueText \"Then let's go!\"", Screen());
         Play.Tap(null);
-        var e = Assert.Throws<InvalidOperationException>(() => Play.Wait(1f));
-        Assert.Contains("'Level'", e.Message);
+        Play.Wait(1f);
+        Assert.Equal("Level", Engine.SceneName);
         Assert.Null(GameObject.Find("BGMusic"));
     }
 

@@ -108,10 +108,9 @@ public class MapTests : GameTest
         Assert.NotNull(GameObject.Find("BGMusic"));
         StartMap(("MaxLevelAvailable", 1));
         Play.Click("Level2");
-        var e = Assert.Throws<InvalidOperationException>(() => Play.Click("PlayButton"));
-        Assert.Contains("'Level'", e.Message);
+        Play.Click("PlayButton");
+        Assert.Equal("Level", Engine.SceneName);
         Assert.Null(GameObject.Find("BGMusic"));
-        Engine.LoadScene("Title");
         var kept = GameObject.FindGameObjectWithTag("GameManagerMapScene").GetComponent<GameManagerMapControl>();
         Assert.Equal(new[] { "WaterSymbol", "PlantSymbol", "LightSymbol" }, kept.miniGameSymbolList.Where(s => s).Select(s => s.name));
     }

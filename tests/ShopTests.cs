@@ -104,7 +104,7 @@ public class ShopTests : GameTest, IDisposable
         StartAt("Shop", ("CurrentCoins", 300), ("CurrentLanguage", 1));
         Play.Click("ItemsTab");
         Play.Click("Item2/Info");
-        Assert.Contains("DescriptionText \"Se necesitan menos esferas para cargar un poder.\"", Screen());
+        Assert.Contains("DescriptionText \"Carga los poderes con un orbe menos.\"", Screen());
         Play.Click("CloseDescription");
         Play.Click("Item2/Buy");
         Play.Click("AddItem");
