@@ -7,5 +7,13 @@ public static class Scenes
     {
         Engine.RegisterScene("Title", TitleScene.Build);
         Engine.RegisterScene("Map", MapScene.Build);
+        Engine.RegisterScene("SpecialMap", MapScene.BuildSpecial);
+        Engine.RegisterScene("Conversation", ConversationScene.Build);
+        Engine.RegisterScene("House", HouseScene.Build);
+        Engine.RegisterScene("Room", RoomScene.Build);
+        Engine.RegisterScene("Gallery", GalleryScene.Build);
+        Engine.RegisterScene("Shop", ShopScene.Build);
+        Engine.RegisterScene("Library", LibraryScene.Build);
+        Engine.RegisterScene("Level", LevelScene.Build);
     }
 }

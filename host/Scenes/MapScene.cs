@@ -11,7 +11,13 @@ public static class MapScene
 {
     static readonly string[] Elements = { "Fire", "Water", "Plant", "Light", "Darkness" };
 
-    public static void Build()
+    public static void Build() { Build(false); }
+
+    // The special world: the same map holding the special levels (its manager saves TypeOfMap 1),
+    // reached from the map's special world button.
+    public static void BuildSpecial() { Build(true); }
+
+    static void Build(bool special)
     {
         var localized = new List<ApplicateChangeLanguage>();
         var camera = Make.Add<CameraDragControl>("Main Camera");
@@ -56,6 +62,8 @@ public static class MapScene
         manager.coinsForBuy = buy;
         manager.blockButtons = Make.Obj("BlockMapButtons", hud);
         manager.miniGameSymbolList = new List<GameObject>();
+        manager.thisIsSpecialMapManager = special;
+        manager.typeOfMap = special ? 1 : 0;
         buy.gmMap = manager;
 
         // The level info, shown over the items canvas when a level is picked.
@@ -89,6 +97,7 @@ public static class MapScene
             return sphere;
         }).ToArray();
         info.effectivityContainer = effectivity;
+        info.thisIsSpecialMapLevelInfo = special;
         info.blockButtons = Make.Obj("BlockInfoButtons", items.gameObject);
         info.blockButtons2 = Make.Obj("BlockInfoButtons2", items.gameObject);
         var playButton = Make.Button("PlayButton", items.gameObject, null, "PlayButton");
@@ -145,39 +154,51 @@ public static class MapScene
             control.prefsToUnlock = new List<string>();
             return control;
         }
-        var level1 = Level("Level1", 1, 0);
-        level1.typeOfEnemy = 1; level1.enemyMovementsForPower = 5; level1.enemyCanAttack = 0;
-        level1.scoreToWin = 1000; level1.timeForReachLevel = 90; level1.coinsLevel = 10; level1.numbOfSpheresToPower = 8;
-        level1.haveInitialConversation = 1; level1.timeForMinigame = 30; level1.miniGameSymbolList = new List<GameObject> { symbols[0], symbols[1], symbols[2] };
-        var level2 = Level("Level2", 2, 4);
-        level2.typeOfEnemy = 2; level2.enemyMovementsForPower = 4; level2.enemyCanAttack = 1; level2.useEffectivityStats = 1;
-        level2.scoreToWin = 1500; level2.timeForReachLevel = 120; level2.coinsLevel = 15; level2.numbOfSpheresToPower = 8;
-        level2.timeForMinigame = 25; level2.miniGameSymbolList = new List<GameObject> { symbols[1], symbols[2], symbols[3] };
-        var level3 = Level("Level3", 3, 8);
-        level3.typeOfEnemy = 3; level3.enemyMovementsForPower = 4; level3.enemyCanAttack = 1; level3.useEffectivityStats = 1;
-        level3.scoreToWin = 2000; level3.timeForReachLevel = 125; level3.coinsLevel = 20; level3.numbOfSpheresToPower = 7;
-        level3.haveInitialConversation = 1; level3.spriteOfConversation = 1; level3.haveFinalConversation = 1; level3.spriteOfConversationAfterGameplay = 1;
-        level3.timeForMinigame = 25; level3.miniGameSymbolList = new List<GameObject> { symbols[2], symbols[3], symbols[4], symbols[0] };
-        var level4 = Level("Level4", 4, 12);
-        level4.typeOfEnemy = 4; level4.rankOfEnemy = 1; level4.phaseOfEnemy = 1; level4.difficultyOfEnemy = 1;
-        level4.enemyMovementsForPower = 3; level4.enemyCanAttack = 1; level4.useEffectivityStats = 1;
-        level4.scoreToWin = 2500; level4.timeForReachLevel = 150; level4.coinsLevel = 25; level4.numbOfSpheresToPower = 6;
-        level4.numSpheresToAdd = 3; level4.timeForMinigame = 20; level4.miniGameSymbolList = new List<GameObject>(symbols);
-        var special1 = Level("SpecialLevel1", 1, 6);
-        special1.typeOfLevel = 1; special1.numbOfNecesaryStars = 6;
-        special1.typeOfEnemy = 5; special1.enemyMovementsForPower = 4; special1.enemyCanAttack = 1; special1.useEffectivityStats = 1;
-        special1.scoreToWin = 2000; special1.timeForReachLevel = 100; special1.coinsLevel = 30; special1.numbOfSpheresToPower = 7;
-        special1.timeForMinigame = 25; special1.miniGameSymbolList = new List<GameObject> { symbols[4], symbols[3], symbols[0] };
-        var special2 = Level("SpecialLevel2", 2, 10);
-        special2.typeOfLevel = 1; special2.numbOfNecesaryStars = 9;
-        special2.requiredCloth = true; special2.characterRequiredCloth = "Lilith"; special2.characterRequiredClothIndex = 1; special2.whichClothRequired = 1;
-        special2.typeOfEnemy = 2; special2.rankOfEnemy = 1; special2.enemyMovementsForPower = 3; special2.enemyCanAttack = 1; special2.useEffectivityStats = 1;
-        special2.scoreToWin = 3000; special2.timeForReachLevel = 140; special2.coinsLevel = 40; special2.numbOfSpheresToPower = 6;
-        special2.timeForMinigame = 20; special2.miniGameSymbolList = new List<GameObject> { symbols[1], symbols[4], symbols[2] };
+        var buttons = new List<LevelButtonControl>();
+        if (!special)
+        {
+            var level1 = Level("Level1", 1, 0);
+            level1.typeOfEnemy = 1; level1.enemyMovementsForPower = 5; level1.enemyCanAttack = 0;
+            level1.scoreToWin = 1000; level1.timeForReachLevel = 90; level1.coinsLevel = 10; level1.numbOfSpheresToPower = 8;
+            level1.haveInitialConversation = 1; level1.timeForMinigame = 30; level1.miniGameSymbolList = new List<GameObject> { symbols[0], symbols[1], symbols[2] };
+            var level2 = Level("Level2", 2, 4);
+            level2.typeOfEnemy = 2; level2.enemyMovementsForPower = 4; level2.enemyCanAttack = 1; level2.useEffectivityStats = 1;
+            level2.scoreToWin = 1500; level2.timeForReachLevel = 120; level2.coinsLevel = 15; level2.numbOfSpheresToPower = 8;
+            level2.timeForMinigame = 25; level2.miniGameSymbolList = new List<GameObject> { symbols[1], symbols[2], symbols[3] };
+            var level3 = Level("Level3", 3, 8);
+            level3.typeOfEnemy = 3; level3.enemyMovementsForPower = 4; level3.enemyCanAttack = 1; level3.useEffectivityStats = 1;
+            level3.scoreToWin = 2000; level3.timeForReachLevel = 125; level3.coinsLevel = 20; level3.numbOfSpheresToPower = 7;
+            level3.haveInitialConversation = 1; level3.spriteOfConversation = 1; level3.haveFinalConversation = 1; level3.spriteOfConversationAfterGameplay = 1;
+            level3.timeForMinigame = 25; level3.miniGameSymbolList = new List<GameObject> { symbols[2], symbols[3], symbols[4], symbols[0] };
+            var level4 = Level("Level4", 4, 12);
+            level4.typeOfEnemy = 4; level4.rankOfEnemy = 1; level4.phaseOfEnemy = 1; level4.difficultyOfEnemy = 1;
+            level4.enemyMovementsForPower = 3; level4.enemyCanAttack = 1; level4.useEffectivityStats = 1;
+            level4.scoreToWin = 2500; level4.timeForReachLevel = 150; level4.coinsLevel = 25; level4.numbOfSpheresToPower = 6;
+            level4.numSpheresToAdd = 3; level4.timeForMinigame = 20; level4.miniGameSymbolList = new List<GameObject>(symbols);
+            buttons.AddRange(new[] { level1, level2, level3, level4 });
+        }
+        else
+        {
+            var special1 = Level("SpecialLevel1", 1, 6);
+            special1.typeOfLevel = 1; special1.numbOfNecesaryStars = 6;
+            special1.typeOfEnemy = 5; special1.enemyMovementsForPower = 4; special1.enemyCanAttack = 1; special1.useEffectivityStats = 1;
+            special1.scoreToWin = 2000; special1.timeForReachLevel = 100; special1.coinsLevel = 30; special1.numbOfSpheresToPower = 7;
+            special1.timeForMinigame = 25; special1.miniGameSymbolList = new List<GameObject> { symbols[4], symbols[3], symbols[0] };
+            var special2 = Level("SpecialLevel2", 2, 10);
+            special2.typeOfLevel = 1; special2.numbOfNecesaryStars = 9;
+            special2.requiredCloth = true; special2.characterRequiredCloth = "Lilith"; special2.characterRequiredClothIndex = 1; special2.whichClothRequired = 1;
+            special2.typeOfEnemy = 2; special2.rankOfEnemy = 1; special2.enemyMovementsForPower = 3; special2.enemyCanAttack = 1; special2.useEffectivityStats = 1;
+            special2.scoreToWin = 3000; special2.timeForReachLevel = 140; special2.coinsLevel = 40; special2.numbOfSpheresToPower = 6;
+            special2.timeForMinigame = 20; special2.miniGameSymbolList = new List<GameObject> { symbols[1], symbols[4], symbols[2] };
+            buttons.AddRange(new[] { special1, special2 });
+        }
+        var world = special ? "Map" : "SpecialMap";
+        Make.Button(special ? "MapButton" : "SpecialWorldButton", hud, Make.Loader("Load" + world, hud, world).ActivateLoadingCanvas, "WorldButton");
         var endless = Make.Button("EndlessButton", levels, null, "EndlessButton").gameObject.AddComponent<LevelButtonControl>();
         endless.levelToLoad = 777;
         var marker = Make.Image("MaxLevelMarker", levels).gameObject.AddComponent<MaxLevReacherIndControl>();
-        marker.allLevelButtons = new List<LevelButtonControl> { level1, level2, level3, level4 };
+        marker.allLevelButtons = buttons;
+        marker.isSpecialMap = special;
         marker.offSetPosition = new Vector3(1.5f, 0, 0);
         marker.allChibiSprites = new List<Sprite>(Make.Sprites("LilithChibi", "RouletteChibi"));
         marker.chibiImage = marker.GetComponent<Image>();
@@ -236,12 +257,123 @@ public static class MapScene
         library.sceneToLoad = Make.Loader("LoadLibrary", hud, "Library");
         library.messageCanvas = Message("LibraryMessage", "LibraryClosed", "LibraryHours", camera);
 
+        Make.Button("ShopButton", hud, Make.Loader("LoadShop", hud, "Shop").ActivateLoadingCanvas, "ShopButton");
+
         Make.Obj("RankingManager", null, true, "RankingManager").AddComponent<RankingManager>();
         var rankingButton = Make.Button("RankingButton", hud, null, "RankingButton");
         rankingButton.onClick.AddListener(rankingButton.gameObject.AddComponent<RankingButton>().ClickRanking);
 
+        if (!special) Grimoire(hud, buttons.ToArray(), available, unavailable);
         MapItems.Build(manager, roulette, buy, hud, items, camera, sounds);
+
         foreach (var language in languages) language.changeLanguages = localized.ToArray();
+    }
+
+    // The grimoire (its button shows from level 3): page 0 the index, 1 the arcs, 2 an arc's
+    // stories, 3..6 the bestiary (a level's enemy a page), 7 an enemy, 8 a story read page by page.
+    // Picking a level unlocks its enemy (GrimoireEnemy<n>); levels 1 and 3 unlock the stories.
+    static void Grimoire(GameObject hud, LevelButtonControl[] levels, PlaySound available, PlaySound unavailable)
+    {
+        var grimoire = Make.Add<GrimoireCanvasControl>("Grimoire");
+        Make.Button("GrimoireButton", hud, grimoire.Appear, "GrimoireButton").gameObject.AddComponent<GrimoireButtonControl>();
+        grimoire.blackBGAnimator = Make.Image("GrimoireBlackBG", grimoire.gameObject, null, false).gameObject.AddComponent<Animator>();
+        grimoire.grimoirePageImage = Make.Image("GrimoireBook", grimoire.gameObject, "GrimoireBook", false).gameObject;
+        grimoire.closeButton = Make.Button("CloseGrimoireButton", grimoire.gameObject, grimoire.Disappear, "CloseButton", false).gameObject;
+        grimoire.allGrimoirePages = new List<GameObject>();
+        GameObject Page(string name)
+        {
+            var page = Make.Obj(name, grimoire.gameObject, false);
+            grimoire.allGrimoirePages.Add(page);
+            return page;
+        }
+        void Turn(string name, GameObject page, int to, string sprite = "BackButton")
+        {
+            Make.Button(name, page, null, sprite).onClick.AddCall(grimoire, "ChangePage", to);
+        }
+
+        var index = Page("IndexPage");
+        Turn("StoriesButton", index, 1, "StoriesButton");
+        Turn("BestiaryButton", index, 3, "BestiaryButton");
+
+        var arcs = Page("ArcsPage");
+        var arcButton = Make.Button("Arc1Button", arcs, null, "Arc1Button");
+        var arc = arcButton.gameObject.AddComponent<GrimoireArcButtonControl>();
+        arc.currentArc = 1;
+        arc.allStoriesTitles = new[] { "_en", "_es", "_ja", "_pt" }.Select(l => Make.TextFile("Arc1Titles" + l)).ToList();
+        Turn("BackButton", arcs, 0);
+
+        var stories = Page("StoriesPage");
+        var titles = stories.AddComponent<GrimoireStoryPageControl>();
+        arc.storyTitlesPage = titles;
+        arcButton.onClick.AddListener(arc.SendStoryTitles);
+        arcButton.onClick.AddCall(grimoire, "ChangePage", 2);
+        titles.allStoryTitlesTexts = new List<Text>();
+        for (int n = 1; n <= 2; n++)
+        {
+            var button = Make.Button("Story" + n, stories, null, "StoryButton");
+            var story = button.gameObject.AddComponent<GrimoireStoryButtonControl>();
+            button.onClick.AddListener(story.AppearStory);
+            story.storyPartValue = n;
+            story.grimoireCanvas = grimoire;
+            story.grimoireStoryPage = titles;
+            story.availableButtonSound = available;
+            story.unavailableButtonSound = unavailable;
+            story.storyPartText = Make.Text("Title", button.gameObject);
+            titles.allStoryTitlesTexts.Add(story.storyPartText);
+        }
+        Turn("BackButton", stories, 1);
+
+        var enemy = Make.Add<GrimoireEnemyPageControl>("EnemyPage", grimoire.gameObject, false);
+        for (int n = 1; n <= levels.Length; n++)
+        {
+            var page = Page("BestiaryPage" + n);
+            var button = Make.Button("Enemy" + n, page, null, Elements[n - 1] + "Enemy1");
+            button.gameObject.AddComponent<GrimoireEnemyButtonControl>().enemyPrefText = "GrimoireEnemy" + n;
+            button.onClick.AddCall(enemy, "ShowEnemyDescription", n - 1);
+            button.onClick.AddCall(enemy, "SetArrowEffectivies", levels[n - 1].typeOfEnemy - 1);
+            button.onClick.AddCall(grimoire, "ChangePage", 7);
+            levels[n - 1].prefsToUnlock.Add("GrimoireEnemy" + n);
+            if (n > 1) Turn("PreviousPage", page, 2 + n - 1, "LeftArrow");
+            if (n < levels.Length) Turn("NextPage", page, 2 + n + 1, "RightArrow");
+            Turn("BackButton", page, 0);
+        }
+        levels[0].prefsToUnlock.Add("Arc1StoryButton1");
+        levels[2].prefsToUnlock.Add("Arc1StoryButton2");
+
+        grimoire.allGrimoirePages.Add(enemy.gameObject);
+        enemy.currentEnemyImage = Make.Image("EnemyImage", enemy.gameObject);
+        enemy.currentEnemyName = Make.Text("EnemyName", enemy.gameObject);
+        enemy.currentEnemyDescription = Make.Text("EnemyDescription", enemy.gameObject);
+        enemy.allEnemySprites = Elements.Take(levels.Length).Select(e => Make.Sprite(e + "Enemy1")).ToArray();
+        enemy.allEnemyNamesTextAsset = Make.TextFile("EnemyNames");
+        enemy.allEnemyDescriptions = levels.Select((l, i) => Make.TextFile("EnemyDescription" + (i + 1))).ToArray();
+        enemy.arrowsContainer = Make.Add<EffectivityArrowContainerControl>("Effectivity", enemy.gameObject);
+        enemy.arrowsContainer.allArrows = Elements.Select(e =>
+        {
+            var arrow = Make.Image("Arrow", Make.Image(e + "Sphere", enemy.arrowsContainer.gameObject, e + "Sphere").gameObject, "Arrow", false);
+            var control = arrow.gameObject.AddComponent<EffectivityArrowControl>();
+            control.scaleValue = 1;
+            return control;
+        }).ToArray();
+        Turn("BackButton", enemy.gameObject, 3);
+
+        // A story's pages in one language: the code reads the story's file at (story - 1) *
+        // numbOfLanguages + 1, so with one language story n's file is at n.
+        var part = Page("StoryPage").AddComponent<GrimoireStoryPartControl>();
+        titles.currentStoryPage = part;
+        part.numbOfLanguages = 1;
+        part.arc1Stories = new List<TextAsset> { null, Make.TextFile("Arc1Story1"), Make.TextFile("Arc1Story2") };
+        part.arc1StoryImages = new List<Sprite>(Make.Sprites("Arc1Story1Page1", "Arc1Story1Page2", "Arc1Story2Page1", "Arc1Story2Page2"));
+        part.arc1StoryImagesStartPositions = new List<int> { 0, 2 };
+        part.currentArcStorySprites = new List<Sprite>();
+        part.storyImage = Make.Image("StoryImage", part.gameObject);
+        part.storyText = Make.Text("StoryText", part.gameObject);
+        part.leftArrow = Make.Button("PreviousPage", part.gameObject, null, "LeftArrow").gameObject;
+        part.leftArrow.GetComponent<Button>().onClick.AddCall(part, "ChangePage", -1);
+        part.rightArrow = Make.Button("NextPage", part.gameObject, null, "RightArrow").gameObject;
+        part.rightArrow.GetComponent<Button>().onClick.AddCall(part, "ChangePage", 1);
+        part.leftArrowChangePageContainer = Make.Obj("BackContainer", part.gameObject);
+        Turn("BackButton", part.leftArrowChangePageContainer, 2);
     }
 
     public static PlaySound Clip(AudioSource source, string clip)

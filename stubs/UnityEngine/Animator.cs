@@ -35,7 +35,8 @@ namespace UnityEngine
         float stateTime;
         bool entered;
 
-        // Calls method on this object delay seconds after parameter is set (to value, when given).
+        // Calls method on this object delay seconds after parameter is set (to value, when given;
+        // parameter null: after the entry state begins).
         public void AddEvent(string parameter, float delay, string method, object value = null)
         {
             events.Add(new AnimationEvent { parameter = parameter, delay = delay, method = method, value = value });
@@ -82,6 +83,12 @@ namespace UnityEngine
             if (next != null) Enter(next);
         }
 
+        static void Guard(Action callback)
+        {
+            try { callback(); }
+            catch (Exception e) { Engine.Report(e); }
+        }
+
         AnimatorStateInfo Info()
         {
             return new AnimatorStateInfo { length = current.length, normalizedTime = current.length > 0 ? stateTime / current.length : 1f };
@@ -89,10 +96,10 @@ namespace UnityEngine
 
         void Enter(State next)
         {
-            if (current != null) foreach (var b in current.behaviours) b.OnStateExit(this, Info(), 0);
+            if (current != null) foreach (var b in current.behaviours) Guard(() => b.OnStateExit(this, Info(), 0));
             current = next;
             stateTime = 0;
-            foreach (var b in current.behaviours) b.OnStateEnter(this, Info(), 0);
+            foreach (var b in current.behaviours) Guard(() => b.OnStateEnter(this, Info(), 0));
         }
 
         internal override void EngineUpdate()
@@ -100,13 +107,12 @@ namespace UnityEngine
             if (!entered)
             {
                 entered = true;
-                var entry = states.FirstOrDefault(s => s.parameter == null);
-                if (entry != null) Enter(entry);
+                Fire(null, true);
                 return;
             }
             if (current == null) return;
             stateTime += Time.deltaTime;
-            foreach (var b in current.behaviours) b.OnStateUpdate(this, Info(), 0);
+            foreach (var b in current.behaviours) Guard(() => b.OnStateUpdate(this, Info(), 0));
         }
     }
 }
