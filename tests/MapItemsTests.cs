@@ -123,7 +123,7 @@ public class MapItemsTests : GameTest
         StartMap(save);
         Play.Click("DailyRewardsButton");
         Assert.Contains("Day1 [DailyReward] (button)\n    DayText \"DAY 1\"\n    RewardImage [Coins]\n    Quantity \"X10\"\n    Check [Check]", Screen());
-        Assert.Contains("Day3 [DailyReward] (button)\n    DayText \"DAY 3\"\n    RewardImage [Candy]\n", Screen());
+        Assert.Contains("Day3 [DailyReward] (button)\n    DayText \"DAY 3\"\n    RewardImage [Item1]\n", Screen());
         Play.Click("Day4");
         Assert.Equal(3, PlayerPrefs.GetInt("CurrentDailyReward"));
         Assert.Equal(1, PlayerPrefs.GetInt("RouletteIntents"));
@@ -141,7 +141,7 @@ public class MapItemsTests : GameTest
     {
         StartMap(("CurrentCoins", 120), ("Item1Quantity", 1));
         Play.Click("Level2");
-        Assert.Contains("Candy [Candy]\n      Count \"1\"", Screen());
+        Assert.Contains("Icon [Item1]\n      Count \"1\"", Screen());
         Play.Click("Item1/BuyButton");
         Play.Click("MinusButton");
         Assert.Contains("BuyQuantity \"1\"\n    BuyPrice \"X50\"", Screen());
@@ -149,7 +149,7 @@ public class MapItemsTests : GameTest
         Assert.Contains("BuyQuantity \"2\"\n    BuyPrice \"X100\"", Screen());
         Play.Click("ConfirmBuyButton");
         Assert.Contains("CoinsText \"X20\"", Screen());
-        Assert.Contains("Candy [Candy]\n      Count \"3\"", Screen());
+        Assert.Contains("Icon [Item1]\n      Count \"3\"", Screen());
         Assert.DoesNotContain("BuyQuantity", Screen());
         Assert.Equal(3, PlayerPrefs.GetInt("Item1Quantity"));
 
@@ -164,33 +164,58 @@ public class MapItemsTests : GameTest
     }
 
     [Fact]
+    public void EquippedItemsAreChargedOnPlayAndTheLevelShowsAndAppliesThem()
+    {
+        StartMap(("Item1Quantity", 3), ("Item2Quantity", 1));
+        Play.Click("Level2");
+        Assert.Contains("Icon [Item1]\n      Count \"3\"", Screen());
+        Play.Drag("Item1/Icon", "Slot1");
+        Assert.Contains("Slot1 [Item1]\n    SlotCount \"x1\"", Screen());
+        Assert.Contains("Icon [Item1]\n      Count \"2\"", Screen());
+        Play.Drag("Item1/Icon", "Slot1");
+        Play.Drag("Item2/Icon", "Slot2");
+        Assert.Contains("Slot1 [Item1]\n    SlotCount \"x2\"", Screen());
+        Assert.Contains("Slot2 [Item2]\n    SlotCount \"x1\"", Screen());
+        Play.Click("PlayButton");
+        Assert.Equal("Level", Engine.SceneName);
+        Assert.Equal((1, 0), (PlayerPrefs.GetInt("Item1Quantity"), PlayerPrefs.GetInt("Item2Quantity")));
+        Assert.Contains("Time \"02:20\"", Screen());
+        Assert.Equal(7, Find<BarFillPowersControl>().numbOfSpheresToPower);
+        Play.Wait(1.9f);
+        Assert.Contains("ItemImage [Item1]\n  ItemDescription \"Adds 10 seconds to the level's time.\"", Screen());
+        Play.Wait(1.75f);
+        Assert.Contains("ItemImage [Item2]", Screen());
+        Assert.Equal((0, 0), (PlayerPrefs.GetInt("Item1Equiped"), PlayerPrefs.GetInt("Item2Equiped")));
+    }
+
+    [Fact]
     public void NoDragWithoutStockASwapReturnsTheStackAndClosingReturnsAll()
     {
         StartMap(("Item1Quantity", 3), ("Item2Quantity", 1));
         Play.Click("Level2");
-        Play.Drag("Hamburger", "Slot1");
+        Play.Drag("Item3/Icon", "Slot1");
         Assert.Contains("Slot1 [NoItem hidden]\n    SlotCount \"x0\"", Screen());
-        Play.Drag("Cookie", "Slot1");
-        Play.Drag("Cookie", "Slot1");
-        Assert.Contains("Cookie [Cookie]\n      Count \"0\"", Screen());
-        Assert.Contains("Slot1 [Cookie]\n    SlotCount \"x1\"", Screen());
+        Play.Drag("Item2/Icon", "Slot1");
+        Play.Drag("Item2/Icon", "Slot1");
+        Assert.Contains("Icon [Item2]\n      Count \"0\"", Screen());
+        Assert.Contains("Slot1 [Item2]\n    SlotCount \"x1\"", Screen());
         Assert.True(Find<DragItemsContainerControl>().currentDragItem == null);
 
-        Play.Drag("Candy", "Slot2");
-        Play.Drag("Candy", "Slot2");
-        Play.Drag("Cookie", "Slot2");
-        Assert.Contains("Slot2 [Candy]\n    SlotCount \"x2\"", Screen());
-        Play.Drag("Candy", "Slot1");
-        Assert.Contains("Cookie [Cookie]\n      Count \"1\"", Screen());
-        Assert.Contains("Slot1 [Candy]\n    SlotCount \"x1\"", Screen());
-        Assert.Contains("Candy [Candy]\n      Count \"0\"", Screen());
+        Play.Drag("Item1/Icon", "Slot2");
+        Play.Drag("Item1/Icon", "Slot2");
+        Play.Drag("Item2/Icon", "Slot2");
+        Assert.Contains("Slot2 [Item1]\n    SlotCount \"x2\"", Screen());
+        Play.Drag("Item1/Icon", "Slot1");
+        Assert.Contains("Icon [Item2]\n      Count \"1\"", Screen());
+        Assert.Contains("Slot1 [Item1]\n    SlotCount \"x1\"", Screen());
+        Assert.Contains("Icon [Item1]\n      Count \"0\"", Screen());
 
         Play.Click("CloseInfoButton");
         Play.Click("Level2");
-        Assert.Contains("Candy [Candy]\n      Count \"3\"", Screen());
+        Assert.Contains("Icon [Item1]\n      Count \"3\"", Screen());
         Assert.Contains("Slot1 [NoItem hidden]", Screen());
         Assert.Contains("Slot2 [NoItem hidden]", Screen());
-        Assert.Contains("Selected2 [Candy hidden]\n    SelectedCount \"x0\"", Screen());
+        Assert.Contains("Selected2 [Item1 hidden]\n    SelectedCount \"x0\"", Screen());
         Assert.Equal(3, PlayerPrefs.GetInt("Item1Quantity"));
     }
 }

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public static class MapItems
 {
-    static readonly string[] Items = { "Candy", "Cookie", "Hamburger", "Pepper", "Chocolate", "Sandwich", "Coffee", "Doublet" };
+    static readonly string[] Items = Enumerable.Range(1, 8).Select(i => "Item" + i).ToArray();
     static readonly int[] Prices = { 50, 80, 100, 120, 150, 100, 150, 200 };
 
     public static void Build(GameManagerMapControl manager, RouletteContainerControl container, BuyContainerMapControl buy,
@@ -19,10 +19,10 @@ public static class MapItems
         var row = Make.Obj("Items", canvas.gameObject);
         var items = Items.Select((name, i) =>
         {
-            var item = Make.Add<ItemContainerControl>("Item" + (i + 1), row);
+            var item = Make.Add<ItemContainerControl>(name, row);
             item.numbOfItem = i + 1;
             item.priceOfObject = Prices[i];
-            item.itemImage = Make.Image(name, item.gameObject, name);
+            item.itemImage = Make.Image("Icon", item.gameObject, name);
             item.itemQuantityText = Make.Text("Count", item.gameObject);
             item.buyPopUp = buy;
             Make.Button("BuyButton", item.gameObject, item.SendBuyParameters, "BuyButton");
