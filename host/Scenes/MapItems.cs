@@ -1,7 +1,8 @@
 // The Map scene's items and what brings them: the eight items' counts on the items canvas with
-// their buy panel and the level's equip slots, the roulette with its win pop-up, and the week's daily rewards. MapScene.Build
-// calls it with the objects these read. The roulette's animations play nothing here, so its wheel
-// and buttons sit on its black backdrop, which is up exactly while the roulette is open.
+// their buy panel and the level's equip slots, the roulette with its win pop-up, and the week's
+// daily rewards. MapScene.Build calls it with the objects these read. The roulette's animations
+// play nothing here, so its wheel and buttons sit on its black backdrop, which is up exactly
+// while the roulette is open.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
