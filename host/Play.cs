@@ -70,7 +70,9 @@ public static class Play
     {
         var button = Find(name).GetComponent<Button>();
         if (button == null) throw new ArgumentException("'" + name + "' has no button");
-        if (button.interactable && button.enabled) button.onClick.Invoke();
+        // A press lands on a graphic: a button whose graphics are all hidden takes none, as in Unity.
+        var graphics = button.GetComponentsInChildren<Graphic>();
+        if (button.interactable && button.enabled && (graphics.Length == 0 || graphics.Any(g => g.enabled))) button.onClick.Invoke();
         Step();
     }
 

@@ -15,5 +15,6 @@ public static class Scenes
         Engine.RegisterScene("Shop", ShopScene.Build);
         Engine.RegisterScene("Library", LibraryScene.Build);
         Engine.RegisterScene("Level", LevelScene.Build);
+        Engine.RegisterScene("Endless", LevelScene.BuildEndless);
     }
 }

@@ -7,7 +7,7 @@ public class LevelTests : GameTest
     // Starts level 1 (the ring of SpherePattern1: 1 0 0 0 2 3 4 0) with the settings the map's level
     // button saves (LevelButtonControl.VariablesSaved), then lets the ring settle. The draws (new
     // spheres, the enemy's targets) are the same on every run.
-    static SphereContainerControl StartLevel(float time, params (string key, int value)[] save)
+    internal static SphereContainerControl StartLevel(float time, params (string key, int value)[] save)
     {
         Play.Start(null);
         Random.InitState(5);

@@ -2,8 +2,10 @@
 // ring of spheres from the level's pattern files, the HUD (clock, score and its bar, the enemy
 // and its turns, the power bars), the enemy's marks, the powers and their effects, the equipped
 // items shown at the start, the pause pop-up, the mini-game, and the win and defeat canvases
-// with the item reminder. The tutorials' objects, the boss attack canvases and the endless mode
-// come with their issues: their fields stay empty here.
+// with the item reminder, and the bosses' attacks. The Endless scene is the same scene in endless
+// mode: the clock counts up, spheres come on InfiniteManager's timer, a full bar brings the next
+// enemy, the total score shows, and the loss posts it through the RankingManager. The tutorials'
+// objects come with their issue: their fields stay empty here.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -14,7 +16,11 @@ public static class LevelScene
     static readonly string[] Elements = { "Fire", "Water", "Plant", "Light", "Darkness" };
     static readonly string[] Languages = { "_en", "_es", "_ja", "_pt" };
 
-    public static void Build()
+    public static void Build() { Build(false); }
+
+    public static void BuildEndless() { Build(true); }
+
+    static void Build(bool endless)
     {
         // The enemy first, then the level settings, then the match: each Start reads the one before.
         var enemyContainer = Make.Obj("EnemyContainer");
@@ -39,12 +45,20 @@ public static class LevelScene
         gm.speedForDecreaseTime = 1;
         gm.multiplyItemScore = 1;
         gm.timesToSeeRemember = 3;
+        if (endless)
+        {
+            gm.infiniteMode = true;
+            var infinite = manager.AddComponent<InfiniteManager>();
+            infinite.initialScoreToWin = new[] { 300, 450 };
+            Make.Obj("RankingManager", null, true, "RankingManager").AddComponent<RankingManager>();
+        }
 
         // The pause pop-up reads the level's number, so it starts after the level settings.
         var pauseCanvas = Make.Obj("PauseCanvas");
         var pause = pauseCanvas.AddComponent<PauseContainerControl>();
         var popUp = Make.Add<PausePopUpControl>("PausePopUp", pauseCanvas, false);
         pause.gmLevel = level;
+        pause.thisIsInfiniteLevel = endless;
         pause.allLevelNames = Languages.Select(l => Make.TextFile("LevelNames" + l)).ToArray();
         pause.levelNameTxt = Make.Text("LevelName", popUp.gameObject);
         pause.levelTxt = Make.Text("LevelNumber", popUp.gameObject);
@@ -57,7 +71,7 @@ public static class LevelScene
         gm.timeTxt = Make.Text("Time", canvas);
         gm.currentScoreTxt = Make.Text("Score", canvas);
         gm.barToFill = Make.Image("ScoreBar", canvas, "ScoreBar").gameObject.AddComponent<FillBarControl>();
-        gm.enemyMovementsInfoContainer = Make.Obj("EnemyTurns", canvas);
+        gm.enemyMovementsInfoContainer = Make.Obj("EnemyTurns", canvas, !endless);
         gm.enemyMovementsToAttackTxt = Make.Text("EnemyTurnsText", gm.enemyMovementsInfoContainer);
         var bars = Make.Add<BarFillPowersControl>("PowerBars", canvas);
         level.barFillPowerContainer = bars;
@@ -105,6 +119,7 @@ public static class LevelScene
 
         // The score pop-ups rise and go.
         scores.scoreCanvas = Make.Obj("Scores", canvas).transform;
+        if (endless) Make.Text("ScoreInfinite", scores.scoreCanvas.gameObject, "", false);
         var popUpScore = Engine.Prefab("ScorePopUp");
         var scoreFX = popUpScore.AddComponent<ScoreFXs>();
         scoreFX.textScore = popUpScore.AddComponent<Text>();
@@ -132,6 +147,8 @@ public static class LevelScene
             return animator;
         }).ToList();
         gm.chibiCharacter = chibi;
+
+        BossAttacks(canvas, gm);
 
         // The ring: its spheres, the prefab of new ones, the enemy's marks and the effects.
         var ring = Make.Obj("Spheres");
@@ -249,6 +266,44 @@ public static class LevelScene
         Make.Button("CloseButton", remember.gameObject, remember.Disappear, "CloseButton");
     }
 
+    // The bosses' attacks over a dark background: the roulette boss's buttons (numbered when they
+    // go in order) and the second-arc boss's buttons, one of them unlike the rest. Both move
+    // within the same bounds when the phase says so.
+    static void BossAttacks(GameObject canvas, GameManagerControl gm)
+    {
+        var background = Make.Image("AttackBackground", canvas, "Black", false).gameObject.AddComponent<Animator>();
+        background.AddState(null, 0, new HiddenWhile { parameter = "isDisappear" });
+        var touch = Make.Sound("AttackTouch", canvas).gameObject.AddComponent<PlaySound>();
+        touch.clipToPlay = Make.Clip("AttackTouch");
+        Vector3 max = new Vector3(100, 50, 0), min = new Vector3(-100, -200, 0);
+
+        var roulette = Make.Add<RouletteAttackCanvasControl>("RouletteAttackCanvas", canvas);
+        gm.roulleteAttackCanvas = roulette;
+        roulette.blackBGImage = background;
+        roulette.touchEffectSound = touch;
+        roulette.allRouleteAttacks = new List<RouletteAttackButtonControl>();
+        roulette.attackButton = Engine.Prefab("RouletteAttackButton");
+        roulette.attackButton.AddComponent<Image>().sprite = Make.Sprite("RouletteAttack");
+        var ordered = roulette.attackButton.AddComponent<RouletteAttackButtonControl>();
+        roulette.attackButton.AddComponent<Button>().onClick.AddListener(ordered.CheckCurrentTurn);
+        ordered.orderText = Make.Text("OrderText", roulette.attackButton);
+        ordered.maxPosition = max;
+        ordered.minPosition = min;
+
+        var boss = Make.Add<BossAttackCanvasControl>("SecondArcAttackCanvas", canvas);
+        gm.bossAttackCanvas = boss;
+        boss.blackBGImage = background;
+        boss.touchEffectSound = touch;
+        boss.allBossAttacks = new List<SecondArcBossAttackButtonControl>();
+        boss.attackButton = Engine.Prefab("SecondArcAttackButton");
+        boss.attackButton.AddComponent<Image>();
+        var odd = boss.attackButton.AddComponent<SecondArcBossAttackButtonControl>();
+        boss.attackButton.AddComponent<Button>().onClick.AddListener(odd.CheckCorrectButton);
+        odd.allPosibleSprites = new List<Sprite>(Make.Sprites("SecondArcAttack", "SecondArcAttackOdd"));
+        odd.maxPosition = max;
+        odd.minPosition = min;
+    }
+
     static SphereEffectControl Mark(string name)
     {
         var mark = Engine.Prefab(name);
@@ -284,6 +339,17 @@ public static class LevelScene
             var graphic = animator.GetComponent<Graphic>();
             if (graphic != null) graphic.enabled = show;
             foreach (Transform child in animator.transform) child.gameObject.SetActive(show);
+        }
+    }
+
+    // A fade clip that follows a bool: the animator's graphic is seen while the parameter is off.
+    class HiddenWhile : StateMachineBehaviour
+    {
+        public string parameter;
+
+        public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+            animator.GetComponent<Graphic>().enabled = !animator.GetBool(parameter);
         }
     }
 

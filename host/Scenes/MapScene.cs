@@ -1,8 +1,8 @@
-// The map: the HUD (coins, spins, stars), the level buttons with their levels' settings and the
-// marker, the level info and play, the special levels' requirements pop-up, the options, the
-// character selector, the house and library buttons with their closed messages, the ranking and
-// the day's notifications. The roulette and the item buy panel are here in their plainest form,
-// as the map manager reads them.
+// The map: the HUD (coins, spins, stars), the level buttons with their levels' settings (two of
+// them the bosses'), the endless button and the marker, the level info and play, the special
+// levels' requirements pop-up, the options, the character selector, the house and library
+// buttons with their closed messages, the ranking and the day's notifications. The roulette and
+// the item buy panel are here in their plainest form, as the map manager reads them.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -176,7 +176,19 @@ public static class MapScene
             level4.enemyMovementsForPower = 3; level4.enemyCanAttack = 1; level4.useEffectivityStats = 1;
             level4.scoreToWin = 2500; level4.timeForReachLevel = 150; level4.coinsLevel = 25; level4.numbOfSpheresToPower = 6;
             level4.numSpheresToAdd = 3; level4.timeForMinigame = 20; level4.miniGameSymbolList = new List<GameObject>(symbols);
-            buttons.AddRange(new[] { level1, level2, level3, level4 });
+            // The bosses: the roulette boss (rank 100) and the second-arc boss (rank 101), whose
+            // attacks take the phase and difficulty.
+            var level5 = Level("Level5", 5, 16);
+            level5.typeOfEnemy = 1; level5.rankOfEnemy = 100; level5.phaseOfEnemy = 1; level5.difficultyOfEnemy = 2;
+            level5.enemyMovementsForPower = 2; level5.enemyCanAttack = 1; level5.useEffectivityStats = 1;
+            level5.scoreToWin = 3000; level5.timeForReachLevel = 150; level5.coinsLevel = 40; level5.numbOfSpheresToPower = 6;
+            level5.timeForMinigame = 20; level5.miniGameSymbolList = new List<GameObject>(symbols);
+            var level6 = Level("Level6", 6, 20);
+            level6.typeOfEnemy = 5; level6.rankOfEnemy = 101; level6.phaseOfEnemy = 2; level6.difficultyOfEnemy = 1;
+            level6.enemyMovementsForPower = 2; level6.enemyCanAttack = 1; level6.useEffectivityStats = 1;
+            level6.scoreToWin = 3500; level6.timeForReachLevel = 160; level6.coinsLevel = 50; level6.numbOfSpheresToPower = 6;
+            level6.timeForMinigame = 20; level6.miniGameSymbolList = new List<GameObject>(symbols);
+            buttons.AddRange(new[] { level1, level2, level3, level4, level5, level6 });
         }
         else
         {
@@ -195,8 +207,16 @@ public static class MapScene
         }
         var world = special ? "Map" : "SpecialMap";
         Make.Button(special ? "MapButton" : "SpecialWorldButton", hud, Make.Loader("Load" + world, hud, world).ActivateLoadingCanvas, "WorldButton");
-        var endless = Make.Button("EndlessButton", levels, null, "EndlessButton").gameObject.AddComponent<LevelButtonControl>();
+        var endlessButton = Make.Button("EndlessButton", levels, null, "EndlessButton");
+        var endless = endlessButton.gameObject.AddComponent<LevelButtonControl>();
+        endlessButton.onClick.AddListener(endless.CheckForAvailable);
         endless.levelToLoad = 777;
+        endless.useEffectivityStats = 1;
+        endless.availableSound = available;
+        endless.unavailableSound = unavailable;
+        endless.gmMap = manager;
+        endless.chargeLevel = Make.Loader("LoadEndless", levels, "Endless");
+        endless.chargeTutorialLevel = Make.Loader("LoadEndlessTutorial", levels, "EndlessTutorial");
         var marker = Make.Image("MaxLevelMarker", levels).gameObject.AddComponent<MaxLevReacherIndControl>();
         marker.allLevelButtons = buttons;
         marker.isSpecialMap = special;
@@ -264,7 +284,7 @@ public static class MapScene
         var rankingButton = Make.Button("RankingButton", hud, null, "RankingButton");
         rankingButton.onClick.AddListener(rankingButton.gameObject.AddComponent<RankingButton>().ClickRanking);
 
-        if (!special) Grimoire(hud, buttons.ToArray(), available, unavailable);
+        if (!special) Grimoire(hud, buttons.Where(b => b.rankOfEnemy < 100).ToArray(), available, unavailable);
 
         foreach (var language in languages) language.changeLanguages = localized.ToArray();
     }
