@@ -88,6 +88,13 @@ using UnityEngine.UI;
                 }
                 FX.SetActive(false);
             }
+            // The tutorial's power manager: the bars stand in barPowers in the powers' order.
+            PowerManagerTutorial tutorialPowers = gameManager != null ? gameManager.GetComponent<PowerManagerTutorial>() : null;
+            if (tutorialPowers != null && !tutorialPowers.getIsPowerActive())
+            {
+                tutorialPowers.ApplyPower((PowerManagerTutorial.StateTutorial)System.Array.IndexOf(barPowers.barFills, this), this);
+                FX.SetActive(false);
+            }
         }
     }
 }

@@ -10,6 +10,8 @@ public class PowerFXManager : MonoBehaviour
 {
     public MyType.Sphere currentPower;
     public PowerManager powerManager;
+    // The tutorial scene has this manager instead of powerManager.
+    public PowerManagerTutorial powerManagerTutorial;
     public Sprite[] spritePowers;
     public Sprite[] spriteFullPowers;
     public AudioClip[] audioclips;
@@ -126,23 +128,23 @@ public class PowerFXManager : MonoBehaviour
         switch (currentPower)
         {
             case MyType.Sphere.Fire:
-                powerManager.ApplyFirePower();
+                if (powerManager != null) powerManager.ApplyFirePower(); else powerManagerTutorial.ApplyFirePower();
                 FirePower.SetActive(true);
                 break;
             case MyType.Sphere.Light:
-                powerManager.ApplyLightPower();
+                if (powerManager != null) powerManager.ApplyLightPower(); else powerManagerTutorial.ApplyLightPower();
                 LightPower.SetActive(true);
                 break;
             case MyType.Sphere.Water:
-                powerManager.ApplyWaterPower();
+                if (powerManager != null) powerManager.ApplyWaterPower(); else powerManagerTutorial.ApplyWaterPower();
                 WaterPower.SetActive(true);
                 break;
             case MyType.Sphere.Plant:
-                powerManager.ApplyPlantPower();
+                if (powerManager != null) powerManager.ApplyPlantPower(); else powerManagerTutorial.ApplyPlantPower();
                 PlantPower.SetActive(true);
                 break;
             case MyType.Sphere.Darkness:
-                powerManager.ApplyDarknessPower();
+                if (powerManager != null) powerManager.ApplyDarknessPower(); else powerManagerTutorial.ApplyDarknessPower();
                 DarknessPower.SetActive(true);
                 break;
         }

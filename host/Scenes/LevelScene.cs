@@ -59,42 +59,13 @@ public static class LevelScene
         gm.barToFill = Make.Image("ScoreBar", canvas, "ScoreBar").gameObject.AddComponent<FillBarControl>();
         gm.enemyMovementsInfoContainer = Make.Obj("EnemyTurns", canvas);
         gm.enemyMovementsToAttackTxt = Make.Text("EnemyTurnsText", gm.enemyMovementsInfoContainer);
-        var bars = Make.Add<BarFillPowersControl>("PowerBars", canvas);
+        var bars = PowerBars(canvas);
         level.barFillPowerContainer = bars;
-        bars.barFills = new[] { "FireBarFill", "WaterBarFill", "LeafBarFill", "LightBarFill", "DarkBarFill" }.Select((name, i) =>
-        {
-            var image = Make.Button(name, bars.gameObject, null, Elements[i] + "Bar").GetComponent<Image>();
-            image.fillAmount = 0;
-            image.gameObject.AddComponent<AudioSource>().playOnAwake = false;
-            var bar = image.gameObject.AddComponent<BarFillHabilityControl>();
-            image.GetComponent<Button>().onClick.AddCall(bar, "CheckFilledPower", false);
-            bar.barPowers = bars;
-            bar.FX = Make.Image(name + "FX", image.gameObject, "BarFull").gameObject;
-            bar.FX.AddComponent<Animator>();
-            bar.FX.AddComponent<LightFXs>().color = (MyType.Sphere)i;
-            return bar;
-        }).ToArray();
 
         // The powers: the effect plays its animation, whose events apply the power.
-        var powerFX = Make.Image("PowerFX", canvas).gameObject.AddComponent<PowerFXManager>();
+        var powerFX = PowerFX(canvas);
         powers.powerFXManager = powerFX;
         powerFX.powerManager = powers;
-        string[] fxOrder = { "Fire", "Light", "Water", "Plant", "Darkness" };
-        powerFX.spritePowers = fxOrder.Select(e => Make.Sprite(e + "Power")).ToArray();
-        powerFX.audioclips = fxOrder.Select(e => Make.Clip(e + "Power")).ToArray();
-        var effects = Make.Obj("PowerEffects", canvas);
-        powerFX.FirePower = Make.Image("FirePowerEffect", effects, "FirePowerEffect", false).gameObject;
-        powerFX.LightPower = Make.Image("LightPowerEffect", effects, "LightPowerEffect", false).gameObject;
-        powerFX.WaterPower = Make.Image("WaterPowerEffect", effects, "WaterPowerEffect", false).gameObject;
-        powerFX.PlantPower = Make.Image("PlantPowerEffect", effects, "PlantPowerEffect", false).gameObject;
-        powerFX.DarknessPower = Make.Image("DarknessPowerEffect", effects, "DarknessPowerEffect", false).gameObject;
-        var powerClip = powerFX.gameObject.AddComponent<Animator>();
-        powerClip.AddState(null, 0, new Shows { show = false });
-        powerClip.AddState("Start", 0.5f, new Shows());
-        powerClip.AddState("Finish", 0, new Shows { show = false });
-        powerClip.AddEvent("Start", 0.5f, "InitPowerEffect");
-        foreach (var trigger in new[] { "FirePower", "LightPower", "WaterPower", "PlantPower", "DarkPower" })
-            powerClip.AddEvent(trigger, 0.5f, "StartPowerEffect");
 
         // The enemy's light attack flashes over the screen.
         gm.lightEffect = Make.Obj("LightFlash", canvas).AddComponent<Animator>();
@@ -105,14 +76,7 @@ public static class LevelScene
 
         // The score pop-ups rise and go.
         scores.scoreCanvas = Make.Obj("Scores", canvas).transform;
-        var popUpScore = Engine.Prefab("ScorePopUp");
-        var scoreFX = popUpScore.AddComponent<ScoreFXs>();
-        scoreFX.textScore = popUpScore.AddComponent<Text>();
-        popUpScore.AddComponent<AudioSource>().playOnAwake = false;
-        scoreFX.soundPlayer = popUpScore.AddComponent<PlaySound>();
-        scoreFX.allClips = new[] { Make.Clip("NotEffective"), Make.Clip("Neutral"), Make.Clip("Effective") };
-        popUpScore.AddComponent<Animator>().AddState(null, 1f, new Rises());
-        scores.scorePrefab = popUpScore;
+        scores.scorePrefab = ScorePopUp();
 
         var touch = Make.Add<TouchEffectCanvasControl>("TouchEffects", canvas);
         touch.allInstantiatedObject = new List<GameObject>();
@@ -122,16 +86,7 @@ public static class LevelScene
         touch.objectToCreate.AddComponent<TouchEffectPrefabControl>();
         touch.objectToCreate.AddComponent<Animator>().AddEvent(null, 0.3f, "DestroyGameObject");
 
-        var chibi = Make.Add<GameChibiControl>("Chibi");
-        chibi.gameObject.AddComponent<Animator>();
-        chibi.smoothTime = 0.3f;
-        chibi.allPosibleChibis = new[] { "LilithChibi", "RouletteChibi" }.Select(c =>
-        {
-            var animator = Engine.Prefab(c).AddComponent<Animator>();
-            animator.runtimeAnimatorController = new RuntimeAnimatorController(c);
-            return animator;
-        }).ToList();
-        gm.chibiCharacter = chibi;
+        gm.chibiCharacter = Chibi();
 
         // The ring: its spheres, the prefab of new ones, the enemy's marks and the effects.
         var ring = Make.Obj("Spheres");
@@ -146,16 +101,11 @@ public static class LevelScene
         ring.AddComponent<AudioSource>().playOnAwake = false;
         spheres.playMoveSphere = ring.AddComponent<PlaySound>();
         spheres.playMoveSphere.clipToPlay = Make.Clip("MoveSphere");
-        spheres.trailPref = Engine.Prefab("Trail");
-        spheres.trailPref.AddComponent<ParticleSystem>().destroyAfter = 0.5f;
-        spheres.trailPref.AddComponent<ParticleSystemTrail>();
+        spheres.trailPref = Trail();
         var marks = Elements.Select(e => Mark(e + "Mark")).ToArray();
         var bossMarks = new[] { Mark("RouletteMark"), Mark("SecondArcMark") };
-        var death = Engine.Prefab("SphereDeath");
-        Make.Obj("Particles", death).AddComponent<ParticleSystem>();
-        var deathBurst = Engine.Prefab("DeathBurst");
+        var deathBurst = DeathBurst(out GameObject death);
         deathBurst.AddComponent<ParticleSystemSphereDeath>().sphereDeathPref = death;
-        Make.Obj("Burst", deathBurst).AddComponent<ParticleSystem>().gameObject.AddComponent<ParticleSystemRenderer>();
         SphereControl Sphere(GameObject go)
         {
             go.AddComponent<SpriteRenderer>();
@@ -188,39 +138,14 @@ public static class LevelScene
         equipShow.itemDescription.allArchives = Languages.Select(l => Make.TextFile("ItemDescriptions" + l)).ToArray();
 
         // The mini-game: the scroll shows the symbols to press on the circle, in order.
-        var miniGame = Make.Add<CircleManager>("MiniGame", null, false);
+        var miniGame = MiniGame();
         gm.miniGameCanvas = miniGame.gameObject;
         level.miniGame = miniGame;
-        miniGame.timeTxt = Make.Text("MiniGameTime", miniGame.gameObject);
-        var scroll = Make.Obj("ScrollLayer", miniGame.gameObject, true, "ScrollLayer");
-        scroll.AddComponent<AudioSource>().playOnAwake = false;
-        miniGame.scrollLayerManager = scroll.AddComponent<ScrollLayerManager>();
-        miniGame.scrollLayerManager.symbol = Make.Image("Symbol", scroll).gameObject;
-        miniGame.scrollLayerManager.symbol.AddComponent<Animator>().AddState("Appear", 1f, new SymbolBehaviour());
-        var circle = Make.Obj("Circle", miniGame.gameObject);
-        foreach (var e in Elements)
-        {
-            var button = Make.Button(e + "Symbol", circle, null, e + "Symbol");
-            button.onClick.AddCall(miniGame, "SelectSymbol", button.gameObject);
-        }
-        miniGame.scrollLayerManager.symbolKeyList = new[] { "Fire", "Water", "Plant" }.Select(e =>
-        {
-            var key = Engine.Prefab(e + "Symbol");
-            key.AddComponent<Image>().sprite = Make.Sprite(e + "Symbol");
-            return key;
-        }).ToList();
 
         // The win canvas: coins, time, score and the stars by the time left.
-        var win = Make.Add<WinCanvasControl>("WinCanvas");
+        var win = WinCanvas(out StarsContainerControl stars);
         gm.winCanvas = win.gameObject;
         gm.winCanvasCode = win;
-        win.coinsEarnedText = Make.Text("CoinsEarned", win.gameObject);
-        win.timeSpentText = Make.Text("TimeSpent", win.gameObject);
-        win.scoreText = Make.Text("FinalScore", win.gameObject);
-        var stars = Make.Add<StarsContainerControl>("Stars", win.gameObject);
-        stars.allStars = new[] { 1, 2, 3 }.Select(s => Make.Image("Star" + s, stars.gameObject, "Star").gameObject.AddComponent<StarControl>()).ToArray();
-        stars.victoryText = Localized(stars.gameObject, "VictoryText", "VICTORY!", "¡VICTORIA!", "勝利！", "VITÓRIA!");
-        stars.victoryTextEffect = Make.Image("VictoryEffect", stars.gameObject, "VictoryEffect").gameObject;
         gm.starsContainer = stars;
         BackToMap(win.gameObject, "ContinueButton", pause, loadMap);
 
@@ -247,6 +172,136 @@ public static class LevelScene
         remember.itemNameText = Make.Text("ItemName", remember.gameObject);
         remember.messageText = Make.Text("Message", remember.gameObject);
         Make.Button("CloseButton", remember.gameObject, remember.Disappear, "CloseButton");
+    }
+
+    // The power bars in the powers' order; a full one, pressed, applies its power.
+    internal static BarFillPowersControl PowerBars(GameObject canvas)
+    {
+        var bars = Make.Add<BarFillPowersControl>("PowerBars", canvas);
+        bars.barFills = new[] { "FireBarFill", "WaterBarFill", "LeafBarFill", "LightBarFill", "DarkBarFill" }.Select((name, i) =>
+        {
+            var image = Make.Button(name, bars.gameObject, null, Elements[i] + "Bar").GetComponent<Image>();
+            image.fillAmount = 0;
+            image.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+            var bar = image.gameObject.AddComponent<BarFillHabilityControl>();
+            image.GetComponent<Button>().onClick.AddCall(bar, "CheckFilledPower", false);
+            bar.barPowers = bars;
+            bar.FX = Make.Image(name + "FX", image.gameObject, "BarFull").gameObject;
+            bar.FX.AddComponent<Animator>();
+            bar.FX.AddComponent<LightFXs>().color = (MyType.Sphere)i;
+            return bar;
+        }).ToArray();
+        return bars;
+    }
+
+    // The powers' effect: it plays its animation, whose events apply the power.
+    internal static PowerFXManager PowerFX(GameObject canvas)
+    {
+        var powerFX = Make.Image("PowerFX", canvas).gameObject.AddComponent<PowerFXManager>();
+        string[] fxOrder = { "Fire", "Light", "Water", "Plant", "Darkness" };
+        powerFX.spritePowers = fxOrder.Select(e => Make.Sprite(e + "Power")).ToArray();
+        powerFX.audioclips = fxOrder.Select(e => Make.Clip(e + "Power")).ToArray();
+        var effects = Make.Obj("PowerEffects", canvas);
+        powerFX.FirePower = Make.Image("FirePowerEffect", effects, "FirePowerEffect", false).gameObject;
+        powerFX.LightPower = Make.Image("LightPowerEffect", effects, "LightPowerEffect", false).gameObject;
+        powerFX.WaterPower = Make.Image("WaterPowerEffect", effects, "WaterPowerEffect", false).gameObject;
+        powerFX.PlantPower = Make.Image("PlantPowerEffect", effects, "PlantPowerEffect", false).gameObject;
+        powerFX.DarknessPower = Make.Image("DarknessPowerEffect", effects, "DarknessPowerEffect", false).gameObject;
+        var powerClip = powerFX.gameObject.AddComponent<Animator>();
+        powerClip.AddState(null, 0, new Shows { show = false });
+        powerClip.AddState("Start", 0.5f, new Shows());
+        powerClip.AddState("Finish", 0, new Shows { show = false });
+        powerClip.AddEvent("Start", 0.5f, "InitPowerEffect");
+        foreach (var trigger in new[] { "FirePower", "LightPower", "WaterPower", "PlantPower", "DarkPower" })
+            powerClip.AddEvent(trigger, 0.5f, "StartPowerEffect");
+        return powerFX;
+    }
+
+    // The score pop-up's prefab: it rises and goes.
+    internal static GameObject ScorePopUp()
+    {
+        var popUpScore = Engine.Prefab("ScorePopUp");
+        var scoreFX = popUpScore.AddComponent<ScoreFXs>();
+        scoreFX.textScore = popUpScore.AddComponent<Text>();
+        popUpScore.AddComponent<AudioSource>().playOnAwake = false;
+        scoreFX.soundPlayer = popUpScore.AddComponent<PlaySound>();
+        scoreFX.allClips = new[] { Make.Clip("NotEffective"), Make.Clip("Neutral"), Make.Clip("Effective") };
+        popUpScore.AddComponent<Animator>().AddState(null, 1f, new Rises());
+        return popUpScore;
+    }
+
+    internal static GameChibiControl Chibi()
+    {
+        var chibi = Make.Add<GameChibiControl>("Chibi");
+        chibi.gameObject.AddComponent<Animator>();
+        chibi.smoothTime = 0.3f;
+        chibi.allPosibleChibis = new[] { "LilithChibi", "RouletteChibi" }.Select(c =>
+        {
+            var animator = Engine.Prefab(c).AddComponent<Animator>();
+            animator.runtimeAnimatorController = new RuntimeAnimatorController(c);
+            return animator;
+        }).ToList();
+        return chibi;
+    }
+
+    // The trail a moved sphere leaves.
+    internal static GameObject Trail()
+    {
+        var trail = Engine.Prefab("Trail");
+        trail.AddComponent<ParticleSystem>().destroyAfter = 0.5f;
+        trail.AddComponent<ParticleSystemTrail>();
+        return trail;
+    }
+
+    // The burst a dying sphere plays (its script comes from the caller), and the death particles
+    // it leaves behind.
+    internal static GameObject DeathBurst(out GameObject death)
+    {
+        death = Engine.Prefab("SphereDeath");
+        Make.Obj("Particles", death).AddComponent<ParticleSystem>();
+        var deathBurst = Engine.Prefab("DeathBurst");
+        Make.Obj("Burst", deathBurst).AddComponent<ParticleSystem>().gameObject.AddComponent<ParticleSystemRenderer>();
+        return deathBurst;
+    }
+
+    // The mini-game: the scroll shows the symbols to press on the circle, in order.
+    internal static CircleManager MiniGame()
+    {
+        var miniGame = Make.Add<CircleManager>("MiniGame", null, false);
+        miniGame.timeTxt = Make.Text("MiniGameTime", miniGame.gameObject);
+        var scroll = Make.Obj("ScrollLayer", miniGame.gameObject, true, "ScrollLayer");
+        scroll.AddComponent<AudioSource>().playOnAwake = false;
+        miniGame.scrollLayerManager = scroll.AddComponent<ScrollLayerManager>();
+        miniGame.scrollLayerManager.symbol = Make.Image("Symbol", scroll).gameObject;
+        miniGame.scrollLayerManager.symbol.AddComponent<Animator>().AddState("Appear", 1f, new SymbolBehaviour());
+        var circle = Make.Obj("Circle", miniGame.gameObject);
+        foreach (var e in Elements)
+        {
+            var button = Make.Button(e + "Symbol", circle, null, e + "Symbol");
+            button.onClick.AddCall(miniGame, "SelectSymbol", button.gameObject);
+        }
+        miniGame.scrollLayerManager.symbolKeyList = new[] { "Fire", "Water", "Plant" }.Select(e =>
+        {
+            var key = Engine.Prefab(e + "Symbol");
+            key.AddComponent<Image>().sprite = Make.Sprite(e + "Symbol");
+            return key;
+        }).ToList();
+        return miniGame;
+    }
+
+    // The win canvas: coins, time, score and the stars.
+    internal static WinCanvasControl WinCanvas(out StarsContainerControl stars)
+    {
+        var win = Make.Add<WinCanvasControl>("WinCanvas");
+        win.coinsEarnedText = Make.Text("CoinsEarned", win.gameObject);
+        win.timeSpentText = Make.Text("TimeSpent", win.gameObject);
+        win.scoreText = Make.Text("FinalScore", win.gameObject);
+        var container = Make.Add<StarsContainerControl>("Stars", win.gameObject);
+        container.allStars = new[] { 1, 2, 3 }.Select(s => Make.Image("Star" + s, container.gameObject, "Star").gameObject.AddComponent<StarControl>()).ToArray();
+        container.victoryText = Localized(container.gameObject, "VictoryText", "VICTORY!", "¡VICTORIA!", "勝利！", "VITÓRIA!");
+        container.victoryTextEffect = Make.Image("VictoryEffect", container.gameObject, "VictoryEffect").gameObject;
+        stars = container;
+        return win;
     }
 
     static SphereEffectControl Mark(string name)
