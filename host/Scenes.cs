@@ -15,5 +15,7 @@ public static class Scenes
         Engine.RegisterScene("Shop", ShopScene.Build);
         Engine.RegisterScene("Library", LibraryScene.Build);
         Engine.RegisterScene("Level", LevelScene.Build);
+        Engine.RegisterScene("Tutorial", TutorialScene.Build);
+        Engine.RegisterScene("TutorialInfinite", TutorialScene.BuildInfinite);
     }
 }

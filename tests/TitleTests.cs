@@ -13,8 +13,8 @@ public class TitleTests : GameTest
         Assert.DoesNotContain("StartButton", Screen());
         Play.Wait(0.5f);
         Assert.Contains("StartButton", Screen());
-        var e = Assert.Throws<System.InvalidOperationException>(() => Play.Click("StartButton"));
-        Assert.Contains("Tutorial", e.Message);
+        Play.Click("StartButton");
+        Assert.Equal("Tutorial", Engine.SceneName);
     }
 
     [Fact]

@@ -197,6 +197,12 @@ public static class MapScene
         Make.Button(special ? "MapButton" : "SpecialWorldButton", hud, Make.Loader("Load" + world, hud, world).ActivateLoadingCanvas, "WorldButton");
         var endless = Make.Button("EndlessButton", levels, null, "EndlessButton").gameObject.AddComponent<LevelButtonControl>();
         endless.levelToLoad = 777;
+        endless.GetComponent<Button>().onClick.AddListener(endless.CheckForAvailable);
+        endless.gmMap = manager;
+        endless.availableSound = available;
+        endless.unavailableSound = unavailable;
+        endless.chargeTutorialLevel = Make.Loader("LoadTutorialInfinite", levels, "TutorialInfinite");
+        endless.chargeLevel = Make.Loader("LoadEndless", levels, "Endless");
         var marker = Make.Image("MaxLevelMarker", levels).gameObject.AddComponent<MaxLevReacherIndControl>();
         marker.allLevelButtons = buttons;
         marker.isSpecialMap = special;
@@ -265,6 +271,7 @@ public static class MapScene
         rankingButton.onClick.AddListener(rankingButton.gameObject.AddComponent<RankingButton>().ClickRanking);
 
         if (!special) Grimoire(hud, buttons.ToArray(), available, unavailable);
+        if (!special) TutorialScene.MapSteps(manager, items, buttons[0], buttons[1]);
 
         foreach (var language in languages) language.changeLanguages = localized.ToArray();
     }
