@@ -16,5 +16,7 @@ public static class Scenes
         Engine.RegisterScene("Library", LibraryScene.Build);
         Engine.RegisterScene("Level", LevelScene.Build);
         Engine.RegisterScene("Endless", LevelScene.BuildEndless);
+        Engine.RegisterScene("Tutorial", TutorialScene.Build);
+        Engine.RegisterScene("TutorialInfinite", TutorialScene.BuildInfinite);
     }
 }

@@ -216,7 +216,7 @@ public static class MapScene
         endless.unavailableSound = unavailable;
         endless.gmMap = manager;
         endless.chargeLevel = Make.Loader("LoadEndless", levels, "Endless");
-        endless.chargeTutorialLevel = Make.Loader("LoadEndlessTutorial", levels, "EndlessTutorial");
+        endless.chargeTutorialLevel = Make.Loader("LoadTutorialInfinite", levels, "TutorialInfinite");
         var marker = Make.Image("MaxLevelMarker", levels).gameObject.AddComponent<MaxLevReacherIndControl>();
         marker.allLevelButtons = buttons;
         marker.isSpecialMap = special;
@@ -286,6 +286,7 @@ public static class MapScene
 
         if (!special) Grimoire(hud, buttons.Where(b => b.rankOfEnemy < 100).ToArray(), available, unavailable);
         MapItems.Build(manager, roulette, buy, hud, items, camera, sounds);
+        if (!special) TutorialScene.MapSteps(manager, items, buttons[0], buttons[1]);
 
         foreach (var language in languages) language.changeLanguages = localized.ToArray();
     }
