@@ -169,6 +169,8 @@ public class MapTests : GameTest
         Find<GirlHouseButtonControl>().momentOfDay = 3;
         Play.Click("HouseButton");
         Assert.Equal("House", Engine.SceneName);
+        Play.Click("BackButton");
+        Assert.Single(Engine.Roots(), r => r.name == "BGMusic");
 
         StartMap();
         int hour = DateTime.Now.Hour;
