@@ -62,7 +62,6 @@ namespace UnityEngine
         }
 
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
         public void SetBool(string name, bool value) { parameters[name] = value; Fire(name, value); }
         public void SetInteger(string name, int value) { parameters[name] = value; Fire(name, value); }
         public void SetTrigger(string name) { parameters[name] = true; Fire(name, true); }

@@ -125,7 +125,6 @@ namespace UnityEngine
         {
             timers.Add(new Timer { owner = owner, due = (realtime ? Time.realtimeSinceStartup : Time.time) + delay, realtime = realtime, action = action });
         }
-        internal static void CancelTimers(Object owner) { timers.RemoveAll(t => ReferenceEquals(t.owner, owner)); }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {

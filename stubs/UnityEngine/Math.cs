@@ -39,7 +39,6 @@ namespace UnityEngine
         // Angles are kept in 0..360, as Unity reads them back (a wheel turned past 360 wraps).
         public Quaternion(Vector3 euler) { eulerAngles = new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z)); }
         static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
-        public static Quaternion identity { get { return new Quaternion(); } }
         public static Quaternion Euler(float x, float y, float z) { return new Quaternion(new Vector3(x, y, z)); }
     }
 

@@ -33,7 +33,6 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : new Quaternion(value.eulerAngles - parentTransform.rotation.eulerAngles); }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = new Quaternion(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = new Quaternion(value); } }
         public void Rotate(Vector3 euler) { localRotation = new Quaternion(localRotation.eulerAngles + euler); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
