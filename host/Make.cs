@@ -71,11 +71,39 @@ public static class Make
         return source;
     }
 
+    // A button sound: such an audio source with the game's PlaySound on it.
+    public static PlaySound ButtonSound(string name, GameObject parent)
+    {
+        var sound = Sound(name, parent).gameObject.AddComponent<PlaySound>();
+        sound.clipToPlay = Clip(name);
+        return sound;
+    }
+
     // A text file of src/Resources (copied beside the host), as a TextAsset.
     public static TextAsset TextFile(string name)
     {
         string path = Path.Combine(AppContext.BaseDirectory, "Resources", name + ".txt");
         return new TextAsset(File.ReadAllText(path)) { name = name };
+    }
+
+    // A text file in each language, in the order CurrentLanguage indexes them (English, Spanish,
+    // Japanese, Portuguese), as many as the game's array takes.
+    public static TextAsset[] TextFiles(string name, int languages = 4)
+    {
+        string[] suffixes = { "_en", "_es", "_ja", "_pt" };
+        var files = new TextAsset[languages];
+        for (int i = 0; i < languages; i++) files[i] = TextFile(name + suffixes[i]);
+        return files;
+    }
+
+    // A text in the four languages, shown in the saved one.
+    public static ApplicateChangeLanguage Localized(GameObject parent, string name, params string[] texts)
+    {
+        var text = Text(name, parent, texts[0]);
+        var localized = text.gameObject.AddComponent<ApplicateChangeLanguage>();
+        localized.textToChange = text;
+        localized.allTexts = texts;
+        return localized;
     }
 
     public static LoadingControl Loader(string name, GameObject parent, string scene)

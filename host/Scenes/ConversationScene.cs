@@ -48,7 +48,7 @@ public static class ConversationScene
         var sounds = ConversationSounds(canvas);
         var loadLevel = Make.Loader("LoadLevel", canvas, "Level");
         var loadMap = Make.Loader("LoadMap", canvas, "Map");
-        var texts = HouseScene.Files("Conversation");
+        var texts = Make.TextFiles("Conversation", 3);
 
         var selector = Make.Add<ConversationSelectorControl>("Conversations", canvas);
         selector.allConversations = new GameObject[levels.Length];

@@ -11,8 +11,8 @@ public static class GalleryScene
         var container = Make.Add<PhotosContainerControl>("Photos", canvas);
         var selected = Make.Image("SelectedPhoto", canvas).gameObject.AddComponent<PhotoSelectedControl>();
         selected.closeImage = Make.Button("CloseButton", selected.gameObject, selected.ClosSelectedImage, "CloseButton").gameObject;
-        var available = HouseScene.Sound("AvailableSound", canvas);
-        var unavailable = HouseScene.Sound("UnavailableSound", canvas);
+        var available = Make.ButtonSound("AvailableSound", canvas);
+        var unavailable = Make.ButtonSound("UnavailableSound", canvas);
         string[] girls = { "Lilith", "Roulette" };
         container.allPhotos = new PhotoControl[6];
         for (int i = 0; i < 6; i++)

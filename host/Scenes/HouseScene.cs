@@ -22,8 +22,8 @@ public static class HouseScene
         var doors = Make.Add<DoorsHouseContainerControl>("Doors", canvas);
         doors.bgHouseContainer = bg;
         doors.canMoveSmoothly = true;
-        var available = Sound("AvailableSound", canvas);
-        var unavailable = Sound("UnavailableSound", canvas);
+        var available = Make.ButtonSound("AvailableSound", canvas);
+        var unavailable = Make.ButtonSound("UnavailableSound", canvas);
         var loadRoom = Make.Loader("LoadRoom", canvas, "Room");
         doors.allDoors = new List<DoorHouseControl>();
         string[] girls = { "Lilith", "Roulette" };
@@ -51,20 +51,5 @@ public static class HouseScene
         doors.rightArrow = Make.Button("RightArrow", canvas, null, "RightArrow").gameObject;
         doors.rightArrow.GetComponent<Button>().onClick.AddCall(doors, "ChangeDoorPositions", 1);
         Make.Button("BackButton", canvas, Make.Loader("LoadMap", canvas, "Map").ActivateLoadingCanvas, "BackButton");
-    }
-
-    // A button sound: an audio source with its clip and the game's PlaySound on it.
-    internal static PlaySound Sound(string name, GameObject parent)
-    {
-        var source = Make.Sound(name, parent);
-        var sound = source.gameObject.AddComponent<PlaySound>();
-        sound.clipToPlay = source.clip;
-        return sound;
-    }
-
-    // A dialogue file in the three languages the dialogue blocks index (0 English, 1 Spanish, 2 Japanese).
-    internal static TextAsset[] Files(string name)
-    {
-        return new[] { Make.TextFile(name + "_en"), Make.TextFile(name + "_es"), Make.TextFile(name + "_ja") };
     }
 }

@@ -14,7 +14,6 @@ using UnityEngine.UI;
 public static class LevelScene
 {
     static readonly string[] Elements = { "Fire", "Water", "Plant", "Light", "Darkness" };
-    static readonly string[] Languages = { "_en", "_es", "_ja", "_pt" };
 
     public static void Build() { Build(false); }
 
@@ -59,7 +58,7 @@ public static class LevelScene
         var popUp = Make.Add<PausePopUpControl>("PausePopUp", pauseCanvas, false);
         pause.gmLevel = level;
         pause.thisIsInfiniteLevel = endless;
-        pause.allLevelNames = Languages.Select(l => Make.TextFile("LevelNames" + l)).ToArray();
+        pause.allLevelNames = Make.TextFiles("LevelNames");
         pause.levelNameTxt = Make.Text("LevelName", popUp.gameObject);
         pause.levelTxt = Make.Text("LevelNumber", popUp.gameObject);
         Make.Button("ResumeButton", popUp.gameObject, popUp.Disappear, "ResumeButton");
@@ -152,7 +151,7 @@ public static class LevelScene
         equipShow.itemImage.allSprites = ItemSprites();
         equipShow.itemDescription = Make.Text("ItemDescription", equip).gameObject.AddComponent<SetDescriptionEquipItemControl>();
         equipShow.itemDescription.descriptionText = equipShow.itemDescription.GetComponent<Text>();
-        equipShow.itemDescription.allArchives = Languages.Select(l => Make.TextFile("ItemDescriptions" + l)).ToArray();
+        equipShow.itemDescription.allArchives = Make.TextFiles("ItemDescriptions");
 
         // The mini-game: the scroll shows the symbols to press on the circle, in order.
         var miniGame = MiniGame();
@@ -172,7 +171,7 @@ public static class LevelScene
         defeat.coinsEarnedText = Make.Text("CoinsEarned", defeat.gameObject);
         defeat.timeSpentText = Make.Text("TimeSpent", defeat.gameObject);
         defeat.scoreText = Make.Text("FinalScore", defeat.gameObject);
-        defeat.defeatTxt = Localized(defeat.gameObject, "DefeatText", "DEFEAT", "DERROTA", "敗北", "DERROTA");
+        defeat.defeatTxt = Make.Localized(defeat.gameObject, "DefeatText", "DEFEAT", "DERROTA", "敗北", "DERROTA").gameObject;
         defeat.defeatTxt.SetActive(false);
         BackToMap(defeat.gameObject, "BackToMapButton", pause, loadMap);
         var remember = Make.Add<NewRememberItemsContainer>("RememberItems", defeat.gameObject, false);
@@ -180,7 +179,7 @@ public static class LevelScene
         var rememberClip = remember.gameObject.AddComponent<Animator>();
         rememberClip.AddState("isDisappear", 0, new Shows { show = false });
         remember.arrayOfArchives = equipShow.itemDescription.allArchives;
-        remember.arrayOfObjectsNames = Languages.Select(l => Make.TextFile("ItemNames" + l)).ToArray();
+        remember.arrayOfObjectsNames = Make.TextFiles("ItemNames");
         remember.blackImage = Make.Image("BlackImage", remember.gameObject, "Black", false).gameObject;
         remember.girlImage = Make.Image("Girl", remember.gameObject);
         remember.allGirlSprites = Make.Sprites("LilithRemember", "RouletteRemember");
@@ -198,8 +197,7 @@ public static class LevelScene
     {
         var background = Make.Image("AttackBackground", canvas, "Black", false).gameObject.AddComponent<Animator>();
         background.AddState(null, 0, new HiddenWhile { parameter = "isDisappear" });
-        var touch = Make.Sound("AttackTouch", canvas).gameObject.AddComponent<PlaySound>();
-        touch.clipToPlay = Make.Clip("AttackTouch");
+        var touch = Make.ButtonSound("AttackTouch", canvas);
         Vector3 max = new Vector3(100, 50, 0), min = new Vector3(-100, -200, 0);
 
         var roulette = Make.Add<RouletteAttackCanvasControl>("RouletteAttackCanvas", canvas);
@@ -353,7 +351,7 @@ public static class LevelScene
         win.scoreText = Make.Text("FinalScore", win.gameObject);
         var container = Make.Add<StarsContainerControl>("Stars", win.gameObject);
         container.allStars = new[] { 1, 2, 3 }.Select(s => Make.Image("Star" + s, container.gameObject, "Star").gameObject.AddComponent<StarControl>()).ToArray();
-        container.victoryText = Localized(container.gameObject, "VictoryText", "VICTORY!", "¡VICTORIA!", "勝利！", "VITÓRIA!");
+        container.victoryText = Make.Localized(container.gameObject, "VictoryText", "VICTORY!", "¡VICTORIA!", "勝利！", "VITÓRIA!").gameObject;
         container.victoryTextEffect = Make.Image("VictoryEffect", container.gameObject, "VictoryEffect").gameObject;
         stars = container;
         return win;
@@ -367,15 +365,6 @@ public static class LevelScene
     }
 
     static Sprite[] ItemSprites() { return Enumerable.Range(1, 8).Select(i => Make.Sprite("Item" + i)).ToArray(); }
-
-    static GameObject Localized(GameObject parent, string name, params string[] texts)
-    {
-        var text = Make.Text(name, parent, texts[0]);
-        var localized = text.gameObject.AddComponent<ApplicateChangeLanguage>();
-        localized.textToChange = text;
-        localized.allTexts = texts;
-        return text.gameObject;
-    }
 
     // The end of a level: the kept map manager goes and the map loads.
     static void BackToMap(GameObject canvas, string name, PauseContainerControl pause, LoadingControl loadMap)

@@ -51,11 +51,11 @@ public static class LibraryScene
         buy.infoLibraryContainer = game.infoLibraryContainer;
         Make.Button("YesButton", buy.gameObject, buy.YesSelected, "YesButton");
         Make.Button("NoButton", buy.gameObject, buy.NoSelected, "NoButton");
-        buy.availableButtonSound = HouseScene.Sound("AvailableSound", canvas);
-        buy.unavailableButtonSound = HouseScene.Sound("UnavailableSound", canvas);
-        buy.buyButtonSound = HouseScene.Sound("BuySound", canvas);
+        buy.availableButtonSound = Make.ButtonSound("AvailableSound", canvas);
+        buy.unavailableButtonSound = Make.ButtonSound("UnavailableSound", canvas);
+        buy.buyButtonSound = Make.ButtonSound("BuySound", canvas);
 
-        var texts = HouseScene.Files("Library");
+        var texts = Make.TextFiles("Library", 3);
         var manager = Make.Add<TextBoxManagerLibraryControl>("TextBoxManager", canvas);
         manager.txtArchive = texts[0];
         manager.textBox = box;

@@ -74,7 +74,7 @@ public static class MapScene
         items.isItemCanvas = true;
         items.blockLevel1Buttons = new GameObject[0];
         var info = Make.Add<LevelInfoContainerControl>("LevelInfo", items.gameObject);
-        info.allLevelNames = new[] { "_en", "_es", "_ja", "_pt" }.Select(l => Make.TextFile("LevelNames" + l)).ToArray();
+        info.allLevelNames = Make.TextFiles("LevelNames");
         info.enemyNamesTxtArchive = Make.TextFile("EnemyNames");
         info.currentEnemySprite = Make.Image("EnemyImage", info.gameObject);
         info.allEnemySprites = Elements.Select(e => Make.Sprite(e + "Enemy1")).Concat(Elements.Select(e => Make.Sprite(e + "Enemy2"))).ToArray();
@@ -107,7 +107,7 @@ public static class MapScene
         play.loadingLevel = Make.Loader("LoadLevel", items.gameObject, "Level");
         play.loadingConversation = Make.Loader("LoadConversation", items.gameObject, "Conversation");
         play.constantMusic = music.gameObject;
-        localized.Add(Localized(playButton.gameObject, "PlayText", "PLAY", "JUGAR", "プレイ", "JOGAR"));
+        localized.Add(Make.Localized(playButton.gameObject, "PlayText", "PLAY", "JUGAR", "プレイ", "JOGAR"));
         Make.Button("CloseInfoButton", items.gameObject, items.Disappear, "CloseButton");
 
         var popUp = Make.Add<RequirementsSpecialLevelPopUp>("RequirementsPopUp");
@@ -122,7 +122,7 @@ public static class MapScene
         popUp.allRouletteClothesSprites = Make.Sprites("RouletteCloth0", "RouletteCloth1", "RouletteCloth2");
         popUp.positionsPosibilities = new[] { new Vector3(0, 0, 0), new Vector3(-1, 0, 0), new Vector3(1, 0, 0) };
         popUp.othersContainer = Make.Obj("Others", popUp.gameObject);
-        localized.Add(Localized(popUp.othersContainer, "RequirementsText", "YOU NEED", "NECESITAS", "必要なもの", "VOCÊ PRECISA"));
+        localized.Add(Make.Localized(popUp.othersContainer, "RequirementsText", "YOU NEED", "NECESITAS", "必要なもの", "VOCÊ PRECISA"));
         popUp.yesButton = Make.Button("YesButton", popUp.gameObject, popUp.Disappear, "YesButton").gameObject;
 
         // The level buttons as the inspector sets them, and the marker at the highest open level.
@@ -229,7 +229,7 @@ public static class MapScene
         var options = optionsButton.gameObject.AddComponent<OptionsButtonControl>();
         optionsButton.onClick.AddListener(options.AppearGameObject);
         options.optionsContainer = Make.Obj("OptionsPanel");
-        localized.Add(Localized(options.optionsContainer, "OptionsTitle", "OPTIONS", "OPCIONES", "オプション", "OPÇÕES"));
+        localized.Add(Make.Localized(options.optionsContainer, "OptionsTitle", "OPTIONS", "OPCIONES", "オプション", "OPÇÕES"));
         var musicButton = Make.Button("MusicButton", options.optionsContainer);
         var musicToggle = musicButton.gameObject.AddComponent<ChangeMusicValue>();
         musicToggle.spriteButtons = Make.Sprites("MusicOn", "MusicOff");
@@ -321,7 +321,7 @@ public static class MapScene
         var arcButton = Make.Button("Arc1Button", arcs, null, "Arc1Button");
         var arc = arcButton.gameObject.AddComponent<GrimoireArcButtonControl>();
         arc.currentArc = 1;
-        arc.allStoriesTitles = new[] { "_en", "_es", "_ja", "_pt" }.Select(l => Make.TextFile("Arc1Titles" + l)).ToList();
+        arc.allStoriesTitles = Make.TextFiles("Arc1Titles").ToList();
         Turn("BackButton", arcs, 0);
 
         var stories = Page("StoriesPage");
@@ -405,16 +405,6 @@ public static class MapScene
         return sound;
     }
 
-    // A text in the four languages, shown in the saved one.
-    static ApplicateChangeLanguage Localized(GameObject parent, string name, params string[] texts)
-    {
-        var text = Make.Text(name, parent, texts[0]);
-        var localized = text.gameObject.AddComponent<ApplicateChangeLanguage>();
-        localized.textToChange = text;
-        localized.allTexts = texts;
-        return localized;
-    }
-
     // A closed message over the map: its text per language (English, Spanish, Japanese) and hours.
     static MessageCanvasControl Message(string name, string text, string hours, CameraDragControl camera)
     {
@@ -423,7 +413,7 @@ public static class MapScene
         canvas.blackImage = Make.Image("BlackImage", canvas.gameObject, "Black").gameObject;
         var box = Make.Add<MessageContainerControl>("MessageContainer", canvas.gameObject);
         canvas.messageContainer = box.gameObject;
-        box.arrayTxtArchive = new[] { "_en", "_es", "_ja" }.Select(l => Make.TextFile(text + l)).ToArray();
+        box.arrayTxtArchive = Make.TextFiles(text, 3);
         var hoursFile = Make.TextFile(hours);
         box.arrayTxtDisponibilityArchive = new[] { hoursFile, hoursFile, hoursFile };
         box.txtArchive = box.arrayTxtArchive[0];

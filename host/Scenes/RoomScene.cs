@@ -43,14 +43,14 @@ public static class RoomScene
         buy.answerContainer = answers;
         Make.Button("YesButton", buy.gameObject, buy.YesSelected, "YesButton");
         Make.Button("NoButton", buy.gameObject, buy.NoSelected, "NoButton");
-        buy.availableButtonSound = HouseScene.Sound("AvailableSound", canvas);
-        buy.unavailableButtonSound = HouseScene.Sound("UnavailableSound", canvas);
-        buy.buyButtonSound = HouseScene.Sound("BuySound", canvas);
+        buy.availableButtonSound = Make.ButtonSound("AvailableSound", canvas);
+        buy.unavailableButtonSound = Make.ButtonSound("UnavailableSound", canvas);
+        buy.buyButtonSound = Make.ButtonSound("BuySound", canvas);
 
         var sounds = ConversationScene.ConversationSounds(canvas);
         var loadMap = Make.Loader("LoadMap", canvas, "Map");
         var loadGallery = Make.Loader("LoadGallery", canvas, "Gallery");
-        var texts = HouseScene.Files("Room");
+        var texts = Make.TextFiles("Room", 3);
 
         string[] girls = { "Lilith", "Roulette" };
         selector.allLilithConversations = new ConversationTimeContainer[1];

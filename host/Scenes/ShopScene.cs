@@ -22,7 +22,7 @@ public static class ShopScene
         var purchaser = Make.Add<Purchaser>("Purchaser", canvas);
         purchaser.gmShop = shop;
         var sounds = Make.Obj("Sounds", canvas);
-        PlaySound available = Sound("AvailableBuy", sounds), unavailable = Sound("UnavailableBuy", sounds), buy = Sound("BuySound", sounds);
+        PlaySound available = Make.ButtonSound("AvailableBuy", sounds), unavailable = Make.ButtonSound("UnavailableBuy", sounds), buy = Make.ButtonSound("BuySound", sounds);
 
         string[] tabs = { "Coins", "Items", "Clothes" };
         shop.arrayOfPopUps = new GameObject[3];
@@ -47,18 +47,6 @@ public static class ShopScene
         BuildAccount(canvas, shop);
     }
 
-    static PlaySound Sound(string name, GameObject parent)
-    {
-        var sound = Make.Sound(name, parent).gameObject.AddComponent<PlaySound>();
-        sound.clipToPlay = Make.Clip(name);
-        return sound;
-    }
-
-    static TextAsset[] Languages(string name)
-    {
-        return new[] { Make.TextFile(name + "_en"), Make.TextFile(name + "_es"), Make.TextFile(name + "_ja"), Make.TextFile(name + "_pt") };
-    }
-
     static void BuildItems(GameObject popUp, Text coins, PlaySound available, PlaySound unavailable, PlaySound buy)
     {
         var entries = new ItemShopContainerControl[Items.Length];
@@ -78,7 +66,7 @@ public static class ShopScene
         }
 
         var description = Make.Add<ItemDescriptopnControl>("ItemDescription", popUp);
-        description.allTextAssets = Languages("ItemDescriptions");
+        description.allTextAssets = Make.TextFiles("ItemDescriptions");
         description.itemSprite = Make.Image("ItemImage", description.gameObject);
         description.itemName = Make.Text("ItemName", description.gameObject);
         description.descriptionText = Make.Text("DescriptionText", description.gameObject);
@@ -107,7 +95,7 @@ public static class ShopScene
         background.allBGSprites = new List<Sprite> { Make.Sprite("ShopBG") };
         var name = Make.Text("CharacterName", popUp);
         var description = Make.Text("ClothDescription", popUp).gameObject.AddComponent<ChangeClothDescriptionControl>();
-        description.allClothesDescriptions = Languages("ClothDescriptions");
+        description.allClothesDescriptions = Make.TextFiles("ClothDescriptions");
         var sprite = Make.Image("ClothSprite", popUp).gameObject.AddComponent<ChangeSpriteClothControl>();
         sprite.numbOfClothesPerCharacter = 4;
 

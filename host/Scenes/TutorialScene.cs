@@ -52,7 +52,7 @@ public static class TutorialScene
         spheres.minSpheresToDelete = 4;
         spheres.barPowers = bars;
         spheres.arrayOfPrefs = new[] { Make.TextFile("TutorialPattern") };
-        spheres.playMoveSphere = HouseScene.Sound("MoveSphere", ring);
+        spheres.playMoveSphere = Make.ButtonSound("MoveSphere", ring);
         spheres.trailPref = LevelScene.Trail();
         var deathBurst = LevelScene.DeathBurst(out GameObject death);
         deathBurst.AddComponent<PartycleSystemSphereDeathTutorial>().sphereDeathPref = death;
@@ -183,7 +183,7 @@ public static class TutorialScene
     internal static ActivateTextAtLineTutorial Block(TextBoxManagerTutorial dialogue, GameObject parent, int first, int last)
     {
         var block = Make.Add<ActivateTextAtLineTutorial>("Block" + first, parent);
-        block.arrayOfArchives = HouseScene.Files("Tutorial");
+        block.arrayOfArchives = Make.TextFiles("Tutorial", 3);
         block.textBoxManagerTmp = dialogue;
         block.startLine = first;
         block.endLine = last;
