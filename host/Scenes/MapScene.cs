@@ -137,7 +137,7 @@ public static class MapScene
         {
             var button = Make.Button(name, levels, null, "LevelLocked");
             button.transform.localPosition = new Vector3(0, y, 0);
-            button.gameObject.AddComponent<Animator>().AddSprite("isActive", Make.Sprite("LevelOpen"));
+            button.gameObject.AddComponent<Animator>().AddState("isActive", 0, new ShowsSprite { sprite = Make.Sprite("LevelOpen") });
             var control = button.gameObject.AddComponent<LevelButtonControl>();
             button.onClick.AddListener(control.CheckForAvailable);
             control.levelToLoad = level;
@@ -422,5 +422,16 @@ public static class MapScene
         box.disponibilityText = Make.Text("HoursText", box.gameObject);
         Make.Button("CloseMessageButton", box.gameObject, canvas.Disapper, "CloseButton");
         return canvas;
+    }
+
+    // A clip that shows its sprite on the animator's image.
+    class ShowsSprite : StateMachineBehaviour
+    {
+        public Sprite sprite;
+
+        public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+            animator.GetComponent<Image>().sprite = sprite;
+        }
     }
 }

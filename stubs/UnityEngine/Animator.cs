@@ -1,8 +1,7 @@
 // Stand-in for Unity's Animator: it keeps its parameters and controller and plays no animation.
 // What the game's animation assets would do is attached by the scene builder: animation events
-// (a method called on the object some time after a parameter is set), sprites a clip shows on
-// the object's image, and states with their state machine behaviours (entered when a parameter
-// is set, or at start for the entry state).
+// (a method called on the object some time after a parameter is set) and states with their state
+// machine behaviours (entered when a parameter is set, or at start for the entry state).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +23,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        class AnimationEvent { public string parameter; public object value; public float delay; public string method; public Sprite sprite; }
+        class AnimationEvent { public string parameter; public object value; public float delay; public string method; }
         class State { public string parameter; public float length; public StateMachineBehaviour[] behaviours; }
 
         public RuntimeAnimatorController runtimeAnimatorController;
@@ -40,11 +39,6 @@ namespace UnityEngine
         public void AddEvent(string parameter, float delay, string method, object value = null)
         {
             events.Add(new AnimationEvent { parameter = parameter, delay = delay, method = method, value = value });
-        }
-        // A clip that shows sprite on this object's image when parameter is set.
-        public void AddSprite(string parameter, Sprite sprite)
-        {
-            events.Add(new AnimationEvent { parameter = parameter, sprite = sprite });
         }
         // A state entered when parameter is set (null: the entry state), lasting length seconds.
         public void AddState(string parameter, float length, params StateMachineBehaviour[] behaviours)
@@ -73,9 +67,7 @@ namespace UnityEngine
                 var ev = e;
                 Engine.AddTimer(this, ev.delay, false, () =>
                 {
-                    if (!gameObject.activeInHierarchy) return;
-                    if (ev.sprite != null) GetComponent<UI.Image>().sprite = ev.sprite;
-                    else gameObject.SendMessage(ev.method);
+                    if (gameObject.activeInHierarchy) gameObject.SendMessage(ev.method);
                 });
             }
             var next = states.FirstOrDefault(s => s.parameter == name && !Equals(value, false));
