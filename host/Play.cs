@@ -39,7 +39,13 @@ public static class Play
         return true;
     }
 
-    public static void Wait(float seconds) { Engine.Run(seconds); }
+    // Runs the game for that long, and one frame more when it loaded a scene, as Step does.
+    public static void Wait(float seconds)
+    {
+        int loads = Engine.Loads;
+        Engine.Run(seconds);
+        if (Engine.Loads != loads) Engine.Frame();
+    }
 
     // The active object with that name, or that parent/child path's end; NAME#n is the n-th
     // child of that name under the first one's parent, as the screen numbers them.

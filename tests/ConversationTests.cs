@@ -33,8 +33,9 @@ public class ConversationTests : GameTest
         Play.Tap(null);
         Assert.Contains("DialogueText \"Then let's go!\"", Screen());
         Play.Tap(null);
-        Play.Wait(1f);
-        Assert.Equal("Level", Engine.SceneName);
+        // A wait whose last frame loads the level lets it start, its clock and score shown.
+        while (Engine.SceneName != "Level") Play.Wait(0.02f);
+        Assert.Contains("Time \"01:29\"\n  Score \"0\"", Screen());
         Assert.Null(GameObject.Find("BGMusic"));
     }
 

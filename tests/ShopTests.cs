@@ -26,11 +26,12 @@ public class ShopTests : GameTest, IDisposable
         UnityWebRequest.ServerAddress = "http://127.0.0.1:" + port;
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         server?.Dispose();
         UnityWebRequest.ServerAddress = null;
         UnityPurchasing.ApprovePurchasesForTests = false;
+        base.Dispose();
     }
 
     void LogIn(string email, string password)
