@@ -141,6 +141,7 @@ public class MapItemsTests : GameTest
     {
         StartMap(("CurrentCoins", 120), ("Item1Quantity", 1));
         Play.Click("Level2");
+        Play.Click("ItemsButton");
         Assert.Contains("Icon [Item1]\n      Count \"1\"", Screen());
         Play.Click("Item1/BuyButton");
         Play.Click("MinusButton");
@@ -168,6 +169,7 @@ public class MapItemsTests : GameTest
     {
         StartMap(("Item1Quantity", 3), ("Item2Quantity", 1));
         Play.Click("Level2");
+        Play.Click("ItemsButton");
         Assert.Contains("Icon [Item1]\n      Count \"3\"", Screen());
         Play.Drag("Item1/Icon", "Slot1");
         Assert.Contains("Slot1 [Item1]\n    SlotCount \"x1\"", Screen());
@@ -193,6 +195,7 @@ public class MapItemsTests : GameTest
     {
         StartMap(("Item1Quantity", 3), ("Item2Quantity", 1));
         Play.Click("Level2");
+        Play.Click("ItemsButton");
         Play.Drag("Item3/Icon", "Slot1");
         Assert.Contains("Slot1 [NoItem hidden]\n    SlotCount \"x0\"", Screen());
         Play.Drag("Item2/Icon", "Slot1");

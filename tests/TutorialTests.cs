@@ -133,19 +133,27 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void Level2LeadsToTheItemsWhoseWordRecordsTheLastMapStep()
+    public void Level2LeadsToTheInventoryWhoseWordRecordsTheLastMapStep()
     {
         StartAt("Map", ("TutorialPassed", 1), ("TutorialMap1Passed", 1), ("TutorialMap2Passed", 1), ("MaxLevelAvailable", 1));
         Play.Click("Level1");
         Assert.DoesNotContain("LevelNumber", Screen());
         Play.Click("Level2");
-        Assert.Contains("ArrowItems [Arrow]", Screen());
-        Play.Click("ArrowItems");
-        Play.Wait(1);
-        Read(2);
+        Assert.Contains("ArrowItems [Arrow]\n", Screen());
+        Assert.DoesNotContain("Icon [Item1]", Screen());
+        Play.Click("ItemsButton");
+        Assert.DoesNotContain("ArrowItems", Screen());
+        Play.Wait(2.5f);
+        Assert.Contains("DialogueText \"Items help you in a level: put them in a slot before you play.\"", Screen());
+        Play.Tap(null);
+        Read(1);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialMap3Passed"));
         Play.Click("Level2");
         Assert.DoesNotContain("ArrowItems", Screen());
+        Play.Click("ItemsButton");
+        Assert.Contains("Icon [Item1]\n      Count \"0\"", Screen());
+        Play.Click("CloseInventory");
+        Assert.DoesNotContain("Icon [Item1]", Screen());
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// The Map scene's items and what brings them: the eight items' counts on the items canvas with
+// The Map scene's items and what brings them: the eight items' counts on the inventory with
 // their buy panel and the level's equip slots, the roulette with its win pop-up, and the week's
 // daily rewards. MapScene.Build calls it with the objects these read. The roulette's animations
 // play nothing here, so its wheel and buttons sit on its black backdrop, which is up exactly
@@ -13,14 +13,18 @@ public static class MapItems
     static readonly string[] Items = Enumerable.Range(1, 8).Select(i => "Item" + i).ToArray();
     static readonly int[] Prices = { 50, 80, 100, 120, 150, 100, 150, 200 };
 
-    public static void Build(GameManagerMapControl manager, RouletteContainerControl container, BuyContainerMapControl buy,
+    public static ItemsCanvasControl Build(GameManagerMapControl manager, RouletteContainerControl container, BuyContainerMapControl buy,
         GameObject hud, ItemsCanvasControl canvas, CameraDragControl camera, AudioSource sounds)
     {
-        // The items, each with its count and buy button.
-        var row = Make.Obj("Items", canvas.gameObject);
+        // The items, each with its count and buy button, on the inventory that the level info's
+        // items button opens; its blocker comes up over them at level 2's guided step.
+        var inventory = Make.Add<ItemsCanvasControl>("Inventory", canvas.gameObject);
+        inventory.cameraTmp = camera;
+        inventory.isInventory = true;
+        Make.Button("ItemsButton", canvas.transform.Find("LevelInfo").gameObject, inventory.Appear, "ItemsButton");
         var items = Items.Select((name, i) =>
         {
-            var item = Make.Add<ItemContainerControl>(name, row);
+            var item = Make.Add<ItemContainerControl>(name, inventory.gameObject);
             item.numbOfItem = i + 1;
             item.priceOfObject = Prices[i];
             item.itemImage = Make.Image("Icon", item.gameObject, name);
@@ -29,6 +33,8 @@ public static class MapItems
             Make.Button("BuyButton", item.gameObject, item.SendBuyParameters, "BuyButton");
             return item;
         }).ToArray();
+        Make.Button("CloseInventory", inventory.gameObject, inventory.Disappear, "CloseButton");
+        inventory.blockButtons = Make.Obj("BlockInventoryButtons", inventory.gameObject, false);
 
         // Equipping: an item's image, pressed, makes a drag icon; dropped on one of the level's
         // three slots, it stacks there and its mirror beside the play button follows. Closing the
@@ -169,5 +175,6 @@ public static class MapItems
         rewardsButton.onClick.AddListener(opener.AppearGameObject);
         rewardsButton.gameObject.AddComponent<DailyRewardsButton>();
         Make.Button("CloseDailyRewardsButton", rewards.gameObject, opener.DisappearGameObject, "CloseButton");
+        return inventory;
     }
 }

@@ -285,8 +285,8 @@ public static class MapScene
         rankingButton.onClick.AddListener(rankingButton.gameObject.AddComponent<RankingButton>().ClickRanking);
 
         if (!special) Grimoire(hud, buttons.Where(b => b.rankOfEnemy < 100).ToArray(), available, unavailable);
-        MapItems.Build(manager, roulette, buy, hud, items, camera, sounds);
-        if (!special) TutorialScene.MapSteps(manager, items, buttons[0], buttons[1]);
+        var inventory = MapItems.Build(manager, roulette, buy, hud, items, camera, sounds);
+        if (!special) TutorialScene.MapSteps(manager, items, inventory, buttons[0], buttons[1]);
 
         foreach (var language in languages) language.changeLanguages = localized.ToArray();
     }

@@ -5,7 +5,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 public static class TutorialScene
 {
@@ -110,9 +109,9 @@ public static class TutorialScene
     // The map's guided steps. While TutorialMap1Passed is 0 the map's blocker holds Lilith's
     // welcome, whose end records it and loads the map again; an arrow then shows level 1, whose
     // press moves it to the play button, and entering level 1 records TutorialMap2Passed. Level 2,
-    // picked while TutorialMap3Passed is 0, shows an arrow at the items; its press leads to
-    // Lilith's word on them, whose end records TutorialMap3Passed and loads the map again.
-    internal static void MapSteps(GameManagerMapControl map, ItemsCanvasControl items, LevelButtonControl level1, LevelButtonControl level2)
+    // picked while TutorialMap3Passed is 0, shows an arrow at the items; opening the inventory
+    // leads to Lilith's word on them, whose end records TutorialMap3Passed and loads the map again.
+    internal static void MapSteps(GameManagerMapControl map, ItemsCanvasControl items, ItemsCanvasControl inventory, LevelButtonControl level1, LevelButtonControl level2)
     {
         var canvas = Make.Obj("TutorialCanvas");
         var welcome = Dialogue(canvas, "TutorialMap1Passed", Make.Loader("ReloadMap", canvas, "Map"));
@@ -136,7 +135,7 @@ public static class TutorialScene
         var next = arrowItems.AddComponent<SendNextTutorialDialogue>();
         next.isWaitForActionArrow = true;
         next.conversationTutorial = second;
-        arrowItems.AddComponent<Button>().onClick.AddListener(next.SendNextDialogue);
+        inventory.arrowNextTutorialConversation = next;
         var word = Object.Instantiate(welcome);
         word.tutorialPassedPref = "TutorialMap3Passed";
         var itemsTalk = Make.Obj("ItemsTalk", steps, false);
