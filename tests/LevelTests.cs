@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -23,6 +24,17 @@ public class LevelTests : GameTest
         ring.numbOfPrefs = 1;
         Play.Wait(1);
         return ring;
+    }
+
+    // Level 4 picked on the map and played: a Light enemy of rank 1 attacking every 3 moves, 3
+    // spheres added at a time.
+    static void StartLevel4()
+    {
+        MapTests.StartMap(("MaxLevelAvailable", 4));
+        Random.InitState(5);
+        Play.Click("Level4");
+        Play.Click("PlayButton");
+        Play.Wait(1);
     }
 
     static string TextOf(string name) { return Play.Find(name).GetComponent<Text>().text; }
@@ -60,7 +72,7 @@ public class LevelTests : GameTest
         StartLevel(90);
         PlayARun();
         Play.Wait(4);
-        Assert.DoesNotContain("Sphere", Screen());
+        Assert.DoesNotContain("Sphere]", Screen());
         Assert.Contains("Symbol [FireSymbol]", Screen());
         Assert.Equal("20", TextOf("MiniGameTime"));
         WinTheMiniGame();
@@ -105,7 +117,7 @@ public class LevelTests : GameTest
         Assert.Contains("DefeatText \"DEFEAT\"", screen);
         Assert.Contains("TimeSpent \"00:03\"", screen);
         Assert.Contains("FinalScore \"0\"", screen);
-        Assert.DoesNotContain("Sphere", screen);
+        Assert.DoesNotContain("Sphere]", screen);
         Assert.Equal(1, PlayerPrefs.GetInt("LostTimes"));
     }
 
@@ -278,5 +290,39 @@ public class LevelTests : GameTest
         Assert.DoesNotContain("FirePowerEffect", screen);
         Assert.DoesNotContain("PowerFX", screen);
         Assert.Contains("FireBarFill [FireBar 0.00]", screen);
+    }
+
+    [Fact]
+    public void TheFirstLevelOfTheDaySchedulesTheWeekdayReminderAndASecondNone()
+    {
+        var log = new List<string>();
+        Engine.Log = log.Add;
+        StartLevel(90);
+        Engine.LoadScene("Level");
+        Assert.Single(log, l => l.StartsWith("[notification] Grimoire Heart: Do not forget to"));
+    }
+
+    [Fact]
+    public void TheEnemysAttackShowsItsEffectByKindAndRank()
+    {
+        StartLevel4();
+        Play.Tap("Sphere5");
+        Play.Wait(1);
+        Play.Tap("Sphere6");
+        Play.Wait(1);
+        Assert.DoesNotContain("EnemyFX", Screen());
+        Play.Tap("Sphere7");
+        Play.Wait(1);
+        Assert.Contains("EnemyFX [LightEnemy2]", Screen());
+    }
+
+    [Fact]
+    public void TheAddSpheresButtonAddsTheLevelsSpheres()
+    {
+        StartLevel4();
+        Assert.DoesNotContain("Sphere(Clone)", Screen());
+        Play.Click("AddSpheresButton");
+        Assert.Contains("Sphere(Clone)#3 ", Screen());
+        Assert.DoesNotContain("Sphere(Clone)#4", Screen());
     }
 }

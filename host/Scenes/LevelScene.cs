@@ -1,8 +1,9 @@
 // A level (normal or special), as the map's level button configures it through PlayerPrefs: the
 // ring of spheres from the level's pattern files, the HUD (clock, score and its bar, the enemy
-// and its turns, the power bars), the enemy's marks, the powers and their effects, the equipped
-// items shown at the start, the pause pop-up, the mini-game, and the win and defeat canvases
-// with the item reminder, and the bosses' attacks. The Endless scene is the same scene in endless
+// and its turns, the power bars, the add-spheres button), the enemy's marks and its attack
+// effect, the powers and their effects, the equipped items shown at the start, the pause pop-up,
+// the mini-game, and the win and defeat canvases with the item reminder, the bosses' attacks,
+// and the weekday reminder scheduled once a day. The Endless scene is the same scene in endless
 // mode: the clock counts up, spheres come on InfiniteManager's timer, a full bar brings the next
 // enemy, the total score shows, and the loss posts it through the RankingManager. The tutorials'
 // objects come with their issue: their fields stay empty here.
@@ -31,6 +32,13 @@ public static class LevelScene
         var canvas = Make.Obj("Canvas");
         var enemy = Make.Image("Enemy", canvas).gameObject.AddComponent<EnemyControl>();
         enemy.allEnemySprites = enemies.allEnemySprites.Take(5).ToArray();
+        // The attacking enemy's effect: its sprite by kind and rank, five a rank, then the bosses'.
+        var enemyFX = Make.Obj("EnemyFX");
+        enemyFX.AddComponent<SpriteRenderer>();
+        enemyFX.AddComponent<Animator>();
+        enemy.enemyFX = enemyFX.AddComponent<EnemyFX>();
+        enemy.enemyFX.enemyList = enemies.allEnemySprites;
+        enemy.enemyFX.bossList = enemies.allBossSprites;
 
         var manager = Make.Obj("GameManager", null, true, "GameManager");
         var level = manager.AddComponent<GameManagerLevelControl>();
@@ -74,6 +82,7 @@ public static class LevelScene
         gm.enemyMovementsToAttackTxt = Make.Text("EnemyTurnsText", gm.enemyMovementsInfoContainer);
         var bars = PowerBars(canvas);
         level.barFillPowerContainer = bars;
+        Make.Button("AddSpheresButton", canvas, gm.ButtonAddOneMovementDetection, "AddSpheresButton");
 
         // The powers: the effect plays its animation, whose events apply the power.
         var powerFX = PowerFX(canvas);
@@ -188,6 +197,10 @@ public static class LevelScene
         remember.itemNameText = Make.Text("ItemName", remember.gameObject);
         remember.messageText = Make.Text("Message", remember.gameObject);
         Make.Button("CloseButton", remember.gameObject, remember.Disappear, "CloseButton");
+
+        // The day's reminder of the store or the website, sent to the device's notifications.
+        var notifications = Make.Add<NotificationTest>("Notifications");
+        Make.Add<NotificationGameplayManagerControl>("NotificationGameplayManager").notificationSender = notifications;
     }
 
     // The bosses' attacks over a dark background: the roulette boss's buttons (numbered when they
