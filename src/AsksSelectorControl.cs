@@ -32,8 +32,8 @@ public class AsksSelectorControl : MonoBehaviour
     }
     public void SaveImageWin()
     {
-        // There are three photos per action. Example: action 2 at moment 3 gives "Photo9".
-        string photoID = "Photo" + (currentAction * 3 + momentOfDay).ToString();
+        // There are three photos per action. Example: action 2 at moment 3 gives "LilithPhoto9".
+        string photoID = "LilithPhoto" + (currentAction * 3 + momentOfDay).ToString();
         PlayerPrefs.SetInt(photoID,1);
     }
 

@@ -37,6 +37,16 @@ public class HouseTests : GameTest
     }
 
     [Fact]
+    public void RoulettesDoorOpensOnceSheIsUnlocked()
+    {
+        StartAt("House", ("MaxCharacterUnlocked", 1));
+        Play.Click("RightArrow");
+        Play.Click("RouletteDoor");
+        Assert.Equal("Room", Engine.SceneName);
+        Assert.Equal("Roulette", PlayerPrefs.GetString("CurrentGirlPhoto"));
+    }
+
+    [Fact]
     public void BoughtPhotoIsSavedAndTheGalleryOpens()
     {
         StartInRoom("Lilith", ("MomentOfDay", 2), ("CurrentCoins", 80));

@@ -38,7 +38,9 @@ public class LibraryTests : GameTest
         Next();
         Assert.Equal("Gallery", Engine.SceneName);
         int hour = DateTime.Now.Hour;
-        Assert.Equal(1, PlayerPrefs.GetInt("Photo" + (hour < 8 ? 1 : hour < 16 ? 2 : 3)));
+        string photo = "LilithPhoto" + (hour < 8 ? 1 : hour < 16 ? 2 : 3);
+        Assert.Equal(1, PlayerPrefs.GetInt(photo));
+        Assert.Contains(photo + " [" + photo + "] (button)", Screen());
     }
 
     [Fact]

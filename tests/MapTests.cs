@@ -99,6 +99,27 @@ public class MapTests : GameTest
     }
 
     [Fact]
+    public void SpecialLevelsHaveTheirOwnNamesInTheInfoAndThePause()
+    {
+        StartMap("SpecialMap", ("CurrentLanguage", 1), ("Level1Stars", 3), ("Level2Stars", 3));
+        Play.Click("SpecialLevel1");
+        Assert.Contains("EnemyName \"Shade\"", Screen());
+        Assert.Contains("LevelName \"Sala de las Sombras\"", Screen());
+        Play.Click("PlayButton");
+        Play.Click("PauseButton");
+        Assert.Contains("LevelName \"Sala de las Sombras\"", Screen());
+    }
+
+    [Fact]
+    public void AfterTheLastLevelIsWonTheMarkerStandsAtItOnBothMaps()
+    {
+        StartMap(("MaxLevelAvailable", 6), ("MaxSpecialLevelAvailable", 2));
+        Assert.Equal(GameObject.Find("Level6").transform.localPosition.y, Find<MaxLevReacherIndControl>().transform.localPosition.y);
+        Play.Click("SpecialWorldButton");
+        Assert.Equal(GameObject.Find("SpecialLevel2").transform.localPosition.y, Find<MaxLevReacherIndControl>().transform.localPosition.y);
+    }
+
+    [Fact]
     public void PlayLoadsTheConversationOrTheLevelAndKeepsTheMapManager()
     {
         StartMap(("MaxLevelAvailable", 1));

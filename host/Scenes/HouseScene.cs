@@ -1,5 +1,6 @@
-// The house's hallway: a door a girl, locked until its key (LilithRoom is always open), the
-// arrows moving the doors and the wall, a door opening the girl's room, and the way back to the map.
+// The house's hallway: a door a girl, locked until its key (LilithRoom is always open; Roulette's
+// is MaxCharacterUnlocked, which unlocks her in the game), the arrows moving the doors and the
+// wall, a door opening the girl's room, and the way back to the map.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,6 +28,7 @@ public static class HouseScene
         var loadRoom = Make.Loader("LoadRoom", canvas, "Room");
         doors.allDoors = new List<DoorHouseControl>();
         string[] girls = { "Lilith", "Roulette" };
+        string[] keys = { "LilithRoom", "MaxCharacterUnlocked" };
         for (int i = 0; i < girls.Length; i++)
         {
             var image = Make.Image(girls[i] + "Door", doors.gameObject, girls[i] + "Door");
@@ -38,7 +40,7 @@ public static class HouseScene
             door.allPosiblePositions = new List<Vector3> { new Vector3(600 * i, 0), new Vector3(600 * (i - 1), 0) };
             door.canMoveSmoothly = true;
             door.smoothTimeX = door.smoothTimeY = 0.2f;
-            door.doorPlayerPref = girls[i] + "Room";
+            door.doorPlayerPref = keys[i];
             door.girlOwnName = girls[i];
             door.lockDoorImage = Make.Sprite("LockedDoor");
             door.availableButton = available;

@@ -58,7 +58,8 @@ public static class LevelScene
         var popUp = Make.Add<PausePopUpControl>("PausePopUp", pauseCanvas, false);
         pause.gmLevel = level;
         pause.thisIsInfiniteLevel = endless;
-        pause.allLevelNames = Make.TextFiles("LevelNames");
+        // A special level (TypeOfMap 1, as the level button saves it) is named from the special files.
+        pause.allLevelNames = Make.TextFiles(PlayerPrefs.GetInt("TypeOfMap") == 1 ? "SpecialLevelNames" : "LevelNames");
         pause.levelNameTxt = Make.Text("LevelName", popUp.gameObject);
         pause.levelTxt = Make.Text("LevelNumber", popUp.gameObject);
         Make.Button("ResumeButton", popUp.gameObject, popUp.Disappear, "ResumeButton");

@@ -74,8 +74,9 @@ public static class MapScene
         items.isItemCanvas = true;
         items.blockLevel1Buttons = new GameObject[0];
         var info = Make.Add<LevelInfoContainerControl>("LevelInfo", items.gameObject);
-        info.allLevelNames = Make.TextFiles("LevelNames");
-        info.enemyNamesTxtArchive = Make.TextFile("EnemyNames");
+        // The special map's levels take their names from its own files, a line a level.
+        info.allLevelNames = Make.TextFiles(special ? "SpecialLevelNames" : "LevelNames");
+        info.enemyNamesTxtArchive = Make.TextFile(special ? "SpecialEnemyNames" : "EnemyNames");
         info.currentEnemySprite = Make.Image("EnemyImage", info.gameObject);
         info.allEnemySprites = Elements.Select(e => Make.Sprite(e + "Enemy1")).Concat(Elements.Select(e => Make.Sprite(e + "Enemy2"))).ToArray();
         info.allBossSprites = Make.Sprites("RouletteBoss", "SecondArcBoss");
@@ -218,7 +219,8 @@ public static class MapScene
         endless.chargeLevel = Make.Loader("LoadEndless", levels, "Endless");
         endless.chargeTutorialLevel = Make.Loader("LoadTutorialInfinite", levels, "TutorialInfinite");
         var marker = Make.Image("MaxLevelMarker", levels).gameObject.AddComponent<MaxLevReacherIndControl>();
-        marker.allLevelButtons = buttons;
+        // The marker stands at the highest open level; when the last is won, at the last again.
+        marker.allLevelButtons = buttons.Append(buttons.Last()).ToList();
         marker.isSpecialMap = special;
         marker.offSetPosition = new Vector3(1.5f, 0, 0);
         marker.allChibiSprites = new List<Sprite>(Make.Sprites("LilithChibi", "RouletteChibi"));
