@@ -72,8 +72,8 @@ public class GameManagerTileScreenControl : MonoBehaviour
         if(canSetInitialValues == 0)
         {
             PlayerPrefs.SetString("CurrentGirlPhoto","Lilith");
-            // Copies Photo1–3, the keys AsksSelectorControl writes, into LilithPhoto1–3, the form
-            // AskCharacterSelectorControl writes.
+            // Copies Photo1–3 into LilithPhoto1–3, the form AsksSelectorControl and
+            // AskCharacterSelectorControl write.
             int photoID = PlayerPrefs.GetInt("Photo1");
             PlayerPrefs.SetInt("LilithPhoto1", photoID);
             photoID = PlayerPrefs.GetInt("Photo2");
