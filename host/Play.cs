@@ -39,7 +39,8 @@ public static class Play
         return true;
     }
 
-    // Runs the game for that long, and one frame more when it loaded a scene, as Step does.
+    // Runs the game for that long, and one frame more when it loaded a scene, so that the new
+    // scene has started.
     public static void Wait(float seconds)
     {
         int loads = Engine.Loads;
@@ -117,13 +118,8 @@ public static class Play
         Engine.Frame();
     }
 
-    // One frame, and one more when it loaded a scene, so that the new scene has started.
-    static void Step()
-    {
-        int loads = Engine.Loads;
-        Engine.Frame();
-        if (Engine.Loads != loads) Engine.Frame();
-    }
+    // One frame, and one more when it loaded a scene.
+    static void Step() { Wait(Engine.FrameStep); }
 
     // The screen: the scene's name, then each active object with a text, a sprite or a button,
     // indented by its depth; a world sprite with its position; a name its siblings repeat with
