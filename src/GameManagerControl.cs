@@ -648,14 +648,15 @@ public class GameManagerControl : MonoBehaviour
         barToFill.FillImage(newScore);
 
         // A full bar moves endless mode to the next enemy; in level mode it starts the mini-game
-        // if the level has one, otherwise the level is won.
+        // if the level has one, otherwise the level is won; either only once, as a chain of clears
+        // can score again after it.
         if(barToFill.actualFill >= 1f)
         {
             if(infiniteMode)
             {
                 ChangeEnemy();
             }
-            else
+            else if (!isComplete)
             {
                 if (miniGameCanvas != null)
                 {

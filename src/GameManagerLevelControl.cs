@@ -141,7 +141,8 @@ public class GameManagerLevelControl : MonoBehaviour
         PlayerPrefs.SetInt("Item7Equiped", 0);
 
         timeForMinigame = PlayerPrefs.GetFloat("TimeForMiniGame");
-        // Each Item8 adds 3 seconds to the mini-game.
+        // A stored time of 0 means the mini-game's 30 seconds; each Item8 adds 3 seconds to them.
+        if (timeForMinigame == 0) timeForMinigame = 30f;
         timeForMinigame = timeForMinigame + (PlayerPrefs.GetInt("Item8Equiped") * 3);
         PlayerPrefs.SetInt("Item8Equiped", 0);
 

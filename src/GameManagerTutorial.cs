@@ -97,9 +97,9 @@ public class GameManagerTutorial : MonoBehaviour {
         currentScoreTxt.text = currentScore.ToString();
         initialTimeForLevel = timeForLevel;
 
-        // Both values must be 0 for the enemy counter to show. UpdateMovementsToEnemyAttack only
-        // counts when canEnemyAttackLevel is 1, so this text only updates in that case.
-        if (canEnemyAttack == 0 && canEnemyAttackLevel == 0)
+        // The enemy counter shows when the level allows attacks and no item has blocked them, the
+        // case where UpdateMovementsToEnemyAttack counts.
+        if (canEnemyAttack == 0 && canEnemyAttackLevel == 1)
         {
             enemyMovementsInfoContainer.SetActive(true);
             // Shows the moves remaining. For example, 5 moves to activate with 2 already made

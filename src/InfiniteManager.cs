@@ -124,9 +124,10 @@ public class InfiniteManager : MonoBehaviour
             currentSpheresToAdd = MaxSpheresToAdd;
         }
 
-        // Capped at the Max value. With the defaults of 6 and 2, the first round clamps it to 2.
-        currentMovementsToStartAttack++;
-        if(currentMovementsToStartAttack > MaxMovementsToStartAttack)
+        // Attacks come one move sooner each round, down to the Max value. With the defaults of 6
+        // and 2: 5, 4, 3, then 2.
+        currentMovementsToStartAttack--;
+        if(currentMovementsToStartAttack < MaxMovementsToStartAttack)
         {
             currentMovementsToStartAttack = MaxMovementsToStartAttack;
         }

@@ -38,6 +38,7 @@ public class ScoreManager : MonoBehaviour {
         newScore.GetComponent<RectTransform>().SetParent(this.scoreCanvas);
         Vector2 newPos = newScore.GetComponent<RectTransform>().anchoredPosition;
         newPos.Set(pos.x >= 0f ? 135 : -135, 0f);
+        newScore.GetComponent<RectTransform>().anchoredPosition = newPos;
         newScore.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
         int tmpScore = quantity;
         // Under Darkness the total gets quantity times the multiplier, for example 10 × 2 = 20,
@@ -69,6 +70,7 @@ public class ScoreManager : MonoBehaviour {
         newScore.GetComponent<RectTransform>().SetParent(this.scoreCanvas);
         Vector2 newPos = newScore.GetComponent<RectTransform>().anchoredPosition;
         newPos.Set(pos.x >= 0f ? 135 : -135, 0f);
+        newScore.GetComponent<RectTransform>().anchoredPosition = newPos;
         newScore.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
         int tmpScore = quantity;
         if (GetComponent<GameManagerControl>().darknessPower) {

@@ -23,9 +23,9 @@ public class ScoreManagerTutorial : MonoBehaviour {
         GameObject newScoreToUse = Instantiate(scorePrefab);
         newScoreToUse.GetComponent<RectTransform>().SetParent(scoreCanvas);
         Vector2 posToUse = newScoreToUse.GetComponent<RectTransform>().anchoredPosition;
-        // The popup is placed at x = 135 or -135 depending on the sign of the position. The result
-        // is never written back to the RectTransform.
+        // The popup is placed at x = 135 or -135 depending on the sign of the position.
         posToUse.Set((pos.x >= 0) ? 135 : -135, 0);
+        newScoreToUse.GetComponent<RectTransform>().anchoredPosition = posToUse;
         newScoreToUse.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
         int score = quantity;

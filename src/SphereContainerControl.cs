@@ -234,13 +234,16 @@ public class SphereContainerControl : MonoBehaviour
         allSpheres = newListOfSpheres.ToArray();
         numbOfSpheres = allSpheres.Length;
 
-        // Throws if every sphere was Water, because newListOfSpheres is then empty.
-        var points = gmTmp.IncreaseScore(newListOfSpheres.Count, newListOfSpheres[0].effectivityPower);
+        // When every sphere was Water, none remains to score.
+        if (newListOfSpheres.Count > 0)
+        {
+            var points = gmTmp.IncreaseScore(newListOfSpheres.Count, newListOfSpheres[0].effectivityPower);
 
-        // Integer division already floors; for a count of 5 this picks index 2, the middle sphere,
-        // as the score popup position.
-        SphereControl sphereCenterToRemove = newListOfSpheres[Mathf.FloorToInt(newListOfSpheres.Count / 2)];
-        gmTmp.AddScore((int)points, sphereCenterToRemove.transform.localPosition);
+            // Integer division already floors; for a count of 5 this picks index 2, the middle
+            // sphere, as the score popup position.
+            SphereControl sphereCenterToRemove = newListOfSpheres[Mathf.FloorToInt(newListOfSpheres.Count / 2)];
+            gmTmp.AddScore((int)points, sphereCenterToRemove.transform.localPosition);
+        }
 
         foreach (SphereControl thisSphereControl in destroyListOfSpheres)
         {
@@ -311,9 +314,9 @@ public class SphereContainerControl : MonoBehaviour
                         break;
                     }
 
-                    // Stops the inner scan after a full lap when every sphere shares a type;
+                    // Stops the inner scan once the run holds every sphere, when all share a type;
                     // otherwise it would circle the ring forever.
-                    if (sameSphereType >= numbOfSpheres)
+                    if (totalSpheresWithSameType.Count >= numbOfSpheres)
                     {
                         break;
                     }
@@ -394,6 +397,7 @@ public class SphereContainerControl : MonoBehaviour
                 {
                     thisSphereControl.StartDestroy();
                 }
+                hasRemovedSpheres = true;
             }
         }
     }
@@ -626,7 +630,7 @@ public class SphereContainerControl : MonoBehaviour
         {
             if (!allSpheres[i].haveEnemyEffect)
             {
-                allSpheres[i].InstantiateEffect(4, 0);
+                allSpheres[i].InstantiateEffect(typeOfEffect, 0);
             }
         }
     }
@@ -659,7 +663,7 @@ public class SphereContainerControl : MonoBehaviour
 
         for (int i = 0; i < allSpheres.Length; i++)
         {
-            if (allSpheres[i].typeOfSphere != MyType.Sphere.Light)
+            if (allSpheres[i].typeOfSphere != excludeSphere)
             {
                 allIndexesToShuffle.Add(i);
             }

@@ -183,8 +183,8 @@ public class SphereContainerTutorial : MonoBehaviour {
             } else {
                 this.CheckAdjacentSpheres();
             }
-            // Refilling waits until a pass removes nothing. CheckWaterCenterSpheres sets this flag
-            // itself; otherwise ApplySphereDestruction sets it.
+            // Refilling waits until a pass removes nothing. The check that removes spheres sets this
+            // flag.
             if (!this.hasRemovedSpheres)
             {
                 StartCoroutine(this.AddSpheresInvoke());
@@ -209,7 +209,6 @@ public class SphereContainerTutorial : MonoBehaviour {
     /// </summary>
     private void CheckWaterCenterSpheres()
     {
-        // At least one non-water sphere must remain, or index 0 below throws.
         List<SphereTutorialControl> spheresNotToRemove = new List<SphereTutorialControl>();
         List<SphereTutorialControl> spheresToRemove = new List<SphereTutorialControl>();
         int addScoreFactor = 0;
@@ -232,12 +231,16 @@ public class SphereContainerTutorial : MonoBehaviour {
         this.allSpheres = spheresNotToRemove.ToArray();
         this.numbOfSpheres = this.allSpheres.Length;
 
-        // The score counts the spheres that stay, not the water spheres removed.
-        int effectivityAssigned = (int)gmTmp.IncreaseScore(spheresNotToRemove.Count, spheresNotToRemove[0].effectivityPower);
-        
-        // The popup appears at the middle kept sphere, for example index 3 of 7.
-        SphereTutorialControl sphereScore = spheresNotToRemove[Mathf.FloorToInt(spheresNotToRemove.Count / 2)];
-        gmTmp.AddScore(effectivityAssigned, sphereScore.transform.localPosition);
+        // The score counts the spheres that stay, not the water spheres removed; with none left
+        // there is nothing to score.
+        if (spheresNotToRemove.Count > 0)
+        {
+            int effectivityAssigned = (int)gmTmp.IncreaseScore(spheresNotToRemove.Count, spheresNotToRemove[0].effectivityPower);
+
+            // The popup appears at the middle kept sphere, for example index 3 of 7.
+            SphereTutorialControl sphereScore = spheresNotToRemove[Mathf.FloorToInt(spheresNotToRemove.Count / 2)];
+            gmTmp.AddScore(effectivityAssigned, sphereScore.transform.localPosition);
+        }
 
         foreach(SphereTutorialControl sphereToRemove in spheresToRemove)
         {
@@ -293,7 +296,7 @@ public class SphereContainerTutorial : MonoBehaviour {
                         break;
                     }
                     // Stops a ring of one colour from looping forever.
-                    if(count >= this.numbOfSpheres)
+                    if(spheresToRemoveTmp.Count >= this.numbOfSpheres)
                     {
                         break;
                     }
@@ -348,6 +351,7 @@ public class SphereContainerTutorial : MonoBehaviour {
                 {
                     sphereToRemove.StartDestroy();
                 }
+                this.hasRemovedSpheres = true;
             }
         }
     }
@@ -574,7 +578,7 @@ public class SphereContainerTutorial : MonoBehaviour {
         {
             if (!this.allSpheres[index].haveEnemyEffect)
             {
-                this.allSpheres[index].InstantiateEffect(4);
+                this.allSpheres[index].InstantiateEffect(typeOfEffect);
             }
         }
     }
@@ -613,7 +617,7 @@ public class SphereContainerTutorial : MonoBehaviour {
         }
         for (int index = 0; index < allSpheres.Length; index++)
         {
-            if(this.allSpheres[index].typeOfSphere != MyType.Sphere.Light)
+            if(this.allSpheres[index].typeOfSphere != excludeSphere)
             {
                 spheresIndexToChoose.Add(index);
             }
@@ -626,7 +630,7 @@ public class SphereContainerTutorial : MonoBehaviour {
         {
             if(index < quantity)
             {
-                // Returns fewer than asked when fewer non-Light spheres exist.
+                // Returns fewer than asked when fewer spheres of the other types exist.
                 response.Add(this.allSpheres[spheresIndexToChoose[index]]);
             }
         }

@@ -14,7 +14,7 @@ using UnityEngine;
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         if(scrollLayer.startTime == false){
-            if(stateInfo.normalizedTime > stateInfo.length){
+            if(stateInfo.normalizedTime > 1f){
                 scrollLayer.startTime = true;
             }
         }

@@ -71,7 +71,7 @@ public class EndlessTests : GameTest
     }
 
     // After the last enemy a new round: every target up by an eighth (compounding), more spheres
-    // a turn, sooner; the enemy's moves to attack stop at their bound.
+    // a turn, sooner; the enemy attacks a move sooner each round.
     [Fact]
     public void AfterTheLastEnemyEachRoundRaisesTheTargetsAndTheSpheres()
     {
@@ -90,6 +90,6 @@ public class EndlessTests : GameTest
         Assert.Equal(9f, infinite.timeToAddSpheres, 3);
         Assert.Equal(6, gm.numSpheresToAdd);
         Assert.Equal(3, gm.movementsToAddSpheres);
-        Assert.Equal(2, gm.movementToActivateEnemyPower);
+        Assert.Equal(4, gm.movementToActivateEnemyPower);
     }
 }

@@ -89,6 +89,17 @@ public class LevelTests : GameTest
         Assert.Equal("Map", Engine.SceneName);
     }
 
+    // A level that stores no mini-game time gives it 30 seconds, and Item8 adds its 3 to them.
+    [Fact]
+    public void NoStoredMiniGameTimeGivesThirtySecondsToWhichItem8Adds()
+    {
+        StartLevel(90, ("TimeForMiniGame", 0), ("Item8Equiped", 1));
+        Play.Wait(3);
+        PlayARun();
+        Play.Wait(4);
+        Assert.Equal("33", TextOf("MiniGameTime"));
+    }
+
     [Fact]
     public void AWrongSymbolIsNoStepAndTheMiniGameClockAtZeroLoses()
     {
@@ -164,6 +175,39 @@ public class LevelTests : GameTest
         PlayARun();
         Play.Wait(1);
         Assert.Equal("300", TextOf("Score"));
+    }
+
+    // The pop-up stands on the side of the run's middle sphere (Sphere3, on the right), with or
+    // without the effectivity label.
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void TheScorePopUpStandsOnTheRunsSide(int useEffectivityStats)
+    {
+        StartLevel(90, ("ScoreToWin", 1000), ("UseEffectivityStats", useEffectivityStats));
+        PlayARun();
+        Play.Wait(0.5f);
+        Assert.Equal(135, Play.Find("ScorePopUp(Clone)").GetComponent<RectTransform>().anchoredPosition.x);
+    }
+
+    // A ring of one colour is one run: all of it goes (8 x 50 points); water power on a ring of
+    // Water leaves nothing to score.
+    [Theory]
+    [InlineData(false, "400")]
+    [InlineData(true, "0")]
+    public void ARingOfOneColourGoesWhole(bool waterPower, string score)
+    {
+        var ring = StartLevel(90, ("ScoreToWin", 1000), ("SpheresToPower", 4));
+        foreach (var sphere in ring.allSpheres) sphere.ChangeTypeOfSphere(MyType.Sphere.Water);
+        if (waterPower)
+        {
+            Object.FindObjectOfType<BarFillPowersControl>().FillBar(1, 4);
+            Play.Click("WaterBarFill");
+        }
+        else Play.Tap("Sphere1");
+        Play.Wait(3);
+        Assert.Equal(score, TextOf("Score"));
+        Assert.DoesNotContain("Sphere1 ", Screen());
     }
 
     [Theory]

@@ -58,6 +58,22 @@ public class TutorialTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialPassed"));
     }
 
+    // The run's pop-up stands on its middle sphere's side (the left); a ring of one colour goes whole.
+    [Theory]
+    [InlineData(false, "200")]
+    [InlineData(true, "400")]
+    public void TheFirstRunScoresBesideIt(bool oneColour, string score)
+    {
+        StartTutorial();
+        var ring = Object.FindObjectOfType<SphereContainerTutorial>();
+        if (oneColour) foreach (var sphere in ring.allSpheres) sphere.ChangeTypeOfSphere(MyType.Sphere.Fire);
+        Play.Tap("Sphere1");
+        Play.Wait(0.5f);
+        Assert.Equal(-135, Play.Find("ScorePopUp(Clone)").GetComponent<RectTransform>().anchoredPosition.x);
+        Play.Wait(1);
+        Assert.Contains("Score \"" + score + "\"", Screen());
+    }
+
     [Fact]
     public void AFullPowerBarTappedAppliesItsPower()
     {

@@ -411,12 +411,13 @@ public static class LevelScene
         }
     }
 
-    // A score pop-up's clip: it rises 100 units over its length, where ScoreFXs removes it.
+    // A score pop-up's clip: it rises 100 units over its length, on the side it was put, where
+    // ScoreFXs removes it.
     class Rises : StateMachineBehaviour
     {
         public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
-            animator.transform.localPosition = new Vector3(0, 100 * stateInfo.normalizedTime, 0);
+            animator.transform.localPosition = new Vector3(animator.transform.localPosition.x, 100 * stateInfo.normalizedTime, 0);
         }
     }
 }
