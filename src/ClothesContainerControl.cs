@@ -169,6 +169,11 @@ public class ClothesContainerControl : MonoBehaviour {
     {
         // OnEnable runs before Start, so the saved selection is shown first and Start then hides
         // all containers and reselects. A saved index beyond the list would throw.
+        // The character left shown when the panel closed is hidden first, otherwise two
+        // containers stay active.
+        if (currentGirlContainer != null)
+            currentGirlContainer.gameObject.SetActive(false);
+
         currentGirl = PlayerPrefs.GetInt("CharacterSelected");
         maxCharacterAvailable = PlayerPrefs.GetInt("MaxCharacterUnlocked");
         bool canShow = CheckCharacterUnlock();

@@ -184,4 +184,15 @@ public class ShopTests : GameTest, IDisposable
         Assert.DoesNotContain("SyncedText", Screen());
         Assert.Equal(0, PlayerPrefs.GetInt("CurrentCoins"));
     }
+
+    [Fact]
+    public void ReopenedClothesShowOnlyTheSavedGirl()
+    {
+        StartAt("Shop");
+        Play.Click("NextGirl");
+        Play.Click("CoinsTab");
+        Play.Click("ClothesTab");
+        Assert.Contains("LilithOutfit0", Screen());
+        Assert.DoesNotContain("RouletteOutfit0", Screen());
+    }
 }
