@@ -84,8 +84,9 @@ public class DailyRewardContainer : MonoBehaviour
     public void CheckReward()
     {
 
-        // canBeReward is only set by SetAvailable, so only today's slot pays out.
-        if (canBeReward)
+        // canBeReward is only set by SetAvailable, so only today's slot pays out, and only while
+        // its claimed flag is unset.
+        if (canBeReward && PlayerPrefs.GetInt(playerPref) == 0)
         {
 
             availableSound.PlayClip();

@@ -221,4 +221,16 @@ public class MapItemsTests : GameTest
         Assert.Contains("Selected2 [Item1 hidden]\n    SelectedCount \"x0\"", Screen());
         Assert.Equal(3, PlayerPrefs.GetInt("Item1Quantity"));
     }
+
+    [Fact]
+    public void TodaysDailyRewardPaysOnlyOnce()
+    {
+        StartMap();
+        Play.Click("DailyRewardsButton");
+        Play.Click("Day1");
+        int coins = PlayerPrefs.GetInt("CurrentCoins");
+        Play.Click("CloseEarnedButton");
+        Play.Click("Day1");
+        Assert.Equal(coins, PlayerPrefs.GetInt("CurrentCoins"));
+    }
 }
