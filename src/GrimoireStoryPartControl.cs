@@ -66,7 +66,7 @@ public class GrimoireStoryPartControl : MonoBehaviour
         switch(currentArc){
 
             case 1:
-                currentArcTextAsset = arc1Stories[((currentStory - 1) * numbOfLanguages) + 1];
+                currentArcTextAsset = arc1Stories[((currentStory - 1) * numbOfLanguages) + PlayerPrefs.GetInt("CurrentLanguage")];
 
                 //Sets up the story images
                 for (int i = 0; i < arc1StoryImages.Count; i++){
@@ -77,7 +77,7 @@ public class GrimoireStoryPartControl : MonoBehaviour
                 break;
 
             case 2:
-                currentArcTextAsset = arc2Stories[((currentStory - 1) * numbOfLanguages) + 1];
+                currentArcTextAsset = arc2Stories[((currentStory - 1) * numbOfLanguages) + PlayerPrefs.GetInt("CurrentLanguage")];
 
                 //Sets up the story images
                 for (int i = 0; i < arc2StoryImages.Count; i++)

@@ -47,4 +47,15 @@ public class GrimoireTests : GameTest
         Play.Click("NextPage");
         Assert.Contains("Enemy2 [WaterEnemy1] (button)", Screen());
     }
+
+    [Fact]
+    public void StoryShowsInTheSavedLanguage()
+    {
+        MapTests.StartMap(("MaxLevelAvailable", 2), ("Arc1StoryButton1", 1), ("CurrentLanguage", 2));
+        Play.Click("GrimoireButton");
+        Play.Click("StoriesButton");
+        Play.Click("Arc1Button");
+        Play.Click("Story1");
+        Assert.Contains("StoryText \"昔、ひとりの少女が消えない火花を見つけた。\"", Screen());
+    }
 }

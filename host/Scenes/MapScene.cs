@@ -381,12 +381,12 @@ public static class MapScene
         }).ToArray();
         Turn("BackButton", enemy.gameObject, 3);
 
-        // A story's pages in one language: the code reads the story's file at (story - 1) *
-        // numbOfLanguages + 1, so with one language story n's file is at n.
+        // A story's pages in each language: the code reads story n in language l at (n - 1) *
+        // numbOfLanguages + l.
         var part = Page("StoryPage").AddComponent<GrimoireStoryPartControl>();
         titles.currentStoryPage = part;
-        part.numbOfLanguages = 1;
-        part.arc1Stories = new List<TextAsset> { null, Make.TextFile("Arc1Story1"), Make.TextFile("Arc1Story2") };
+        part.numbOfLanguages = 4;
+        part.arc1Stories = Make.TextFiles("Arc1Story1").Concat(Make.TextFiles("Arc1Story2")).ToList();
         part.arc1StoryImages = new List<Sprite>(Make.Sprites("Arc1Story1Page1", "Arc1Story1Page2", "Arc1Story2Page1", "Arc1Story2Page2"));
         part.arc1StoryImagesStartPositions = new List<int> { 0, 2 };
         part.currentArcStorySprites = new List<Sprite>();
