@@ -40,7 +40,7 @@ public class LoginController : MonoBehaviour
         
         if (download.isNetworkError || download.isHttpError)
         {
-            
+            accountManager.GetComponent <AccountController> ().ShowError("ERROR, NO SE PUDO CONECTAR CON EL SERVIDOR. INTÉNTALO DE NUEVO.");
         }
         else
         {

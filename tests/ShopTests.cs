@@ -195,4 +195,12 @@ public class ShopTests : GameTest, IDisposable
         Assert.Contains("LilithOutfit0", Screen());
         Assert.DoesNotContain("RouletteOutfit0", Screen());
     }
+
+    [Fact]
+    public void LoginWithNoNetworkShowsTheError()
+    {
+        StartAt("Shop");
+        LogIn("player@example.com", "secret");
+        Assert.Contains("ErrorText \"ERROR, NO SE PUDO CONECTAR", Screen());
+    }
 }
