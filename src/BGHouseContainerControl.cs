@@ -22,10 +22,11 @@ public class BGHouseContainerControl : MonoBehaviour
     [Header("Global variables")]
     public int currentDoor;
     /// <summary>
-    /// Wall and rail share one velocity, so each SmoothDamp call feeds the other's speed; with
-    /// different smooth times the two layers do not move independently.
+    /// The wall's and the rail's SmoothDamp velocities, one each, so neither layer feeds the
+    /// other's speed.
     /// </summary>
     private Vector2 velocity;
+    private Vector2 railVelocity;
     public bool canMoveSmoothly;
 
     // Start is called before the first frame update
@@ -59,8 +60,8 @@ public class BGHouseContainerControl : MonoBehaviour
 
     private void MoveRail()
     {
-        float railPositionX = Mathf.SmoothDamp(railPosition.transform.localPosition.x, railTargetPosition.x, ref velocity.x, railSmoothTimeX);
-        float railPositionY = Mathf.SmoothDamp(railPosition.transform.localPosition.y, railTargetPosition.y, ref velocity.y, railSmoothTimeY);
+        float railPositionX = Mathf.SmoothDamp(railPosition.transform.localPosition.x, railTargetPosition.x, ref railVelocity.x, railSmoothTimeX);
+        float railPositionY = Mathf.SmoothDamp(railPosition.transform.localPosition.y, railTargetPosition.y, ref railVelocity.y, railSmoothTimeY);
         railPosition.transform.localPosition = new Vector3(railPositionX, railPositionY, railPosition.transform.localPosition.z);
     }
 

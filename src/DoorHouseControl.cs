@@ -47,9 +47,8 @@ public class DoorHouseControl : MonoBehaviour
         {
             float positionX = Mathf.SmoothDamp(transform.localPosition.x, targetPosition.x, ref velocity.x, smoothTimeX);
             float positionY = Mathf.SmoothDamp(transform.localPosition.y, targetPosition.y, ref velocity.y, smoothTimeY);
-            // Z is taken from the world position while X and Y are local, so a parent with a
-            // non-zero Z offset shifts the door in depth.
-            transform.localPosition = new Vector3(positionX, positionY, transform.position.z);
+            // Z is kept so the door's depth does not change while sliding.
+            transform.localPosition = new Vector3(positionX, positionY, transform.localPosition.z);
         }
     }
 
