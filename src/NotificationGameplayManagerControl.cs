@@ -60,9 +60,9 @@ public class NotificationGameplayManagerControl : MonoBehaviour
 
         if (firstTimeAccess == 0)
         {
-            // Only the day of the month is stored, so two launches exactly one month apart on the
-            // same day number count as the same day and no reset happens.
-            yesterdayInGame = System.DateTime.Now.Day;
+            // The whole date is stored, as days since year 1, so two launches exactly one month
+            // apart on the same day number count as different days.
+            yesterdayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
             PlayerPrefs.SetInt("YesterdayInGameNotificationGameplay", yesterdayInGame);
             PlayerPrefs.SetInt("NotificacionGameplayWasSent", 0);
         }
@@ -71,9 +71,11 @@ public class NotificationGameplayManagerControl : MonoBehaviour
             yesterdayInGame = PlayerPrefs.GetInt("YesterdayInGameNotificationGameplay");
 
 
-            todayInGame = System.DateTime.Now.Day;
+            todayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
 
-            if (yesterdayInGame != todayInGame)
+            // A value saved before the whole date was stored is a day of the month (1 to 31) and
+            // is compared as one.
+            if (yesterdayInGame != todayInGame && yesterdayInGame != System.DateTime.Now.Day)
             {
                 PlayerPrefs.SetInt("NotificacionGameplayWasSent", 0);
                 yesterdayInGame = todayInGame;

@@ -60,7 +60,8 @@ public class NotificationManagerControl : MonoBehaviour
 
         if (firstTimeAccess == 0)
         {
-            yesterdayInGame = System.DateTime.Now.Day;
+            // The whole date is stored, as days since year 1.
+            yesterdayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
             PlayerPrefs.SetInt("YesterdayInGameNotification", yesterdayInGame);
             PlayerPrefs.SetInt("TypeOfNotification", 0);
         }
@@ -69,11 +70,12 @@ public class NotificationManagerControl : MonoBehaviour
             yesterdayInGame = PlayerPrefs.GetInt("YesterdayInGameNotification");
 
 
-            todayInGame = System.DateTime.Now.Day;
+            todayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
 
-            // Only the day of the month is compared, so the same day number in another month does
-            // not reset.
-            if (yesterdayInGame != todayInGame)
+            // The whole date is compared, so the same day number in another month resets. A value
+            // saved before the whole date was stored is a day of the month (1 to 31) and is
+            // compared as one.
+            if (yesterdayInGame != todayInGame && yesterdayInGame != System.DateTime.Now.Day)
             {
                 PlayerPrefs.SetInt("TypeOfNotification", 0);
                 yesterdayInGame = todayInGame;

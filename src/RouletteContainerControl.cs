@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Decides at Awake whether today's free spin is available, tracked through PlayerPrefs and the day
-/// of the month.
+/// Decides at Awake whether today's free spin is available, tracked through PlayerPrefs and the
+/// date.
 /// </summary>
 public class RouletteContainerControl : MonoBehaviour
 {
@@ -44,9 +44,9 @@ public class RouletteContainerControl : MonoBehaviour
         if (firstTimeAccess == 0)
         {
             //get current day, and save it as the yesterday entered to the game
-            yesterdayInGame = System.DateTime.Now.Day;
-            // Only the day of the month is stored, so a return on the same date a month later
-            // counts as the same day and gives no new free spin.
+            // The whole date is stored, as days since year 1, so a return on the same day number a
+            // month later counts as a new day.
+            yesterdayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
             PlayerPrefs.SetInt("YesterdayInGame", yesterdayInGame);
 
             //player can enter to roulette, so we activate it
@@ -71,11 +71,13 @@ public class RouletteContainerControl : MonoBehaviour
             yesterdayInGame = PlayerPrefs.GetInt("YesterdayInGame");
 
             //get the current day that player just enter to the game
-            todayInGame = System.DateTime.Now.Day;
+            todayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
 
             //checl if is there a diferentce from today and yesterday
             //if so, you know that in some way, player enter one day after the other
-            if (yesterdayInGame != todayInGame)
+            // A value saved before the whole date was stored is a day of the month (1 to 31) and
+            // is compared as one.
+            if (yesterdayInGame != todayInGame && yesterdayInGame != System.DateTime.Now.Day)
             {
                 //set yesterday to today and open the roulette
                 yesterdayInGame = todayInGame;
@@ -100,7 +102,7 @@ public class RouletteContainerControl : MonoBehaviour
             //if not
             //we know that the player was already here today
             //so the roulette stay on rest
-            else if (yesterdayInGame == todayInGame)
+            else
             {
                 //the roulette must to remain off
                 canAppearRuleta = false;

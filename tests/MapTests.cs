@@ -223,6 +223,6 @@ public class MapTests : GameTest
         int otherDay = DateTime.Now.Day % 28 + 1;
         StartMap(("FirstTypeOfNotificationAcces", 1), ("YesterdayInGameNotification", otherDay), ("TypeOfNotification", 2));
         Assert.Equal(1, PlayerPrefs.GetInt("TypeOfNotification"));
-        Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("YesterdayInGameNotification"));
+        Assert.Equal((int)(DateTime.Now.Date.Ticks / TimeSpan.TicksPerDay), PlayerPrefs.GetInt("YesterdayInGameNotification"));
     }
 }
