@@ -117,8 +117,8 @@ public class RouletteControl : MonoBehaviour
             {
                 speedRotationZ = 0;
 
-                // CalculateResult is called again on each step at speed zero; justOneResult keeps
-                // the payout to the first call.
+                // CalculateResult ends the decrease or re-arms the wheel, so it runs once a spin;
+                // justOneResult also keeps the payout to one call.
                 CalculateResult();
             }
 
@@ -250,6 +250,9 @@ public class RouletteControl : MonoBehaviour
         // SetNumbOfIntents, which reloads it from PlayerPrefs.
         if (rouletteManager.numbOfIntents <= 0)
         {
+            // The wheel stops decreasing here, so the close is scheduled once and not again on
+            // every step spent at speed zero.
+            startToDecrease = false;
             Invoke("SendDisappear", 1f);
         }
         else
