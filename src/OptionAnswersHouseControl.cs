@@ -64,10 +64,11 @@ public class OptionAnswersHouseControl : MonoBehaviour
 
     public void ShuffleResponses()
     {
+        // The temporary list is refilled on every shuffle, so it is emptied first or the
+        // positions left over from the last shuffle would pile up.
+        allPosiblePositionsTmp.Clear();
         for (int i = 0; i < allPosiblePositions.Count; i++)
         {
-            // The temporary list is refilled on every shuffle, so it must be empty beforehand or
-            // earlier positions would pile up.
             allPosiblePositionsTmp.Add(allPosiblePositions[i]);
         }
 

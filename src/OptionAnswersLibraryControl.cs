@@ -71,11 +71,13 @@ public class OptionAnswersLibraryControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Draws without replacement: each chosen position is removed from the temporary list, so no
-    /// two answers share a slot. At least three positions are needed.
+    /// Draws without replacement: the temporary list is refilled from empty and each chosen
+    /// position is removed from it, so no two answers share a slot. At least three positions are
+    /// needed.
     /// </summary>
     public void ShuffleResponses()
     {
+        allPosiblePositionsTmp.Clear();
         for(int i =0; i < allPosiblePositions.Count; i++)
         {
             allPosiblePositionsTmp.Add(allPosiblePositions[i]);
