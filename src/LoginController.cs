@@ -63,5 +63,6 @@ public class LoginController : MonoBehaviour
                 accountManager.GetComponent <AccountController> ().ShowSincronizado();
             }
         }
+        download.Dispose();
     }
 }

@@ -49,7 +49,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         // The scheme and host (with port) of this machine's game-server stand-in, e.g. http://127.0.0.1:5080.
         public static string ServerAddress;
@@ -62,6 +62,8 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
         public static UnityWebRequest Post(string uri, WWWForm postData) { return new UnityWebRequest { url = uri, form = postData }; }
+        // Unity frees the request's native side here; the stand-in holds nothing to free.
+        public void Dispose() { }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
