@@ -40,7 +40,7 @@ public class LoginController : MonoBehaviour
         
         if (download.isNetworkError || download.isHttpError)
         {
-            
+            accountManager.GetComponent <AccountController> ().ShowError("ERROR, NO SE PUDO CONECTAR CON EL SERVIDOR. INTÉNTALO DE NUEVO.");
         }
         else
         {
@@ -63,5 +63,6 @@ public class LoginController : MonoBehaviour
                 accountManager.GetComponent <AccountController> ().ShowSincronizado();
             }
         }
+        download.Dispose();
     }
 }
