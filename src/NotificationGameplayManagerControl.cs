@@ -62,7 +62,7 @@ public class NotificationGameplayManagerControl : MonoBehaviour
         {
             // The whole date is stored, as days since year 1, so two launches exactly one month
             // apart on the same day number count as different days.
-            yesterdayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
+            yesterdayInGame = Utils.Today();
             PlayerPrefs.SetInt("YesterdayInGameNotificationGameplay", yesterdayInGame);
             PlayerPrefs.SetInt("NotificacionGameplayWasSent", 0);
         }
@@ -71,7 +71,7 @@ public class NotificationGameplayManagerControl : MonoBehaviour
             yesterdayInGame = PlayerPrefs.GetInt("YesterdayInGameNotificationGameplay");
 
 
-            todayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
+            todayInGame = Utils.Today();
 
             // A value saved before the whole date was stored is a day of the month (1 to 31) and
             // is compared as one.

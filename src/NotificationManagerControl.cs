@@ -61,7 +61,7 @@ public class NotificationManagerControl : MonoBehaviour
         if (firstTimeAccess == 0)
         {
             // The whole date is stored, as days since year 1.
-            yesterdayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
+            yesterdayInGame = Utils.Today();
             PlayerPrefs.SetInt("YesterdayInGameNotification", yesterdayInGame);
             PlayerPrefs.SetInt("TypeOfNotification", 0);
         }
@@ -70,7 +70,7 @@ public class NotificationManagerControl : MonoBehaviour
             yesterdayInGame = PlayerPrefs.GetInt("YesterdayInGameNotification");
 
 
-            todayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
+            todayInGame = Utils.Today();
 
             // The whole date is compared, so the same day number in another month resets. A value
             // saved before the whole date was stored is a day of the month (1 to 31) and is

@@ -46,7 +46,7 @@ public class RouletteContainerControl : MonoBehaviour
             //get current day, and save it as the yesterday entered to the game
             // The whole date is stored, as days since year 1, so a return on the same day number a
             // month later counts as a new day.
-            yesterdayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
+            yesterdayInGame = Utils.Today();
             PlayerPrefs.SetInt("YesterdayInGame", yesterdayInGame);
 
             //player can enter to roulette, so we activate it
@@ -71,7 +71,7 @@ public class RouletteContainerControl : MonoBehaviour
             yesterdayInGame = PlayerPrefs.GetInt("YesterdayInGame");
 
             //get the current day that player just enter to the game
-            todayInGame = (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
+            todayInGame = Utils.Today();
 
             //checl if is there a diferentce from today and yesterday
             //if so, you know that in some way, player enter one day after the other

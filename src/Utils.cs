@@ -17,4 +17,12 @@ public static class Utils
         }
         return list;
     }
+
+    /// <summary>
+    /// Today's date as a day number (days since year 1), the form the daily checks save.
+    /// </summary>
+    public static int Today()
+    {
+        return (int)(System.DateTime.Now.Date.Ticks / System.TimeSpan.TicksPerDay);
+    }
 }
