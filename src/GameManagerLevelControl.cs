@@ -64,9 +64,8 @@ public class GameManagerLevelControl : MonoBehaviour
 
             if(miniGame != null)
             {
-                // A stored time of 0 means the mini-game uses 30 seconds.
-                if (timeForMinigame == 0) miniGame.initialTime = 30f;
-                else miniGame.initialTime = timeForMinigame;
+                // SetLevelValues has already turned a stored 0 into 30 seconds.
+                miniGame.initialTime = timeForMinigame;
             }
 
             if(typeOfMap == 0)
