@@ -31,9 +31,9 @@ public class ScoreFXs : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Removed on the first frame its local y is 100 or more; the popup has to be moved upward
+        // Removed on the first frame its local y is limitY or more; the popup has to be moved upward
         // elsewhere for this to fire.
-        if(rectTransform.localPosition.y >= 100f)
+        if(rectTransform.localPosition.y >= limitY)
         {
             Destroy(this.gameObject);
         }
