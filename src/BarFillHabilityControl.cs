@@ -31,7 +31,7 @@ using UnityEngine.UI;
         if (fillImage == null){
             fillImage = GetComponent<Image>();
         }
-        fillImage.fillAmount = ((float)currentSpheres / (float)barPowers.numbOfSpheresToPower);
+        fillImage.fillAmount = ((float)currentSpheres / barPowers.numbOfSpheresToPower);
 
         if(fillImage.fillAmount >= 1.0f && FX.activeSelf == false){
 
@@ -46,7 +46,7 @@ using UnityEngine.UI;
     /// </summary>
     public void ResetBar(){
         currentSpheres = 0;
-        fillImage.fillAmount = ((float)currentSpheres / (float)barPowers.numbOfSpheresToPower);
+        fillImage.fillAmount = ((float)currentSpheres / barPowers.numbOfSpheresToPower);
     }
 
     public void CheckFilledPower(bool test = false) {

@@ -17,7 +17,7 @@ public class ChangeBlackBGControl : MonoBehaviour {
     /// <summary>
     /// The index must be within allSprites, and Start must already have run so spriteRend is set.
     /// </summary>
-    public void ChangeSprite(int sprite) {
-        spriteRend.sprite = allSprites[sprite];
+    public void ChangeSprite(int spriteIndex) {
+        spriteRend.sprite = allSprites[spriteIndex];
     }
 }

@@ -18,15 +18,14 @@ public class EnemyFX : MonoBehaviour {
 	}
 
 
-    public void SetEnemy(MyType.Enemy e)
+    public void SetEnemy(MyType.Enemy enemyType)
     {
         enemyRank = PlayerPrefs.GetInt("RankOfEnemy");
         // Ranks 100 and above pick from bossList instead, so rank 100 shows bossList[0].
         if (enemyRank < 100)
         {
-            int id = (int)e;
             // Five sprites per rank, one per enemy kind: rank 2, kind 3 picks index 13.
-            GetComponent<SpriteRenderer>().sprite = enemyList[id + (5 * enemyRank)];
+            GetComponent<SpriteRenderer>().sprite = enemyList[(int)enemyType + (5 * enemyRank)];
         }
         else
             GetComponent<SpriteRenderer>().sprite = bossList[enemyRank - 100];
@@ -37,9 +36,9 @@ public class EnemyFX : MonoBehaviour {
         myAnimator.SetTrigger("StartIntro");
     }
 
-    public void StartEnemy(MyType.Enemy e)
+    public void StartEnemy(MyType.Enemy enemyType)
     {
-        SetEnemy(e);
+        SetEnemy(enemyType);
         StartAnim();
     }
 }

@@ -42,8 +42,8 @@ public class GameChibiControl : MonoBehaviour
     }
 
     //Recibe como parametro el nombre del parametro del animator y asigna el valor
-    public void ChangeAnimation(string animName, bool val){
-        currentAnimator.SetBool(animName, val);
+    public void ChangeAnimation(string animName, bool value){
+        currentAnimator.SetBool(animName, value);
     }
 
     public void Move(Vector3 pos){

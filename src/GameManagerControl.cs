@@ -619,7 +619,7 @@ public class GameManagerControl : MonoBehaviour
     /// </summary>
     public float IncreaseScore(int spheresDestroyed, int effectivity)
     {
-        float newScore, finalScore;
+        float scoreProgress;
         float baseScore = spheresDestroyed * 50;
         float multiply = 0;
 
@@ -643,9 +643,9 @@ public class GameManagerControl : MonoBehaviour
 
         currentScore += (baseScore * multiply) * multiplyItemScore;
         currentScoreTxt.text = currentScore.ToString();
-        newScore = currentScore / scoreToWin;
+        scoreProgress = currentScore / scoreToWin;
 
-        barToFill.FillImage(newScore);
+        barToFill.FillImage(scoreProgress);
 
         // A full bar moves endless mode to the next enemy; in level mode it starts the mini-game
         // if the level has one, otherwise the level is won; either only once, as a chain of clears

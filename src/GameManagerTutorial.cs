@@ -218,7 +218,7 @@ public class GameManagerTutorial : MonoBehaviour {
         
         if(sphereContainer.numbOfSpheres + numSpheresToAdd > numMaxSpheres)
         {
-            numSpheresToAdd = numMaxSpheres - (int)sphereContainer.numbOfSpheres;
+            numSpheresToAdd = numMaxSpheres - sphereContainer.numbOfSpheres;
         }
         for (int i = 0; i < numSpheresToAdd; i++)
         {
@@ -341,7 +341,6 @@ public class GameManagerTutorial : MonoBehaviour {
 	//Increment score count from an amount of destroyed spheres
 	public float IncreaseScore(int spheresDestroyed, int effectivity)
 	{
-        float currentScoreToReturn;
 		float addScore = spheresDestroyed * 50;
 
         float multiply = 0;
@@ -383,9 +382,7 @@ public class GameManagerTutorial : MonoBehaviour {
         float percentaje = currentScore / scoreToWin;
         barToFill.FillImage(percentaje);
 
-        currentScoreToReturn = addScore * multiply;
-
-        return currentScoreToReturn;
+        return addScore * multiply;
     }
 
     void ShowMiniGame() {

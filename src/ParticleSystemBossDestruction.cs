@@ -46,14 +46,14 @@ public class ParticleSystemBossDestruction : MonoBehaviour
     /// </summary>
     public void SetColor(MyType.Sphere type)
     {
-        var selectedColor = system.main;
+        var mainModule = system.main;
         switch (type)
         {
-            case MyType.Sphere.Darkness: selectedColor.startColor = colorDarkness; break;
-            case MyType.Sphere.Fire: selectedColor.startColor = colorFire; break;
-            case MyType.Sphere.Light: selectedColor.startColor = colorLight; break;
-            case MyType.Sphere.Plant: selectedColor.startColor = colorPlant; break;
-            case MyType.Sphere.Water: selectedColor.startColor = colorWater; break;
+            case MyType.Sphere.Darkness: mainModule.startColor = colorDarkness; break;
+            case MyType.Sphere.Fire: mainModule.startColor = colorFire; break;
+            case MyType.Sphere.Light: mainModule.startColor = colorLight; break;
+            case MyType.Sphere.Plant: mainModule.startColor = colorPlant; break;
+            case MyType.Sphere.Water: mainModule.startColor = colorWater; break;
         }
     }
 

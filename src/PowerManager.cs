@@ -272,9 +272,9 @@ public class PowerManager : MonoBehaviour {
             // The timer is reset so the next activation counts from zero; every Update method ends
             // its power with the same steps.
             this.currentFireTime = 0f;
-            activePowerList[0] = false;
-			if (powerBarList [0] != null) {
-				powerBarList [0].ResetBar();
+            activePowerList[(int)State.Fire] = false;
+			if (powerBarList [(int)State.Fire] != null) {
+				powerBarList [(int)State.Fire].ResetBar();
 			}
             this.powerFXManager.FinishPowerEffect();
             this.isPowerActive = false;
@@ -299,9 +299,9 @@ public class PowerManager : MonoBehaviour {
         {
             gameMan.waterPower = false;
             this.currentWaterTime = 0f;
-            activePowerList[1] = false;
-			if (powerBarList [1] != null) {
-				powerBarList [1].ResetBar();
+            activePowerList[(int)State.Water] = false;
+			if (powerBarList [(int)State.Water] != null) {
+				powerBarList [(int)State.Water].ResetBar();
 			}
             this.powerFXManager.FinishPowerEffect();
             this.isPowerActive = false;
@@ -319,9 +319,9 @@ public class PowerManager : MonoBehaviour {
             GameManagerControl gameMan = GetComponent<GameManagerControl>();
             gameMan.plantPower = false;
             this.currentPlantTime = 0f;
-            activePowerList[2] = false;
-			if (powerBarList [2] != null) {
-				powerBarList [2].ResetBar();
+            activePowerList[(int)State.Plant] = false;
+			if (powerBarList [(int)State.Plant] != null) {
+				powerBarList [(int)State.Plant].ResetBar();
 			}
             this.powerFXManager.FinishPowerEffect();
             this.isPowerActive = false;
@@ -342,9 +342,9 @@ public class PowerManager : MonoBehaviour {
             gameMan.lightPower = false;
             this.currentLightTime = 0f;
             this.lightDuration = 0f;
-            activePowerList[3] = false;
-			if (powerBarList [3] != null) {
-				powerBarList [3].ResetBar();
+            activePowerList[(int)State.Light] = false;
+			if (powerBarList [(int)State.Light] != null) {
+				powerBarList [(int)State.Light].ResetBar();
 			}
             this.powerFXManager.FinishPowerEffect();
             this.isPowerActive = false;
@@ -364,9 +364,9 @@ public class PowerManager : MonoBehaviour {
             // ScoreManager reads the multiplier only while darknessPower is true.
             gameMan.darknessPowerMultiplicator = 0;
             this.currentDarknessTime = 0f;
-            activePowerList[4] = false;
-			if (powerBarList [4] != null) {
-				powerBarList [4].ResetBar();
+            activePowerList[(int)State.Darkness] = false;
+			if (powerBarList [(int)State.Darkness] != null) {
+				powerBarList [(int)State.Darkness].ResetBar();
 			}
             this.powerFXManager.FinishPowerEffect();
             this.isPowerActive = false;

@@ -184,8 +184,8 @@ public class PowerManagerTutorial : MonoBehaviour
         GameManagerTutorial gameManager;
         gameManager = GetComponent<GameManagerTutorial>();
 
-        int powerList = (int)StateTutorial.Fire;
-        activePowerList[powerList] = true;
+        int powerIndex = (int)StateTutorial.Fire;
+        activePowerList[powerIndex] = true;
         gameManager.speedForDecreaseTime = speedTime;
 
         ApplyFXsFirePower();
@@ -197,8 +197,8 @@ public class PowerManagerTutorial : MonoBehaviour
         Debug.Log("Applying plant power");
         GameManagerTutorial gameManager;
         gameManager = GetComponent<GameManagerTutorial>();
-        int powerList = (int)StateTutorial.Plant;
-        activePowerList[powerList] = true;
+        int powerIndex = (int)StateTutorial.Plant;
+        activePowerList[powerIndex] = true;
         gameManager.plantPower = true;
 
         ApplyFXsPlantPower();
@@ -209,8 +209,8 @@ public class PowerManagerTutorial : MonoBehaviour
     {
         Debug.Log("Applying water power");
 
-        int powerList = (int)StateTutorial.Water;
-        activePowerList[powerList] = true;
+        int powerIndex = (int)StateTutorial.Water;
+        activePowerList[powerIndex] = true;
 
         ApplyFXsWaterPower();
     }
@@ -222,8 +222,8 @@ public class PowerManagerTutorial : MonoBehaviour
         GameManagerTutorial gameManager;
         gameManager = GetComponent<GameManagerTutorial>();
 
-        int powerList = (int)StateTutorial.Light;
-        activePowerList[powerList] = true;
+        int powerIndex = (int)StateTutorial.Light;
+        activePowerList[powerIndex] = true;
         gameManager.lightPower = true;
 
         // The duration grows with the number of spheres that actually convert. For example, 3
@@ -242,8 +242,8 @@ public class PowerManagerTutorial : MonoBehaviour
         GameManagerTutorial gameManager;
         gameManager = GetComponent<GameManagerTutorial>();
 
-        int powerList = (int)StateTutorial.Darkness;
-        activePowerList[powerList] = true;
+        int powerIndex = (int)StateTutorial.Darkness;
+        activePowerList[powerIndex] = true;
         gameManager.darknessPower = true;
         gameManager.darknessPowerMultiplicator = darknesMultiplicationScore;
 

@@ -79,15 +79,15 @@ public class RouletteAttackButtonControl : MonoBehaviour {
         yDirectionMovement = initialDirections[rndDirectionY] ;
     }
 
-    public void SetOrderlValues(int pos)
+    public void SetOrderlValues(int order)
     {
-        orderOfAttack = pos;
+        orderOfAttack = order;
         orderText.text = orderOfAttack.ToString();
     }
 
-    public void SetFather(RouletteAttackCanvasControl tmp)
+    public void SetFather(RouletteAttackCanvasControl canvas)
     {
-        fatherCanvas = tmp;
+        fatherCanvas = canvas;
     }
 
     /// <summary>

@@ -77,9 +77,9 @@ public class SecondArcBossAttackButtonControl : MonoBehaviour {
         yDirectionMovement = initialDirections[rndDirectionY] ;
     }
 
-    public void SetFather(BossAttackCanvasControl tmp)
+    public void SetFather(BossAttackCanvasControl canvas)
     {
-        fatherCanvas = tmp;
+        fatherCanvas = canvas;
     }
 
     public void CheckCorrectButton()
@@ -87,11 +87,11 @@ public class SecondArcBossAttackButtonControl : MonoBehaviour {
         fatherCanvas.CompareCorrectAttackButton(positionInList);
     }
 
-    public void SetRespectiveSprite(int pos)
+    public void SetRespectiveSprite(int spriteIndex)
     {
         // Fetches the Image again because this can run before Start.
         imageControl = GetComponent<Image>();
-        imageControl.sprite = allPosibleSprites[pos];
+        imageControl.sprite = allPosibleSprites[spriteIndex];
 
     }
 

@@ -153,17 +153,17 @@ public class SphereContainerControl : MonoBehaviour
 
     public bool IsAnySphereMoving()
     {
-        bool aux = false;
+        bool anySphereMoving = false;
 
         for (int i = 0; i < numbOfSpheres; i++)
         {
             if (allSpheres[i].isMoving)
             {
-                aux = true;
+                anySphereMoving = true;
             }
         }
 
-        return aux;
+        return anySphereMoving;
     }
 
     private void Update()
@@ -214,10 +214,8 @@ public class SphereContainerControl : MonoBehaviour
     /// </summary>
     void CheckWaterCenterSpheres()
     {
-        List<SphereControl> newListOfSpheres = new List<SphereControl>(); ;
-        List<SphereControl> destroyListOfSpheres = new List<SphereControl>(); ;
-
-        int sameSphereType = 0;
+        List<SphereControl> newListOfSpheres = new List<SphereControl>();
+        List<SphereControl> destroyListOfSpheres = new List<SphereControl>();
 
         foreach (var item in allSpheres)
         {
@@ -263,12 +261,12 @@ public class SphereContainerControl : MonoBehaviour
     /// </summary>
     void CheckAdjacentSpheres()
     {
-        Node<SphereControl> firstSphere = circularSphereList.Head;
-        Node<SphereControl> firstSphereValueTmp = firstSphere;
+        Node<SphereControl> currentNode = circularSphereList.Head;
+        Node<SphereControl> startNode = currentNode;
 
         List<SphereControl> totalSpheresWithSameType = null;
 
-        int sameSphereType = 0;
+        int sameTypeCount = 0;
         // With fewer than 3 spheres no check runs, so no clear happens.
         if (numbOfSpheres < 3)
         {
@@ -277,18 +275,18 @@ public class SphereContainerControl : MonoBehaviour
 
         do
         {
-            SphereControl sphere = firstSphere.Value;
-            SphereControl sphereNext = firstSphere.Next.Value;
+            SphereControl sphere = currentNode.Value;
+            SphereControl sphereNext = currentNode.Next.Value;
 
-            sameSphereType = 0;
+            sameTypeCount = 0;
 
             if (sphere.typeOfSphere == sphereNext.typeOfSphere)
             {
-                sameSphereType++;
+                sameTypeCount++;
 
                 //Encontrar range de esferas com mesmo pontos e adicionar elas na lista
-                Node<SphereControl> nextSphere = firstSphere;
-                Node<SphereControl> nextNodeSphere = firstSphere.Next;
+                Node<SphereControl> nextSphere = currentNode;
+                Node<SphereControl> nextNodeSphere = currentNode.Next;
 
                 totalSpheresWithSameType = new List<SphereControl>();
                 totalSpheresWithSameType.Add(sphere);
@@ -299,7 +297,7 @@ public class SphereContainerControl : MonoBehaviour
 
                 do
                 {
-                    sameSphereType++;
+                    sameTypeCount++;
 
                     currentSpehre = nextNodeSphere.Value;
                     nextSphereToVerify = nextNodeSphere.Next.Value;
@@ -324,23 +322,23 @@ public class SphereContainerControl : MonoBehaviour
                 while (sphereNext.typeOfSphere == nextSphereToVerify.typeOfSphere);
             }
 
-            firstSphere = firstSphere.Next;
+            currentNode = currentNode.Next;
 
-            // sameSphereType is one higher than the run length. For example, with
+            // sameTypeCount is one higher than the run length. For example, with
             // minSpheresToDelete 4, a run of 3 gives a count of 4 and ends the scan, but the Count
             // check below rejects it.
-            if (sameSphereType >= minSpheresToDelete)
+            if (sameTypeCount >= minSpheresToDelete)
             {
                 break;
             }
 
             // Returning to the starting node means a full lap with no qualifying run.
-            if (firstSphereValueTmp == firstSphere)
+            if (startNode == currentNode)
             {
                 break;
             }
         }
-        while (firstSphere.Next != null);
+        while (currentNode.Next != null);
 
         // Only the run found last is checked. A shorter run can be left here without any removal.
         if (totalSpheresWithSameType != null)
@@ -353,15 +351,15 @@ public class SphereContainerControl : MonoBehaviour
                 int counter = 0;
                 foreach (SphereControl item in allSpheres)
                 {
-                    bool shouldBeAdded = false;
-                    foreach (SphereControl item2 in totalSpheresWithSameType)
+                    bool isInRun = false;
+                    foreach (SphereControl runSphere in totalSpheresWithSameType)
                     {
-                        if (item == item2)
+                        if (item == runSphere)
                         {
-                            shouldBeAdded = true;
+                            isInRun = true;
                         }
                     }
-                    if (!shouldBeAdded)
+                    if (!isInRun)
                     {
                         newListOfSpheres[counter] = item;
                         counter++;
@@ -580,7 +578,7 @@ public class SphereContainerControl : MonoBehaviour
     public void SphereToAffect(int affect, int typeOfEffect, int rank)
     {
         int counter = 0;
-        int random = 0;
+        int randomIndex = 0;
 
         if (!allSpheres[affect].haveEnemyEffect)
         {
@@ -591,14 +589,14 @@ public class SphereContainerControl : MonoBehaviour
         {
             while (counter < 3)
             {
-                random = UnityEngine.Random.Range(0, numbOfSpheres);
+                randomIndex = UnityEngine.Random.Range(0, numbOfSpheres);
 
-                if (!allSpheres[random].haveEnemyEffect)
+                if (!allSpheres[randomIndex].haveEnemyEffect)
                 {
-                    allSpheres[random].InstantiateEffect(typeOfEffect, rank);
+                    allSpheres[randomIndex].InstantiateEffect(typeOfEffect, rank);
                     counter = 4;
                 }
-                else if (allSpheres[random].haveEnemyEffect)
+                else if (allSpheres[randomIndex].haveEnemyEffect)
                 {
                     counter++;
                 }
@@ -695,7 +693,7 @@ public class SphereContainerControl : MonoBehaviour
 
     public void ApplicatePlantEffect()
     {
-        int ran = UnityEngine.Random.Range(0, allSpheres.Length);
-        allSpheres[ran].AffectByPlantAttack();
+        int randomIndex = UnityEngine.Random.Range(0, allSpheres.Length);
+        allSpheres[randomIndex].AffectByPlantAttack();
     }
 }

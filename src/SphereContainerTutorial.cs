@@ -72,7 +72,7 @@ public class SphereContainerTutorial : MonoBehaviour {
 
         // Ring order is the child order; OrderSpheres gives each sphere its slot angle from its
         // index.
-        this.allSpheres = ((SphereTutorialControl[])transform.GetComponentsInChildren<SphereTutorialControl>());
+        this.allSpheres = transform.GetComponentsInChildren<SphereTutorialControl>();
 
         this.OrderSpheres();
         this.SetCircularList();
@@ -143,8 +143,7 @@ public class SphereContainerTutorial : MonoBehaviour {
             // Adds a single sphere per call, whatever the quantity. The Update cycle adds the
             // rest: each sphere triggers a reorder, a check, then another add after 0.5 s. Going
             // from 5 to 8 spheres takes three cycles.
-            SphereTutorialControl sphereTmp = this.AddNewSphere();
-            sphereTmp.factorSpeed = 1.5f;
+            this.AddNewSphere().factorSpeed = 1.5f;
             // isAddingSphere stays true until the ring reaches minimunSpheres.
             if (this.minimunSpheres <= this.numbOfSpheres)
             {
@@ -235,11 +234,11 @@ public class SphereContainerTutorial : MonoBehaviour {
         // there is nothing to score.
         if (spheresNotToRemove.Count > 0)
         {
-            int effectivityAssigned = (int)gmTmp.IncreaseScore(spheresNotToRemove.Count, spheresNotToRemove[0].effectivityPower);
+            int points = (int)gmTmp.IncreaseScore(spheresNotToRemove.Count, spheresNotToRemove[0].effectivityPower);
 
             // The popup appears at the middle kept sphere, for example index 3 of 7.
             SphereTutorialControl sphereScore = spheresNotToRemove[Mathf.FloorToInt(spheresNotToRemove.Count / 2)];
-            gmTmp.AddScore(effectivityAssigned, sphereScore.transform.localPosition);
+            gmTmp.AddScore(points, sphereScore.transform.localPosition);
         }
 
         foreach(SphereTutorialControl sphereToRemove in spheresToRemove)
@@ -277,20 +276,20 @@ public class SphereContainerTutorial : MonoBehaviour {
             {
                 count++;
                 Node<SphereTutorialControl> tempHead = head;
-                Node<SphereTutorialControl> tempHead2 = head.Next;
+                Node<SphereTutorialControl> currentNode = head.Next;
                 spheresToRemoveTmp = new List<SphereTutorialControl>();
                 spheresToRemoveTmp.Add(sphere);
                 spheresToRemoveTmp.Add(nextSphere);
-                SphereTutorialControl temp = null;
-                SphereTutorialControl temp2 = null;
+                SphereTutorialControl currentSphere = null;
+                SphereTutorialControl followingSphere = null;
                 do {
                     count++;
-                    temp = tempHead2.Value;
-                    temp2 = tempHead2.Next.Value;
-                    if (temp.typeOfSphere == temp2.typeOfSphere)
+                    currentSphere = currentNode.Value;
+                    followingSphere = currentNode.Next.Value;
+                    if (currentSphere.typeOfSphere == followingSphere.typeOfSphere)
                     {
-                        spheresToRemoveTmp.Add(temp2);
-                        tempHead2 = tempHead2.Next;
+                        spheresToRemoveTmp.Add(followingSphere);
+                        currentNode = currentNode.Next;
                     }
                     else {
                         break;
@@ -301,7 +300,7 @@ public class SphereContainerTutorial : MonoBehaviour {
                         break;
                     }
 
-                } while (nextSphere.typeOfSphere == temp2.typeOfSphere);
+                } while (nextSphere.typeOfSphere == followingSphere.typeOfSphere);
             }
             head = head.Next;
             // Stops at the first run reaching minSpheresToDelete; otherwise it stops after one
@@ -339,10 +338,10 @@ public class SphereContainerTutorial : MonoBehaviour {
                 this.allSpheres = spheresToNotRemove;
                 this.numbOfSpheres = this.allSpheres.Length;
 
-                int effectivityAssigned = (int)gmTmp.IncreaseScore(spheresToRemoveTmp.Count, spheresToRemoveTmp[0].effectivityPower);
+                int points = (int)gmTmp.IncreaseScore(spheresToRemoveTmp.Count, spheresToRemoveTmp[0].effectivityPower);
 
                 SphereTutorialControl sphereScore = spheresToRemoveTmp[Mathf.FloorToInt(spheresToRemoveTmp.Count / 2)];
-                gmTmp.AddScore(effectivityAssigned, sphereScore.transform.localPosition);
+                gmTmp.AddScore(points, sphereScore.transform.localPosition);
 
                 // The bar for that colour fills by the number of spheres removed, for example 5
                 // for a run of 5.
@@ -522,7 +521,7 @@ public class SphereContainerTutorial : MonoBehaviour {
     /// <param name="typeOfEffect">Type of effect.</param>
     public void SphereToAffect(int affect, int typeOfEffect)
     {
-        int i = 0, num = 0;
+        int i = 0, randomIndex = 0;
         //If the sphere doesnt have previous effect on it, the sphere is affected
         if (!this.allSpheres[affect].haveEnemyEffect)
         {
@@ -538,13 +537,13 @@ public class SphereContainerTutorial : MonoBehaviour {
             // three hit affected spheres, nothing is affected. Setting i to 4 ends the loop.
             while (i < 3)
             {
-                num = Random.Range(0, this.numbOfSpheres);
-                if (!this.allSpheres[num].haveEnemyEffect)
+                randomIndex = Random.Range(0, this.numbOfSpheres);
+                if (!this.allSpheres[randomIndex].haveEnemyEffect)
                 {
-                    this.allSpheres[num].InstantiateEffect(typeOfEffect);
+                    this.allSpheres[randomIndex].InstantiateEffect(typeOfEffect);
                     i = 4;
                 }
-                else if (this.allSpheres[num].haveEnemyEffect)
+                else if (this.allSpheres[randomIndex].haveEnemyEffect)
                 {
                     i++;
                 }
@@ -651,7 +650,7 @@ public class SphereContainerTutorial : MonoBehaviour {
 
     public void ApplicatePlantEffect()
     {
-        int num = Random.Range(0, this.allSpheres.Length);
-        this.allSpheres[num].AffectByPlantAttack();
+        int randomIndex = Random.Range(0, this.allSpheres.Length);
+        this.allSpheres[randomIndex].AffectByPlantAttack();
     }
 }

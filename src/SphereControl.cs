@@ -120,9 +120,9 @@ public class SphereControl : MonoBehaviour
 
     public void SetTypeOfSphere()
     {
-        int random = sphereTypeOptions[UnityEngine.Random.Range(0, sphereTypeOptions.Count)];
-        typeOfSphere = (MyType.Sphere)random;
-        renderer.sprite = allSprites[random];
+        int randomType = sphereTypeOptions[UnityEngine.Random.Range(0, sphereTypeOptions.Count)];
+        typeOfSphere = (MyType.Sphere)randomType;
+        renderer.sprite = allSprites[randomType];
     }
 
     public void SetTypeOfSphereByInitial(int type)

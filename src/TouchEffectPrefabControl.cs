@@ -22,8 +22,8 @@ public class TouchEffectPrefabControl : MonoBehaviour {
         Destroy(this.gameObject);
     }
 
-    public void SetTouchEffectCanvasControl(TouchEffectCanvasControl tmp) {
-        fatherCanvas = tmp;
+    public void SetTouchEffectCanvasControl(TouchEffectCanvasControl canvas) {
+        fatherCanvas = canvas;
     }
 
     public void ChangePosition(Vector2 pos) {
