@@ -24,11 +24,11 @@ using UnityEngine.UI;
     /// <summary>
     /// Sets the text of the story titles
     /// </summary>
-    /// <param name="tmp">TextAsset with the stories.</param>
+    /// <param name="titlesTextAsset">TextAsset with the stories.</param>
     /// <param name="arc">Arc pressed.</param>
-    public void SetStoriesTitles(TextAsset tmp, int arc){
+    public void SetStoriesTitles(TextAsset titlesTextAsset, int arc){
         currentArc = arc;
-        currentStoriesTitles = tmp;
+        currentStoriesTitles = titlesTextAsset;
 
         if (currentStoriesTitles != null){
 

@@ -85,9 +85,9 @@ public class OptionAnswersLibraryControl : MonoBehaviour
             
         for(int i = 0; i < 3; i++)
         {
-            int tmp = Random.Range(0,allPosiblePositionsTmp.Count);
-            allAnswers[i].gameObject.transform.localPosition = allPosiblePositionsTmp[tmp];
-            allPosiblePositionsTmp.RemoveAt(tmp);
+            int randomIndex = Random.Range(0,allPosiblePositionsTmp.Count);
+            allAnswers[i].gameObject.transform.localPosition = allPosiblePositionsTmp[randomIndex];
+            allPosiblePositionsTmp.RemoveAt(randomIndex);
         }
        
     }

@@ -17,12 +17,12 @@ public class SelectGirlConversationControl : MonoBehaviour
         
     }
 
-    public void ChangeGirl(int tmp, int animationToSend){
+    public void ChangeGirl(int girl, int animationToSend){
         // -1 means no portrait is shown yet, so the first call hides nothing.
         if(currentGirlSelected >= 0){
             allPosiblePortraits[currentGirlSelected].DisappearPortrait();
         }
-        currentGirlSelected = tmp;
+        currentGirlSelected = girl;
         allPosiblePortraits[currentGirlSelected].AppearPortrait(animationToSend);
     }
 
