@@ -268,16 +268,16 @@ public class AllDailyRewardsContainer : MonoBehaviour
 
     }
 
-    public void SaveRouletteIntents(int itemQuantityValue)
+    public void SaveRouletteIntents(int intentsToAdd)
     {
 
         // Adds to the manager's current count rather than the stored value, then writes the total
         // back.
-        int itemQuantity = rouletteManager.GetNumbOfIntents();
+        int numbOfIntents = rouletteManager.GetNumbOfIntents();
 
-        itemQuantity = itemQuantity + itemQuantityValue;
+        numbOfIntents = numbOfIntents + intentsToAdd;
 
-        PlayerPrefs.SetInt("RouletteIntents", itemQuantity);
+        PlayerPrefs.SetInt("RouletteIntents", numbOfIntents);
 
         rouletteManager.SetNumbOfIntents();
 

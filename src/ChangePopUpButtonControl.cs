@@ -21,8 +21,8 @@ public class ChangePopUpButtonControl : MonoBehaviour {
 	/// <summary>
 	/// The index must be within arraySprites.
 	/// </summary>
-	public void ChangeSprite(int sprite)
+	public void ChangeSprite(int spriteIndex)
 	{
-		buttonTmp.sprite = arraySprites [sprite];
+		buttonTmp.sprite = arraySprites [spriteIndex];
 	}
 }

@@ -31,7 +31,7 @@ public class EquipClothControl : MonoBehaviour {
         // as written, because reads use the same string.
         girlParameter = clothContainer.currentGirlContainer.trueCharacterName + "ClothEquiped";
 
-        PlayerPrefs.SetInt(girlParameter, clothContainer.currentClothSprite); ;
+        PlayerPrefs.SetInt(girlParameter, clothContainer.currentClothSprite);
 
         CheckGirlEquip();
 

@@ -22,8 +22,7 @@ public class GameManagerTileScreenControl : MonoBehaviour
         Invoke("ActivateStartText",1);
         // Until the third map tutorial is passed, the first two are reset on every visit to this
         // screen.
-        int firstTutorial = PlayerPrefs.GetInt("TutorialMap3Passed");
-        if(firstTutorial == 0)
+        if(PlayerPrefs.GetInt("TutorialMap3Passed") == 0)
         {
             PlayerPrefs.SetInt("TutorialMap1Passed",0);
             PlayerPrefs.SetInt("TutorialMap2Passed",0);

@@ -54,8 +54,8 @@ public class NewRememberItemsContainer : MonoBehaviour
         itemImage.sprite = itemsSprites[currentItem];
 
         // Picks one girl sprite at random, with every entry equally likely.
-        int tempGirlSprite = Random.Range(0, allGirlSprites.Length);
-        girlImage.sprite = allGirlSprites[tempGirlSprite];
+        int girlSpriteIndex = Random.Range(0, allGirlSprites.Length);
+        girlImage.sprite = allGirlSprites[girlSpriteIndex];
     }
 
     // Update is called once per frame

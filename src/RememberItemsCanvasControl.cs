@@ -31,16 +31,16 @@ public class RememberItemsCanvasControl : MonoBehaviour
 
 	IEnumerator PlayAnimations()
 	{
-		int positionToErase = 0;
+		int messageIndex = 0;
 
-		while (positionToErase < allMessages.Length)
+		while (messageIndex < allMessages.Length)
 		{
 			// The wait comes first, so even the first message appears after a one-second delay.
 			yield return new WaitForSecondsRealtime(1f);
 
-			allMessages[positionToErase].SetActive(true);
+			allMessages[messageIndex].SetActive(true);
 
-			positionToErase++;
+			messageIndex++;
 		}
 
 	}

@@ -22,9 +22,9 @@ public class SetEquipItemControl : MonoBehaviour {
 		
 	}
 
-    public void SetImage(int sprite)
+    public void SetImage(int itemNumber)
     {
-        currentSprite = sprite;
+        currentSprite = itemNumber;
         // Item n uses allSprites[n-1]; item 0 would throw.
         itemImage.sprite = allSprites[currentSprite - 1];
 

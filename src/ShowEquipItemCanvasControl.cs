@@ -45,7 +45,7 @@ public class ShowEquipItemCanvasControl : MonoBehaviour {
 
     IEnumerator PlayAnimations()
     {
-        int positionToErase = 0;
+        int itemIndex = 0;
         // Raised for the whole sequence and cleared at the end; stopping the coroutine early
         // leaves it set.
         gmTmp.waitForEquipedItems = true;
@@ -56,12 +56,12 @@ public class ShowEquipItemCanvasControl : MonoBehaviour {
 
         animCanvas.SetBool("firstAppear", true);
 
-        while (positionToErase < itemsEquiped.Count)
+        while (itemIndex < itemsEquiped.Count)
         {
             yield return new WaitForSecondsRealtime(0.75f);
 
-            itemImage.SetImage(itemsEquiped[positionToErase]);
-            itemDescription.SetParameters(itemsEquiped[positionToErase]);
+            itemImage.SetImage(itemsEquiped[itemIndex]);
+            itemDescription.SetParameters(itemsEquiped[itemIndex]);
 
             animCanvas.SetBool("isAppear", true);
             animCanvas.SetBool("isDisappear", false);
@@ -71,12 +71,12 @@ public class ShowEquipItemCanvasControl : MonoBehaviour {
             animCanvas.SetBool("isAppear", false);
             animCanvas.SetBool("isDisappear", true);
 
-            positionToErase++;
+            itemIndex++;
         }
 
         yield return new WaitForSecondsRealtime(0.5f);
 
-        if (positionToErase >= itemsEquiped.Count)
+        if (itemIndex >= itemsEquiped.Count)
         {
 
             animCanvas.SetBool("firstAppear", false);
